@@ -1,0 +1,140 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace Exam.App_Code
+{
+    /// <summary>
+    /// Orders items by Name, treating formal and plain Chinese numerals alike. IncreasingSort flips
+    /// the direction of every result.
+    /// </summary>
+    public class SortByChines : IComparable
+    {
+
+        /// <summary>
+        /// Sign multiplier for every non-zero result: 1 for ascending order, -1 for descending.
+        /// </summary>
+        private int _SortNumber = 1;
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+
+        public object Tag
+        {
+            get { return _tag; }
+            set { _tag = value; }
+        }
+
+
+        public bool IncreasingSort
+        {
+            get 
+            {
+                if (_SortNumber > 0)
+                    return true;
+                else
+                    return false;
+            }
+            set 
+            { 
+                if (value)
+                    _SortNumber = 1;
+                else
+                {
+                    _SortNumber = -1;
+                }
+            }
+        }
+
+
+        //特殊字符替换
+        private string[] PChAh = new string[] { "壹", "贰", "叁", "肆", "伍", "陆", "柒", "捌", "玖", "拾" };
+        private string[] PChNu = new string[] { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
+        private string _name;
+        private object _tag;
+
+        protected bool isNumberic(string message,out int result)
+        {
+            try
+            {
+                Regex rex = new Regex(PublicConstant.FindInteger);
+                Match Ma = rex.Match(message);
+
+                if (Ma.Success)
+                {
+                    result = System.Int32.Parse(Ma.Value);
+                    return true;
+                }
+            }
+            catch { }
+            // -2 means no number was found; callers check the returned flag, not this value.
+            result = -2;
+            return false;
+        }
+
+        public int CompareTo(object obj)
+        {
+            // obj must be a SortByChines with a non-null Name, otherwise a NullReferenceException
+            // follows.
+            SortByChines other = obj as SortByChines;
+
+            string FromName = other.Name;
+            string ToName = Name;
+
+
+            // Each formal numeral maps to one single-character plain numeral, so lengths and
+            // character indices stay aligned with the original names.
+            for (int i = 0; i < PChAh.Length; ++i)
+            {
+                FromName = FromName.Replace(PChAh[i], PChNu[i]);
+                ToName = ToName.Replace(PChAh[i], PChNu[i]);
+            }
+
+
+            //先比较最短字符的
+            int MinLength = Math.Min(FromName.Length, ToName.Length);
+            int AIntResult = -2, AIntResult2 = -2;
+
+            for (int i = 0; i < MinLength; ++i)
+            {
+                bool flag1, flag2;
+                flag1 = isNumberic(FromName, out AIntResult);
+                flag2 = isNumberic(ToName, out AIntResult2);
+                // Numbers found in the two whole names are compared before any characters. In
+                // ascending order the name with the smaller number comes first.
+                if (flag1 && flag2)
+                {
+                    if (AIntResult > AIntResult2)
+                    {
+                        return -_SortNumber;
+                    }
+                    else if (AIntResult2 > AIntResult)
+                    {
+                        return _SortNumber;
+                    }
+                }
+
+                // Without a numeric decision, characters at the same position are compared by
+                // their GetSpellByOneChar code.
+                int DividResult = PublicFunction.GetSpellByOneChar(FromName[i]);
+                int DividResult2 = PublicFunction.GetSpellByOneChar(ToName[i]);
+                if (DividResult > DividResult2)
+                    return -_SortNumber;
+                else if(DividResult2 > DividResult)
+                {
+                    return _SortNumber;
+                }
+            }
+
+
+            // When the shared prefix ties, the shorter name sorts first.
+            if (other.Name.Length > Name.Length)
+                return -_SortNumber;
+            else
+                return _SortNumber;
+        }
+    }
+} 

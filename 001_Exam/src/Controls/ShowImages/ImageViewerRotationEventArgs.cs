@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Exam.Controls.ShowImages
+{
+    /// <summary>
+    /// Event data for a rotation change. The value is fixed at construction and exposed read-only.
+    /// </summary>
+    public class ImageViewerRotationEventArgs : EventArgs
+    {
+        private int rotation;
+        public int Rotation
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return rotation; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ImageViewerRotationEventArgs(int rotation)
+        {
+            this.rotation = rotation;
+        }
+    }
+}

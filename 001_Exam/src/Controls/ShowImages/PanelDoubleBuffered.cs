@@ -1,0 +1,23 @@
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace Exam.Controls.ShowImages
+{
+    public class PanelDoubleBuffered : Panel
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PanelDoubleBuffered()
+        {
+            // Paints through an off-screen buffer to reduce flicker. UpdateStyles applies the
+            // changed control styles.
+            base.DoubleBuffered = true;
+            this.UpdateStyles(); 
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+        }
+    }
+}

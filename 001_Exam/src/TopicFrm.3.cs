@@ -1,0 +1,555 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Gdu.WinFormUI;
+using Paway.Windows.Forms;
+using System.Linq;
+
+using Exam.Controls;
+using Exam.App_Code;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Drawing;
+using Exam.Controls.TransForm;
+using aw = q3uifC6dT931xg0UY6;
+namespace Exam
+{
+    public partial class TopicFrm : MyDiyFrm
+    {
+        #region /***在信纸上显示条目  */
+        //在信纸上显示条目
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowLinkLableImage(int i, string ImagePath, Control c)
+        {
+            // Adds a "查看" link for one attached picture. A hidden PictureBox is stored in the
+            // link's Tag and is shown on hover.
+            LinkLabel llab = new LinkLabel();
+            llab.AutoSize = true;
+            llab.Text = "查看";
+            llab.Font = new System.Drawing.Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, System.Drawing.FontStyle.Regular);
+            llab.LinkBehavior = LinkBehavior.NeverUnderline;
+
+            PictureBox parentPictureBox = new PictureBox();
+            parentPictureBox.Visible = false;
+            parentPictureBox.Image = Image.FromFile(ImagePath);
+
+            llab.Tag = parentPictureBox;
+            #region === 鼠标事件 ===
+            llab.MouseEnter += new EventHandler(llab_MouseEnter);
+            llab.MouseLeave += new EventHandler(llab_MouseLeave);
+            llab.Click += new EventHandler(llab_Click);
+            #endregion
+
+            // Each link sits 38 pixels lower per index i, to the right of control c.
+            llab.Location = new Point(txtLabSubject.Location.X + 10 + c.Width, txtLabSubject.Height + (i + 1) * 38);
+
+            scrollablePanel1.Controls.Add(parentPictureBox);
+            scrollablePanel1.Controls.Add(llab);
+        }
+
+
+
+        /// <summary>
+        /// Collects every attached picture, not only the clicked one. It merges them into one saved
+        /// file and opens a single viewer. If a viewer is already open, it is brought forward
+        /// instead.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void llab_Click(object sender, EventArgs e)
+        {
+
+
+            List<Image> im = new List<Image>();
+
+            // Scans the panel backwards, so images are gathered in reverse of the order they were
+            // added.
+            for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+            {
+                Control ct = scrollablePanel1.Controls[i];
+
+                if (ct is LinkLabel)
+                {
+                    LinkLabel lbl = (LinkLabel)ct;
+                    im.Add(((PictureBox)lbl.Tag).Image);
+                }
+            }
+            if (tmimg == null || tmimg.IsDisposed)
+            {
+
+
+                Image aa = HorizontalMergeImages(im);
+
+               string filestr= Application.StartupPath+ aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(11872);
+                aa.Save(filestr);
+                tmimg = new TransMain(new List<string> { filestr });
+                tmimg.Show();
+
+
+
+            }
+            else
+            {
+                tmimg.Activate();
+
+            }
+        }
+
+
+
+        /// <summary>
+        /// Stacks the images top to bottom, despite the name. A 20-pixel column on the left holds a
+        /// letter label. There must be at least one image, since the widest one is read through
+        /// SingleOrDefault.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public System.Drawing.Image HorizontalMergeImages(List<System.Drawing.Image> li)
+        {
+            System.Drawing.Image imgRet = null;
+
+            int iWid = 0;
+
+            int iHei = 0;
+
+            // Height grows by an extra j*10 per image for the gaps. For example, three images 100
+            // high give 100 + 110 + 120 = 330.
+            for (int j = 0; j < li.Count; j++)
+            {
+
+                iHei += li[j].Height + j * 10;
+
+
+
+
+            }
+
+
+            // Width is the widest image plus the 20-pixel label column.
+            iWid = li.OrderByDescending(c => c.Width).Skip(0).Take(1).SingleOrDefault().Width + 20;
+
+
+            System.Drawing.Bitmap srcBitmap = new System.Drawing.Bitmap(iWid, iHei);
+
+            System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(srcBitmap);
+
+            int xx = li.Count;
+
+
+            // Images are placed from the bottom up. iHei is reduced by each height, then shifted
+            // up by j*10. With three 100-high images, the y values are 230, 120 and 10.
+            for (int j = 0; j < li.Count; j++)
+            {
+
+
+
+                iHei -= li[j].Height;
+
+
+                // Labels count down from charStr[Count-1]. The list arrives in reverse panel
+                // order, so the topmost image gets the first letter.
+                graph.DrawString(PublicFunction.charStr[xx - 1].ToString(), new System.Drawing.Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, System.Drawing.FontStyle.Regular), new SolidBrush(Color.Black), 0, iHei - j * 10);
+                graph.DrawImage(li[j], 20, iHei - j * 10, li[j].Width, li[j].Height);
+                xx--;
+            }
+
+
+
+
+
+
+
+            imgRet = srcBitmap;
+
+            graph.Dispose();
+
+
+
+
+
+
+            return imgRet;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void llab_MouseLeave(object sender, EventArgs e)
+        {
+            LinkLabel llab = (LinkLabel)sender;
+            PictureBox pb = (PictureBox)llab.Tag;
+
+
+            pb.Visible = false;
+        }
+        /// <summary>
+        /// Shows the picture at full size at the cursor position, converted to form coordinates.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void llab_MouseEnter(object sender, EventArgs e)
+        {
+            LinkLabel llab = (LinkLabel)sender;
+            PictureBox pb = (PictureBox)llab.Tag;
+            pb.Size = pb.Image.Size;
+            pb.Location = this.PointToClient(Control.MousePosition);
+            pb.Visible = true;
+        }
+        #endregion
+
+
+
+        /// <summary>
+        /// Fill-in and written answers are not graded here: the first text box found, scanning from
+        /// the end of the panel, is stored and reported as correct ("1"), and the screen moves on.
+        /// Only one box is read because of the break.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btnAnswer_Click(object sender, EventArgs e)
+        {
+            if (LVTitleCard.SelectedItems.Count > 0)
+            {
+                ((GMButton)sender).Enabled = false;
+                Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
+
+                for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ct = scrollablePanel1.Controls[i];
+
+                    if (ct is QQTextBoxEx)
+                    {
+                        QQTextBoxEx qqt = ct as QQTextBoxEx;
+
+
+                        ht["SubjectAnswer"] = qqt.Text;
+
+                        ht["AnswerTrue"] = "1";
+                        LVTitleCard.Items[TopicCardIndex].Tag = ht;
+
+                        Hashtable hsHtbl = new Hashtable();
+                        hsHtbl.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                        hsHtbl.Add("SubjectAnswer", qqt.Text);
+                        hsHtbl.Add("AnswerTrue", "1");
+                        SendProgess(hsHtbl, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                        NextTopic();
+                        break;
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Same path as the answer button: the text is recorded as correct and the next question
+        /// opens. The explanation panel is not expanded here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btnAnalysis_Click(object sender, EventArgs e)
+        {
+            if (LVTitleCard.SelectedItems.Count > 0)
+            {
+                ((GMButton)sender).Enabled = false;
+                Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
+
+                for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ct = scrollablePanel1.Controls[i];
+
+                    if (ct is QQTextBoxEx)
+                    {
+                        QQTextBoxEx qqt = ct as QQTextBoxEx;
+
+
+                        ht["SubjectAnswer"] = qqt.Text;
+
+                        ht["AnswerTrue"] = "1";
+                        LVTitleCard.Items[TopicCardIndex].Tag = ht;
+
+                        Hashtable hsHtbl = new Hashtable();
+                        hsHtbl.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                        hsHtbl.Add("SubjectAnswer", qqt.Text);
+                        hsHtbl.Add("AnswerTrue", "1");
+                        SendProgess(hsHtbl, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                        NextTopic();
+                        break;
+                    }
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Copies the rich text box's native vertical scroll range onto the custom scroll bar.
+        /// Maximum is nMax - nPage + 1, so the thumb's top cannot pass the last full page. For
+        /// example, nMax 99 with nPage 20 gives 80.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetScrollSubject(RichTextBoxEx txt, GMVScrollBar ScrollBar)
+        {
+            //设置滚动条参数
+            PublicFunction.SCROLLINFO ScrollInfo = new PublicFunction.SCROLLINFO();
+            ScrollInfo.cbSize = (uint)Marshal.SizeOf(ScrollInfo);
+            ScrollInfo.fMask = 23;
+            PublicFunction.GetScrollInfo(txt.Handle, PublicFunction.SB_VERT, ref  ScrollInfo);
+
+            ScrollBar.Maximum = ScrollInfo.nMax - (int)ScrollInfo.nPage + 1;
+            ScrollBar.Minimum = ScrollInfo.nMin;
+            ScrollBar.Value = 0;
+            ScrollBar.SmallChange = 1;
+            ScrollBar.LargeChange = (int)ScrollInfo.nPage;
+            ScrollBar.Height = txt.Height;
+            txt.LeftMargin = 10;
+            txt.TopMargin = 5;
+            txt.RightMargin = 15;
+
+        }
+
+        /// <summary>
+        /// Pushes the custom bar's value into the native scroll info, then sends WM_VSCROLL so the
+        /// text box actually redraws at that position.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ScrollSubject(RichTextBoxEx txt, GMVScrollBar ScrollBar)
+        {
+            IntPtr lParam = new IntPtr(0);
+            IntPtr wParam;
+            //设置滚动条参数
+            PublicFunction.SCROLLINFO ScrollInfo = new PublicFunction.SCROLLINFO();
+            ScrollInfo.cbSize = (uint)Marshal.SizeOf(ScrollInfo);
+            ScrollInfo.fMask = 23;
+            PublicFunction.GetScrollInfo(txt.Handle, PublicFunction.SB_VERT, ref  ScrollInfo);
+            ScrollInfo.nPos = ScrollBar.Value;
+            PublicFunction.SetScrollInfo(txt.Handle, PublicFunction.SB_VERT, ref  ScrollInfo, true);
+            // The low word carries the scroll code and the high word the position, so the position
+            // is multiplied by 65536.
+            wParam = new IntPtr(5 + 65536 * ScrollInfo.nPos);
+            //发送滚动消息
+            PublicFunction.SendMessage(txt.Handle, PublicFunction.WM_VSCROLL, wParam, lParam);
+        }
+
+        /// <summary>
+        /// Grades a multiple-choice question. Each check box Tag is {option text, "true"/"false"}.
+        /// isRightCount counts mistakes, so zero means fully correct and maps to "1".
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btnValidateUncertain_Click(object sender, EventArgs e)
+        {
+            if (LVTitleCard.SelectedItems.Count > 0)
+            {
+                ((GMButton)sender).Enabled = false;
+                int isRightCount = 0;
+                Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
+
+                DataTable dataSubjectAnswer = (DataTable)ht["SubjectAnswer"];
+
+
+
+                // The answer table is reused and emptied first, so a repeated check does not
+                // append rows.
+                dataSubjectAnswer.Clear();
+                List<Answers> ansList = new List<Answers>();
+
+
+
+                for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ct = scrollablePanel1.Controls[i];
+
+                    if (ct is GMCheckBox)
+                    {
+                        GMCheckBox chk = (GMCheckBox)ct;
+                        string[] strTag = (string[])chk.Tag;
+                        string trueValue = strTag[1];
+                        // Rows are only recorded while the stored answer string is empty.
+                        if (chk.Checked == true && string.IsNullOrEmpty(ht["SubjectAnswer"].ToString()))
+                        {
+                            DataRow dr = dataSubjectAnswer.NewRow();
+                            dr["SubjectAnswer"] = strTag[0];
+                            dr["AnswerTrue"] = "true";
+                            dataSubjectAnswer.Rows.Add(dr);
+
+                            Answers ansans = new Answers();
+                            ansans.AnswerSubject = strTag[0];
+
+                            ansans.RightAnswer = "true";
+                            ansList.Add(ansans);
+                        }
+                        else if (chk.Checked == false && string.IsNullOrEmpty(ht["SubjectAnswer"].ToString()))
+                        {
+                            DataRow dr = dataSubjectAnswer.NewRow();
+                            dr["SubjectAnswer"] = strTag[0];
+                            dr["AnswerTrue"] = "false";
+                            dataSubjectAnswer.Rows.Add(dr);
+
+                            Answers ansans = new Answers();
+                            ansans.AnswerSubject = strTag[0];
+
+                            ansans.RightAnswer = "false";
+                            ansList.Add(ansans);
+                        }
+                    }
+                }
+                ht["SubjectAnswer"] = dataSubjectAnswer;
+                LVTitleCard.Items[TopicCardIndex].Tag = ht;
+                for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ct = scrollablePanel1.Controls[i];
+
+                    if (ct is GMCheckBox)
+                    {
+                        GMCheckBox chk = (GMCheckBox)ct;
+                        string txt = chk.Text;
+                        string[] strTags = (string[])chk.Tag;
+                        string trueValue = strTags[1];
+
+                        ThemeCheckBoxGreen myGreenTheme = new ThemeCheckBoxGreen();
+
+                        myGreenTheme.TextFont = new Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, FontStyle.Regular);
+                        if ((chk.Checked == true && trueValue.ToLower().Equals("true")))
+                            myGreenTheme.TextColor = Color.FromArgb(69, 154, 56);
+
+                        // A correct option the learner missed is checked and coloured pink, which
+                        // shows the right answer.
+                        if ((chk.Checked == false) && trueValue.ToLower().Equals("true"))
+                        {
+                            chk.Checked = true;
+                            myGreenTheme.TextColor = Color.FromArgb(247, 71, 135);
+                            isRightCount++;
+                        }
+
+                        // A wrong option the learner ticked is set to Indeterminate and coloured
+                        // pink, so it stays distinguishable from a missed correct one.
+                        if ((chk.Checked == true && trueValue.ToLower().Equals("false")))
+                        {
+                            chk.CheckState = CheckState.Indeterminate;
+                            myGreenTheme.TextColor = Color.FromArgb(247, 71, 135);
+                            isRightCount++;
+                        }
+
+
+                        chk.SetNewTheme(myGreenTheme);
+                    }
+                }
+                ht["AnswerTrue"] = isRightCount == 0 ? "1" : "0";
+                Hashtable htsend = new Hashtable();
+                htsend.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                htsend.Add("SubjectAnswer", ansList);
+                htsend.Add("AnswerTrue", isRightCount == 0 ? "1" : "0");
+                SendProgess(htsend, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                // When the answer is right and auto-next is on, the screen advances. When it is
+                // wrong and auto-explain is on, the explanation panel opens and its scroll bar is
+                // reset.
+                if (isRightCount == 0 && cbAutoNext.Checked)
+                    NextTopic();
+                else if (isRightCount != 0 && cbAutoResolve.Checked)
+                {
+                    this.splitContainerStandardEx1.SpliterPanelState = SpliterPanelState.Expanded;
+                    SetScrollSubject(rtxtResolve, ResolveScrollBar);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Grades fill-in blanks against the string array in the button Tag. trueCount counts wrong
+        /// blanks, so zero means correct and maps to "1".
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btnFill_Click(object sender, EventArgs e)
+        {
+            if (LVTitleCard.SelectedItems.Count > 0)
+            {
+                GMButton btn = (GMButton)sender;
+
+                btn.Enabled = false;
+                string[] solution = (string[])btn.Tag;
+                Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
+
+                List<string[]> strAnsList = null;
+                // Reuses the list stored from an earlier check and clears it, so answers are not
+                // duplicated.
+                if (ht["SubjectAnswer"] is List<string[]>)
+                {
+                    strAnsList = (List<string[]>)ht["SubjectAnswer"];
+                    strAnsList.Clear();
+                }
+                else
+                {
+                    strAnsList = new List<string[]>();
+                }
+                int trueCount = 0;
+                for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ct = scrollablePanel1.Controls[i];
+
+                    if (ct is QQTextBoxEx)
+                    {
+                        QQTextBoxEx qqt = ct as QQTextBoxEx;
+
+                        // Each blank's Tag is its placeholder, a number wrapped in <u> tags. That
+                        // number is the 1-based index into the solution array.
+                        int pos = Convert.ToInt32(qqt.Tag.ToString().Replace("<u>", "").Replace("</u>", ""));
+
+                        // Comparison is exact and case-sensitive. Untouched blanks still hold the
+                        // placeholder and so count as wrong.
+                        if (solution[pos - 1].Equals(qqt.Text))
+                        {
+                            qqt.ForeColor = Color.FromArgb(69, 154, 56);
+                            string[] strArr = { pos.ToString(), qqt.Text, "true" };
+                            strAnsList.Add(strArr);
+                        }
+                        else
+                        {
+                            qqt.ForeColor = Color.FromArgb(247, 71, 135);
+                            string[] strArr = { pos.ToString(), qqt.Text, "false" };
+                            strAnsList.Add(strArr);
+                            trueCount++;
+                        }
+                    }
+                }
+                Hashtable hs = new Hashtable();
+
+                hs.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                hs.Add("SubjectAnswer", strAnsList);
+                hs.Add("AnswerTrue", (trueCount == 0) ? "1" : "0");
+                SendProgess(hs, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                // The item Tag is updated after sending progress, so the card keeps the same
+                // result that was reported.
+                ht["AnswerTrue"] = trueCount == 0 ? "1" : "0";
+                ht["SubjectAnswer"] = strAnsList;
+                LVTitleCard.Items[TopicCardIndex].Tag = ht;
+
+
+
+
+                if (trueCount == 0 && cbAutoNext.Checked)
+                    NextTopic();
+                else if (trueCount != 0 && cbAutoResolve.Checked)
+                {
+                    this.splitContainerStandardEx1.SpliterPanelState = SpliterPanelState.Expanded;
+                    SetScrollSubject(rtxtResolve, ResolveScrollBar);
+                }
+            }
+        }
+
+        #region === 文本框事件 ===
+        /// <summary>
+        /// Puts the placeholder back when a blank is left empty. The grader relies on Tag keeping
+        /// the placeholder text.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtFill_Leave(object sender, EventArgs e)
+        {
+            QQTextBoxEx qqt = (QQTextBoxEx)sender;
+
+            if (qqt.Text.Equals(""))
+                qqt.Text = qqt.Tag.ToString();
+        }
+        /// <summary>
+        /// Clears the placeholder on entry, so the learner types into an empty box.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtFill_Enter(object sender, EventArgs e)
+        {
+            QQTextBoxEx qqt = (QQTextBoxEx)sender;
+
+            if (qqt.Text.Equals(qqt.Tag.ToString()))
+                qqt.Text = "";
+        }
+        #endregion
+    }
+}
