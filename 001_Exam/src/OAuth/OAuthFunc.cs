@@ -13,6 +13,7 @@ namespace Exam.OAuth
         private class OAuthTokenHandler : System.Net.Http.MessageProcessingHandler
         {
             private string _accessToken;
+            public OAuthTokenHandler(string accessToken) { _accessToken = accessToken; InnerHandler = new System.Net.Http.HttpClientHandler(); }
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
             protected override System.Net.Http.HttpRequestMessage ProcessRequest(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)

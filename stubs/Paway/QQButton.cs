@@ -1,0 +1,39 @@
+// Stand-in for Paway.Windows.Forms.QQButton (Paway.dll): a flat button that shows NormalImage,
+// MoveImage or DownImage for its normal, hovered and pressed states.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Paway.Windows.Forms
+{
+    public class QQButton : Button
+    {
+        private Image normalImage, moveImage, downImage;
+        private bool hover, pressed;
+
+        public QQButton()
+        {
+            FlatStyle = FlatStyle.Flat;
+            FlatAppearance.BorderSize = 0;
+            FlatAppearance.MouseOverBackColor = FlatAppearance.MouseDownBackColor = Color.Transparent;
+            BackgroundImageLayout = ImageLayout.Stretch;
+        }
+
+        public Image NormalImage { get { return normalImage; } set { normalImage = value; ShowState(); } }
+        public Image MoveImage { get { return moveImage; } set { moveImage = value; ShowState(); } }
+        public Image DownImage { get { return downImage; } set { downImage = value; ShowState(); } }
+
+        /// <summary>Whether a one-pixel border is drawn.</summary>
+        public bool IsShowBorder { get { return FlatAppearance.BorderSize > 0; } set { FlatAppearance.BorderSize = value ? 1 : 0; } }
+
+        private void ShowState()
+        {
+            Image img = pressed ? downImage : hover ? moveImage : null;
+            BackgroundImage = img ?? normalImage;
+        }
+
+        protected override void OnMouseEnter(System.EventArgs e) { hover = true; ShowState(); base.OnMouseEnter(e); }
+        protected override void OnMouseLeave(System.EventArgs e) { hover = false; pressed = false; ShowState(); base.OnMouseLeave(e); }
+        protected override void OnMouseDown(MouseEventArgs e) { pressed = e.Button == MouseButtons.Left; ShowState(); base.OnMouseDown(e); }
+        protected override void OnMouseUp(MouseEventArgs e) { pressed = false; ShowState(); base.OnMouseUp(e); }
+    }
+}
