@@ -552,6 +552,35 @@ namespace Exam
         }
         #endregion
 
+        private System.ComponentModel.IContainer components = null;
+        private Exam.Controls.SplitContainerStandardEx splitContainerStandardEx1;
+        private Exam.Controls.ScrollablePanel scrollablePanel1;
+        private Gdu.WinFormUI.GMHScrollBar hScrollBarSubject;
+        private Gdu.WinFormUI.GMRollingBar gmRollingBar1;
+        private Exam.Controls.RichTextBoxEx txtLabSubject;
+        private Gdu.WinFormUI.GMVScrollBar ScrollBarSubject;
+        private Exam.Controls.SplitContainerEx splitContainerUserInfo;
+        private Gdu.WinFormUI.GMVScrollBar ResolveScrollBar;
+        private Exam.Controls.RichTextBoxEx rtxtResolve;
+        private Exam.Controls.LMVScrollBar CommentScrollBar;
+        private Exam.Controls.TreeViewCommentEx tvComment;
+        private Exam.Controls.PanelEx panelExBottom;
+        private Exam.Controls.PanelEx panelExOption;
+        private Paway.Windows.Forms.QQButton qqButton1;
+        private Gdu.WinFormUI.GMButton btnAddComment;
+        private System.Windows.Forms.Label labTime;
+        private Gdu.WinFormUI.GMCheckBox cbAutoResolve;
+        private Gdu.WinFormUI.GMCheckBox cbAutoNext;
+        private Gdu.WinFormUI.GMButton btnAddNode;
+        private Gdu.WinFormUI.GMButton BtnExpand;
+        private Gdu.WinFormUI.GMButton BtnPostError;
+        private Gdu.WinFormUI.GMButton BtnResolve;
+        private Gdu.WinFormUI.GMButton BtnFavorite;
+        private Gdu.WinFormUI.GMButton BtnNext;
+        private Gdu.WinFormUI.GMButton btnLast;
+        private Exam.Controls.PanelEx panelExTitleCard;
+        private Gdu.WinFormUI.GMVScrollBar scrollbar;
+        private Exam.Controls.ListViewEx LVTitleCard;
        
     }
 }
