@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using Paway.Windows.Forms;
 using Paway.Win32;
 using Newtonsoft.Json.Linq;
-using UpdateFunc;
 using Gdu.WinFormUI;
 using Exam.Properties;
 using Paway.Windows.Method;
@@ -31,7 +30,7 @@ namespace Exam
         private Exam.Controls.TreeViewEx tvZx = new Exam.Controls.TreeViewEx();
         private UserLogin ULFrm = null;
         private ContextMenuStrip cms = new ContextMenuStrip();
-        public List<ExamClass> le = null;
+        public List<ExamPaper> le = null;
         private WebController wc = new WebController();
         public DataTable dt = null;
         private Label lab = new Label();
@@ -117,7 +116,8 @@ namespace Exam
         }
         public void UpdateApplication(bool isClose)
         {
-            // The return code means 2 = an update exists, 1 = a test build, 0 = already current.
+            // The return code means 2 = an update exists, 1 = the check failed or this build is
+            // newer (a test build), 0 = already current.
             switch (PublicFunction.UpdateApplication(false,this))
             {
                 case 2://有可用更新
@@ -125,9 +125,9 @@ namespace Exam
                     if (result == DialogResult.OK)//更新并重启
                     {
                         string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                        // The updater receives "version,processId", so it can wait for this
-                        // process before replacing files.
-                        PublicFunction.RunExec(Application.StartupPath + "/UpdateFunc.exe", version + "," + Process.GetCurrentProcess().Id.ToString());
+                        // The updater receives the version and this process id as two arguments;
+                        // it ends this process before replacing files.
+                        PublicFunction.RunExec(Application.StartupPath + @"\自动更新.exe", version + " " + Process.GetCurrentProcess().Id.ToString());
                     }
                     else//直接退出
                     {

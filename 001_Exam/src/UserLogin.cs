@@ -66,7 +66,7 @@ namespace Exam
             for (int i = 0; i < ls.Count; i++) this.cbUserName.Items.Add(ls[i][0]);
             // 取最近登录的用户
             this.cbUserName.Text = this.cbUserName.Items.Count > 0 ? this.cbUserName.Items[0].ToString() : "";
-            this.cbUserName.SelectedIndex = 0;
+            if (this.cbUserName.Items.Count > 0) this.cbUserName.SelectedIndex = 0;
             t.Tick += t_Tick;
             t.Interval = 1;
             t.Start();
@@ -202,7 +202,7 @@ namespace Exam
                 if (dr == System.Windows.Forms.DialogResult.OK)
                 {
                     string Tmpfile = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                    PublicFunction.RunExec(Application.StartupPath + @"\自动更新.exe", Tmpfile + "|" + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+                    PublicFunction.RunExec(Application.StartupPath + @"\自动更新.exe", Tmpfile + " " + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
                 }
                 else
                 {
@@ -216,7 +216,7 @@ namespace Exam
                 {
                     ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();
                     info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
-                    Process.Start(@"http://203.0.113.10:3088");
+                    Process.Start(PublicFunction.UpdateFailPage);
                 }
                 this.Close();
             }

@@ -1,0 +1,67 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Exam.App_Code;
+
+namespace Exam.Controls
+{
+    /// <summary>
+    /// 扩展的RichTextBox：四边内边距（EM_SETRECT）与隐藏链接插入
+    /// </summary>
+    public class RichTextBoxEx : RichTextBox
+    {
+        private const int EM_SETRECT = 0xB3;
+        private int topMargin, leftMargin, rightMargin, bottomMargin;
+
+        public int TopMargin { get { return topMargin; } set { topMargin = value; SetRect(); } }
+        public int LeftMargin { get { return leftMargin; } set { leftMargin = value; SetRect(); } }
+        /// <summary>
+        /// Inner right padding; hides RichTextBox.RightMargin (the line width).
+        /// </summary>
+        public new int RightMargin { get { return rightMargin; } set { rightMargin = value; SetRect(); } }
+        public int BottomMargin { get { return bottomMargin; } set { bottomMargin = value; SetRect(); } }
+
+        /// <summary>
+        /// 在position处插入显示为text、带隐藏链接hyperlink的文字
+        /// </summary>
+        public void InsertLink(string text, string hyperlink, int position)
+        {
+            RTB_InsertImg.InsertLink(this, text, hyperlink, position);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            SetRect();
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            SetRect();
+        }
+
+        /// <summary>
+        /// Sends EM_SETRECT through the control's own window procedure, so a platform that does
+        /// not know the message (Mono) simply ignores it.
+        /// </summary>
+        private void SetRect()
+        {
+            if (!IsHandleCreated) return;
+            IntPtr rect = Marshal.AllocHGlobal(16);
+            try
+            {
+                Marshal.WriteInt32(rect, 0, leftMargin);
+                Marshal.WriteInt32(rect, 4, topMargin);
+                Marshal.WriteInt32(rect, 8, Math.Max(leftMargin, ClientSize.Width - rightMargin));
+                Marshal.WriteInt32(rect, 12, Math.Max(topMargin, ClientSize.Height - bottomMargin));
+                Message m = Message.Create(Handle, EM_SETRECT, IntPtr.Zero, rect);
+                DefWndProc(ref m);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(rect);
+            }
+        }
+    }
+}
