@@ -5,6 +5,9 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
+// The client keeps its token, user and windows in static state: its tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Exam.Tests
 {
     /// <summary>

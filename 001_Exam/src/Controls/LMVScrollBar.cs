@@ -50,18 +50,29 @@ namespace Exam.Controls
             get { return bindControl; }
             set
             {
-                if (bindControl != null)
-                {
-                    bindControl.MouseWheel -= BindControl_MouseWheel;
-                    bindControl.Resize -= BindControl_Resize;
-                }
+                HookBindControl(false);
                 bindControl = value;
-                if (bindControl != null)
-                {
-                    bindControl.MouseWheel += BindControl_MouseWheel;
-                    // A resized tree may reset its top row (Mono does), so the row is set again.
-                    bindControl.Resize += BindControl_Resize;
-                }
+                HookBindControl(true);
+            }
+        }
+
+        private void HookBindControl(bool hook)
+        {
+            TreeView tree = bindControl as TreeView;
+            if (tree == null) return;
+            if (hook)
+            {
+                tree.MouseWheel += BindControl_MouseWheel;
+                tree.SizeChanged += BindControl_Changed;
+                tree.AfterExpand += BindControl_Changed;
+                tree.AfterCollapse += BindControl_Changed;
+            }
+            else
+            {
+                tree.MouseWheel -= BindControl_MouseWheel;
+                tree.SizeChanged -= BindControl_Changed;
+                tree.AfterExpand -= BindControl_Changed;
+                tree.AfterCollapse -= BindControl_Changed;
             }
         }
 
@@ -124,9 +135,13 @@ namespace Exam.Controls
             Value -= Math.Sign(e.Delta);
         }
 
-        private void BindControl_Resize(object sender, EventArgs e)
+        /// <summary>
+        /// Mono resets a non-scrolling tree's top row after resizing, expanding or collapsing, so
+        /// the row is set again once that is done.
+        /// </summary>
+        private void BindControl_Changed(object sender, EventArgs e)
         {
-            ScrollBindControl();
+            if (IsHandleCreated) BeginInvoke((MethodInvoker)ScrollBindControl);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)

@@ -52,10 +52,10 @@ namespace Exam.Controls
                 if (value == SpliterPanelState.Collapsed)
                 {
                     expandedDistance = SplitterDistance;
-                    // The collapsed panel is fixed, so it stays 0 wide when the container resizes.
-                    FixedPanel = _collapsePanel == CollapsePanel.Panel1 ? FixedPanel.Panel1 : FixedPanel.Panel2;
                     int extent = Orientation == Orientation.Vertical ? Width : Height;
                     SplitterDistance = _collapsePanel == CollapsePanel.Panel1 ? 0 : Math.Max(0, extent - SplitterWidth);
+                    // The collapsed panel is fixed, so it stays 0 wide when the container resizes.
+                    FixedPanel = _collapsePanel == CollapsePanel.Panel1 ? FixedPanel.Panel1 : FixedPanel.Panel2;
                 }
                 else
                 {

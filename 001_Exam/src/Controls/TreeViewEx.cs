@@ -18,6 +18,7 @@ namespace Exam.Controls
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DrawMode = TreeViewDrawMode.OwnerDrawAll;
             FullRowSelect = true;
+            ShowLines = false;
             Scrollable = false;
             BaseColor = Color.White;
             BorderColor = Color.White;
