@@ -48,7 +48,14 @@ namespace Gdu.WinFormUI
         public ThemeFormBase XTheme
         {
             get { return xTheme; }
-            set { xTheme = value ?? new ThemeFormBase(); BackColor = xTheme.FormBackColor; Invalidate(); }
+            set
+            {
+                xTheme = value ?? new ThemeFormBase();
+                BackColor = xTheme.FormBackColor;
+                // Docked content starts below the painted caption.
+                if (OwnCaption) Padding = new Padding(1, xTheme.CaptionHeight, 1, 1);
+                Invalidate();
+            }
         }
 
         private bool OwnCaption { get { return FormBorderStyle == FormBorderStyle.None; } }
