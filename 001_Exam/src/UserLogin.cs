@@ -83,7 +83,7 @@ namespace Exam
             t.Stop();
             CheckUpdate();
             // 自动登录
-            if (ls.Count > 0)
+            if (ls.Count > 0 && !IsDisposed)// 版本检查关闭了窗体时不再登录
             {
                 this.ls = ls.OrderByDescending(p => p[2]).ToList();
                 if (ls[0][3].Equals("True"))
@@ -148,10 +148,10 @@ namespace Exam
                         PublicFunction.AddAppConfig("UserLogin", new List<Hashtable>() { newht });
                     }
                 }
-                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "PassWord", strPassWord + ";*");
+                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "PassWord", UserRemember == "True" ? strPassWord + ";*" : "");
                 PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "AutoLogin", UserAutoLogin);
                 PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "Remember", UserRemember);
-                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "LoginTime", DateTime.Now.ToString());
+                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "LoginTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));// 按文本排序即按时间排序
                 OAuthUserInfo.UserInfo = JsonConvert.DeserializeObject<DataTable>(strRet);
                 LoginFlag = true;
                 if (!Flag)// 如果是本地的话，关闭线程
@@ -235,6 +235,7 @@ namespace Exam
             btnLogin.Enabled = false;
             gmRollingBar1.Visible = true;
             gmRollingBar1.Location = new Point((Width - gmRollingBar1.Width - btnLogin.Width / 2) / 2, btnLogin.Location.Y - gmRollingBar1.Height - 10);
+            LoginFlag = false;// 切换用户后再次登录时不沿用上次的结果
             Thread thread = new Thread(new ParameterizedThreadStart(ThreadUserLogin));
             thread.Start(ht);
             while (true)

@@ -106,11 +106,11 @@ namespace Exam.App_Code
         }
 
         /// <summary>
-        /// 启动外部程序
+        /// 启动外部程序 (调用方以 "\" 拼接路径；Mono 下程序以含 "\" 的路径启动时找不到它旁边的程序集)
         /// </summary>
         public static void RunExec(string exePath, string arguments)
         {
-            Process.Start(exePath, arguments);
+            Process.Start(exePath.Replace('\\', System.IO.Path.DirectorySeparatorChar), arguments);
         }
         #endregion
 

@@ -43,13 +43,14 @@ namespace Exam.OAuth
         private static string Api_URL = Exam.App_Code.PublicFunction.Api_URL;
 
         /// <summary>
-        /// Overwrites the static credentials, so every later token request uses the values from the
-        /// most recent instance.
+        /// Overwrites the static credentials and drops the stored token, so the next call fetches a
+        /// token for these credentials.
         /// </summary>
         public OAuthFunc(string userName, string password)
         {
             UserName = userName;
             Password = password;
+            Authorization = null;
         }
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 

@@ -1,0 +1,163 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Exam.App_Code;
+using Exam.OAuth;
+using Xunit;
+
+namespace Exam.Tests
+{
+    // The login window (UserLogin) as Program starts it, against the stand-in server. Saved
+    // accounts go to the test config (the client's App.config); each test puts it back.
+    [Collection("server")]
+    public class LoginTests : IDisposable
+    {
+        private readonly string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+        private readonly byte[] savedConfig;
+        private readonly List<string> messages = new List<string>();
+        private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public LoginTests()
+        {
+            savedConfig = File.ReadAllBytes(config);
+            // Answers each MessageFrm with its 取消 button, noting its text.
+            closer.Tick += (s, e) =>
+            {
+                foreach (MessageFrm box in Application.OpenForms.OfType<MessageFrm>().ToList())
+                {
+                    messages.Add(box.Controls.OfType<Label>().First().Text);
+                    ((Button)box.CancelButton).PerformClick();
+                }
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            // Mainfrm's own loaders finish before the windows go.
+            Pump(() => false, 1000);
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            File.WriteAllBytes(config, savedConfig);
+        }
+
+        private static void Pump(Func<bool> done, int ms = 20000)
+        {
+            for (Stopwatch w = Stopwatch.StartNew(); !done() && w.ElapsedMilliseconds < ms; Thread.Sleep(10)) Application.DoEvents();
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        // Shows the window as Program does and lets its one-shot timer (version check, auto-login) run.
+        private static UserLogin Open()
+        {
+            UserLogin login = new UserLogin(false);
+            login.Show();
+            Pump(() => !Field<System.Windows.Forms.Timer>(login, "t").Enabled);
+            return login;
+        }
+
+        private static string LogIn(UserLogin login, string user, string password)
+        {
+            Field<ComboBox>(login, "cbUserName").Text = user;
+            Field<TextBox>(login, "txtPassword").Text = password;
+            Field<Button>(login, "btnLogin").PerformClick();
+            return Field<Label>(login, "labMessage").Text;
+        }
+
+        private static List<string[]> Saved()
+        {
+            return PublicFunction.GetAppConfigs("UserLogin", "UserName", "PassWord", "AutoLogin", "Remember");
+        }
+
+        private static string Encrypted(string password)
+        {
+            return new Encrypt().GetEncryptPassword(password);
+        }
+
+        [Fact]
+        public void LoginOpensTheMainWindowAndSavesTheAccount()
+        {
+            UserLogin login = Open();
+            Field<CheckBox>(login, "cbRemember").Checked = true;
+            LogIn(login, "student1", "123456");
+            Assert.False(login.Visible);
+            Assert.Single(Application.OpenForms.OfType<Mainfrm>());
+            Assert.Equal("student1", OAuthUserInfo.UserInfo.Rows[0]["账号"]);
+            Assert.Equal(new[] { "student1", Encrypted("123456") + ";*", "False", "True" }, Saved().Single());
+        }
+
+        [Fact]
+        public void WrongPasswordOrNoUserNameShowsTheMessage()
+        {
+            UserLogin login = Open();
+            Assert.Equal("用户名或密码错误", LogIn(login, "", "123456"));
+            Assert.True(login.Visible && Field<Button>(login, "btnLogin").Enabled);
+            Assert.Empty(Saved());
+            // 切换用户 after a login: the main window shows this one again and closes.
+            LogIn(login, "student2", "654321");
+            Mainfrm main = Application.OpenForms.OfType<Mainfrm>().Single();
+            Pump(() => false, 1000);
+            typeof(Mainfrm).GetMethod("itemLoginReset_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            Field<Label>(login, "labMessage").Text = "";
+            Assert.Equal("用户名或密码错误", LogIn(login, "student1", "654321"));
+            Assert.True(login.Visible);
+            Assert.Empty(Application.OpenForms.OfType<Mainfrm>());
+        }
+
+        [Fact]
+        public void NewestSavedAccountLogsInByItself()
+        {
+            PublicFunction.AddAppConfig("UserLogin", new List<Hashtable> {
+                new Hashtable { { "UserName", "student2" }, { "PassWord", Encrypted("654321") + ";*" }, { "LoginTime", "2025-01-09 08:00:00.000" }, { "AutoLogin", "False" }, { "Remember", "True" } },
+                new Hashtable { { "UserName", "student1" }, { "PassWord", Encrypted("123456") + ";*" }, { "LoginTime", "2025-01-10 08:00:00.000" }, { "AutoLogin", "True" }, { "Remember", "True" } } });
+            UserLogin login = Open();
+            Assert.Equal(new object[] { "student1", "student2" }, Field<ComboBox>(login, "cbUserName").Items.Cast<object>());
+            Assert.Equal("student1", OAuthUserInfo.UserInfo.Rows[0]["账号"]);
+            Assert.False(login.Visible);
+            Assert.Single(Application.OpenForms.OfType<Mainfrm>());
+        }
+
+        // The server's version the same, newer, or the server not there: nothing, the update
+        // prompt, or the failure message; 取消 on either closes the window.
+        [Theory]
+        [InlineData("1.0.0.0", null)]
+        [InlineData("9.0.0.0", "检测到有最新的软件，请重启软件更新。")]
+        [InlineData(null, "网络资源获取失败，请重新获取，或联系管理员!")]
+        public void StartUpVersionCheck(string serverVersion, string message)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string url = PublicFunction.URL, seed = Path.GetTempFileName();
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(TestPaths.Root, "stubs", "ExamServer", "seed.json"))
+                .Replace("\"appVersion\": \"1.0.0.0\"", "\"appVersion\": \"" + serverVersion + "\""));
+            Process server = serverVersion == null ? null : ExamServerFixture.StartServer(port, seed);
+            PublicFunction.URL = "http://127.0.0.1:" + port;
+            try
+            {
+                UserLogin login = Open();
+                Assert.Equal(message == null ? new string[0] : new[] { message }, messages);
+                Assert.Equal(message != null, login.IsDisposed);
+            }
+            finally
+            {
+                PublicFunction.URL = url;
+                if (server != null) server.Kill();
+                File.Delete(seed);
+            }
+        }
+    }
+}
