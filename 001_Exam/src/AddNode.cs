@@ -110,7 +110,7 @@ namespace Exam
         }
 
         /// <summary>
-        /// The ListViewItem's Tag must be a Hashtable holding a DataRow under "Row", and its Name
+        /// The ListViewItem's Tag must be a Hashtable holding a DataRow under "RecordInfo", and its Name
         /// is sent as subjectclassid when the dialog loads.
         /// </summary>
         public AddNode(ListViewItem lvi, ClassType clsT, string paperID)
@@ -177,9 +177,9 @@ namespace Exam
                 }
                 else
                 {
-                    // If Tag is not a Hashtable, this cast throws. If "Row" is missing or is not a
+                    // If Tag is not a Hashtable, this cast throws. If "RecordInfo" is missing or is not a
                     // DataRow, dr is null.
-                    DataRow dr = ((System.Collections.Hashtable)itemTag.Tag)["Row"] as DataRow;
+                    DataRow dr = ((System.Collections.Hashtable)itemTag.Tag)["RecordInfo"] as DataRow;
                     string certNumber = OAuthUserInfo.UserInfo.Rows[0]["certnumber"].ToString();
                     
                     Dictionary<string, string> dicParm = new Dictionary<string, string>() {

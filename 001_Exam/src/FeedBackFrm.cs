@@ -85,6 +85,14 @@ namespace Exam
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnPOST_Click(object sender, EventArgs e)
         {
+            // The grey placeholder is real text in the box, so a box showing it counts as empty.
+            if (txtContent.Text.Equals(info) || txtContent.Text.Equals(""))
+            {
+                labMessage.ForeColor = Color.Red;
+                labMessage.Text = info;
+                labMessage.Location = new Point((this.Width - labMessage.Width) / 2, labMessage.Location.Y);
+                return;
+            }
             // Requires at least one row in UserInfo. Rows[0] throws when the table is empty.
             string openID = OAuthUserInfo.UserInfo.Rows[0]["openid"].ToString();
             // Key names are sent exactly as written, and the service reads them by these names.

@@ -284,9 +284,9 @@ namespace Exam
                 {
                     errorType = "其它";
                 }
-                // The item's Tag must be a Hashtable whose "dataRow" entry is a DataRow with a
-                // "userId" column; that user is the one being reported.
-                DataRow myDr = (DataRow)((Hashtable)itemTag.Tag)["dataRow"];
+                // The item's Tag must be a Hashtable whose "RecordInfo" entry is the question's
+                // DataRow, with "userId" and "ID" columns; that user is the one being reported.
+                DataRow myDr = (DataRow)((Hashtable)itemTag.Tag)["RecordInfo"];
                 DataTable dtLoginUserInfo = OAuthUserInfo.UserInfo;
                 string loginUserID = dtLoginUserInfo.Rows[0]["userId"].ToString();
 
@@ -294,7 +294,7 @@ namespace Exam
                 dic.Add("userId", "");
                 // 举报用户
                 dic.Add("reportUserId", myDr["userId"].ToString());
-                dic.Add("questionId", "");
+                dic.Add("questionId", myDr["ID"].ToString());
                 // 操作用户(举报人)
                 dic.Add("operationUserId", loginUserID);
                 // 举报类型

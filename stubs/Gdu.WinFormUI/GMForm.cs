@@ -42,6 +42,14 @@ namespace Gdu.WinFormUI
             BackColor = xTheme.FormBackColor;
         }
 
+        // The forms are laid out for the 6x12 font cell of the system they were designed on; a
+        // host whose default font measures larger would scale them past the sizes their code sets.
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+        }
+
+        protected override bool ScaleChildren { get { return false; } }
+
         public int IconLeftMargin { get; set; } = 6;
         public Size IconSize { get; set; } = new Size(16, 16);
 

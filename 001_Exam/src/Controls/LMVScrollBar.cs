@@ -128,6 +128,8 @@ namespace Exam.Controls
             for (int i = 0; i < value && node.NextVisibleNode != null; i++)
                 node = node.NextVisibleNode;
             tree.TopNode = node;
+            // Mono moves a non-scrolling tree's top row without repainting it.
+            tree.Invalidate();
         }
 
         private void BindControl_MouseWheel(object sender, MouseEventArgs e)
