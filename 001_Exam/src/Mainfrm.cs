@@ -405,7 +405,9 @@ namespace Exam
             this.lmvScrollBar1.Maximum = tvSelect.Nodes.Count;
             // ThumbHeight is the number of rows that fit. For example, 480 / 30 = 16.
             this.lmvScrollBar1.ThumbHeight = tvSelect.Height / tvSelect.ItemHeight;
+            tvSelect.MouseWheel -= new MouseEventHandler(tvSelect_MouseWheel);
             tvSelect.MouseWheel += new MouseEventHandler(tvSelect_MouseWheel);
+            tvSelect.AfterCollapse -= new TreeViewEventHandler(tvSelect_AfterCollapse);
             tvSelect.AfterCollapse += new TreeViewEventHandler(tvSelect_AfterCollapse);
             // ExpandAll raises AfterExpand for each parent, which grows lmvScrollBar1.Maximum by
             // that node's child count.
@@ -428,9 +430,9 @@ namespace Exam
             // This is the completion percentage, truncated. For example, 30 of 120 gives 25. A
             // zero TopicCount shows 0 instead of dividing by zero.
             this.ExamProgress.Percentage = uc.TopicCount > 0 ? (int)(((double)uc.FinishCount / (double)uc.TopicCount) * 100) : 0;//进度
-            // The accuracy ratio divides RightCount by NoAnswerCount, and is 0 when NoAnswerCount
-            // is 0.
-            this.RightProgress.Percentage = uc.NoAnswerCount > 0 ? (int)(((double)uc.RightCount / (double)uc.NoAnswerCount) * 100) : 0;//正确率
+            // The accuracy ratio divides RightCount by the answered count, and is 0 when nothing
+            // is answered yet.
+            this.RightProgress.Percentage = uc.FinishCount > 0 ? (int)(((double)uc.RightCount / (double)uc.FinishCount) * 100) : 0;//正确率
             SetLabColor();
             this.tvMainLeft.NodeHeight = 50;
             PublicFunction.GetSevenDayProgess(this.tvMainLeft);
@@ -585,8 +587,8 @@ namespace Exam
         private void llabClear_MouseClick(object sender, MouseEventArgs e)
         {
             DialogResult result= new MessageFrm("提示", "确定清空数据？", "确定", "放弃", "取消", false).ShowDialog(this);
-            // Only the No result stops here. Any other result goes on to clear the data.
-            if(result==DialogResult.No)return;
+            // Only OK goes on to clear the data.
+            if(result!=DialogResult.OK)return;
             //获取Tag中的值
             LinkLabel llab = (LinkLabel)sender;
             DataRow dr = ((DataRow)llab.Tag);
@@ -617,6 +619,7 @@ namespace Exam
                 new MessageFrm("提示", "清空数据成功!", "确定", "放弃", "取消", false).ShowDialog(this);
             else
                 new MessageFrm("提示", "清空数据失败,请检查网络!", "确定", "放弃", "取消", false).ShowDialog(this);
+            BeginInvoke((MethodInvoker)(() => tabControlExMain_SelectedIndexChanged(sender, e)));// 点击处理完后重新读取列表
         }
         /// <summary>
         /// 打开子窗体
@@ -793,17 +796,17 @@ namespace Exam
                     dialog = messageFrm.ShowDialog(this);
                     //如果注入重新开始按钮执行以下语句进行覆盖
                     if (dialog != DialogResult.OK)
-                        PublicFunction.SendSetProgess(e.Node.Tag.ToString(), "1,1", ClassType.Paper, null);
+                        PublicFunction.SendSetProgess(e.Node.Tag.ToString(), "1,1", ClassType.SubjectClass, null);
                 }
                 //如果服务器存在该题库
                 if (!string.IsNullOrEmpty(jo.ToString()) && dialog == DialogResult.OK)
                 {
-                    TopicFrm frm = new TopicFrm(Topic, e.Node.Tag.ToString(), e.Node.Text, OpenShowType.MainWindow, ClassType.Paper, sm.Message);
+                    TopicFrm frm = new TopicFrm(Topic, e.Node.Tag.ToString(), e.Node.Text, OpenShowType.MainWindow, ClassType.SubjectClass, sm.Message);
                     frm.Show();
                 }
                 else if (!string.IsNullOrEmpty(jo.ToString()) && dialog != DialogResult.OK)
                 {
-                    TopicFrm frm = new TopicFrm(Topic, e.Node.Tag.ToString(), e.Node.Text, OpenShowType.MainWindow, ClassType.Paper, null);
+                    TopicFrm frm = new TopicFrm(Topic, e.Node.Tag.ToString(), e.Node.Text, OpenShowType.MainWindow, ClassType.SubjectClass, null);
                     frm.Show();
                 }
             }
@@ -840,7 +843,7 @@ namespace Exam
         {
             if (e.Button == MouseButtons.Left)
             {
-                TreeNode node = tvSelect.SelectedNode;
+                TreeNode node = tvSelect.GetNodeAt(e.Location);// MouseClick comes before the click selects the node
 
                 // Only child nodes (subjects) load papers. Clicks on top-level categories do
                 // nothing.
@@ -1000,7 +1003,6 @@ namespace Exam
         private void qqButton1_Click(object sender, EventArgs e)
         {
             tabControlExMain.SelectedIndex = 1;
-            SelectData();
         }
         /// <summary>
         /// 改变listview样式

@@ -54,7 +54,7 @@ namespace Exam
             // index.
             TopicCardIndex = LVTitleCard.SelectedItems[0].Index;
             //获取题目信息
-            objSubject = (DataRow)tagTable["Subject"];
+            objSubject = (DataRow)tagTable["RecordInfo"];
             //设置滚动条可见
             ScrollBarSubject.Visible = true;
             //设置滚动条前置
@@ -140,7 +140,7 @@ namespace Exam
             deleteStr = txtLabSubject.Text.LastIndexOf("(");
             end = txtLabSubject.Text.LastIndexOf(")");
             txtLabSubject.SelectionStart = deleteStr;
-            txtLabSubject.SelectionLength = end;
+            txtLabSubject.SelectionLength = end - deleteStr + 1;
             txtLabSubject.SelectionColor = System.Drawing.Color.Red;
 
             if (strImgSrcIndex.Length < 1)
@@ -180,11 +180,11 @@ namespace Exam
                 {
                     //load图
                     img = Image.FromFile(words[i]);
-                    // Insert the picture at its placeholder before the placeholder is removed. The
-                    // removal on the next line relies on the marker still being found in the RTF.
-                    RTB_InsertImg.InsertImage(txtLabSubject, img, txtLabSubject.Text.IndexOf("[" + strImageSet + (i + 1) + "]"));
+                    // Insert the picture at its placeholder, which is selected first so that the
+                    // picture takes its place (a rewritten Rtf would lose Chinese text under Mono).
                     //删除题干图片标志
-                    txtLabSubject.Rtf = txtLabSubject.Rtf.Replace("[" + strImageSet + (i + 1) + "]", "");
+                    txtLabSubject.Select(txtLabSubject.Text.IndexOf("[" + strImageSet + (i + 1) + "]"), ("[" + strImageSet + (i + 1) + "]").Length);
+                    RTB_InsertImg.InsertImage(txtLabSubject, img, txtLabSubject.Text.IndexOf("[" + strImageSet + (i + 1) + "]"));
                     // Add up the picture heights; they are part of the title box height set below.
                     imgHei += img.Size.Height;//动态获取图的高度
                 }
@@ -342,7 +342,7 @@ namespace Exam
                                     string[] words1 = wc.GetImages(tempans);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
                                     // Only the first downloaded image of an option is shown.
-                                    ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
                                 }
                                 else
                                 {
@@ -383,7 +383,7 @@ namespace Exam
                                 {
                                     string[] words1 = wc.GetImages(tempans);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
-                                    ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
                                 }
                                 else
                                 {
@@ -493,7 +493,7 @@ namespace Exam
                                 {
                                     string[] words1 = wc.GetImages(tempans);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
-                                    ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
                                 }
                                 else
                                 {
@@ -528,7 +528,7 @@ namespace Exam
                                 if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
                                     string[] words1 = wc.GetImages(tempans);
-                                    ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
                                 }
                                 else
                                 {
@@ -627,7 +627,7 @@ namespace Exam
                                 if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
                                     string[] words1 = wc.GetImages(tempans);
-                                    ShowLinkLableImage(i, words1[0], rbJudge);
+                                    if (words1 != null) ShowLinkLableImage(i, words1[0], rbJudge);
                                 }
                                 else
                                 {
@@ -785,7 +785,7 @@ namespace Exam
                         Gdu.WinFormUI.GMButton analysis = new Gdu.WinFormUI.GMButton();
                         // Any saved non-empty text disables the button, so the answer is checked
                         // once only.
-                        if (!tagTable["SubjectAnswer"].ToString().Equals(""))
+                        if (!Convert.ToString(tagTable["SubjectAnswer"]).Equals(""))
                         {
                             analysis.Enabled = false;
                         }
@@ -817,7 +817,7 @@ namespace Exam
 
                         Gdu.WinFormUI.GMButton showAnswer = new Gdu.WinFormUI.GMButton();
                         // Same once-only rule for the essay check button.
-                        if (!tagTable["SubjectAnswer"].ToString().Equals(""))
+                        if (!Convert.ToString(tagTable["SubjectAnswer"]).Equals(""))
                         {
                             showAnswer.Enabled = false;
                         }

@@ -34,6 +34,8 @@ namespace Exam
             PictureBox parentPictureBox = new PictureBox();
             parentPictureBox.Visible = false;
             parentPictureBox.Image = Image.FromFile(ImagePath);
+            parentPictureBox.Image.Tag = PublicFunction.charStr[i].ToString();
+            parentPictureBox.Tag = c;
 
             llab.Tag = parentPictureBox;
             #region === 鼠标事件 ===
@@ -146,9 +148,8 @@ namespace Exam
                 iHei -= li[j].Height;
 
 
-                // Labels count down from charStr[Count-1]. The list arrives in reverse panel
-                // order, so the topmost image gets the first letter.
-                graph.DrawString(PublicFunction.charStr[xx - 1].ToString(), new System.Drawing.Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, System.Drawing.FontStyle.Regular), new SolidBrush(Color.Black), 0, iHei - j * 10);
+                // Each image is labelled with its own option's letter (kept in the image's Tag).
+                graph.DrawString(li[j].Tag.ToString(), new System.Drawing.Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, System.Drawing.FontStyle.Regular), new SolidBrush(Color.Black), 0, iHei - j * 10);
                 graph.DrawImage(li[j], 20, iHei - j * 10, li[j].Width, li[j].Height);
                 xx--;
             }
@@ -181,7 +182,8 @@ namespace Exam
             pb.Visible = false;
         }
         /// <summary>
-        /// Shows the picture at full size at the cursor position, converted to form coordinates.
+        /// Shows the picture at full size just below and right of the cursor (not under it, where it would take the
+        /// mouse from the link), in the coordinates of the panel that holds it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llab_MouseEnter(object sender, EventArgs e)
@@ -189,7 +191,7 @@ namespace Exam
             LinkLabel llab = (LinkLabel)sender;
             PictureBox pb = (PictureBox)llab.Tag;
             pb.Size = pb.Image.Size;
-            pb.Location = this.PointToClient(Control.MousePosition);
+            pb.Location = scrollablePanel1.PointToClient(Control.MousePosition + new Size(16, 16));
             pb.Visible = true;
         }
         #endregion
@@ -220,14 +222,14 @@ namespace Exam
 
                         ht["SubjectAnswer"] = qqt.Text;
 
-                        ht["AnswerTrue"] = "1";
+                        ht["AnswerState"] = "1";
                         LVTitleCard.Items[TopicCardIndex].Tag = ht;
 
                         Hashtable hsHtbl = new Hashtable();
-                        hsHtbl.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                        hsHtbl.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                         hsHtbl.Add("SubjectAnswer", qqt.Text);
                         hsHtbl.Add("AnswerTrue", "1");
-                        SendProgess(hsHtbl, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                        SendProgess(hsHtbl, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                         NextTopic();
                         break;
                     }
@@ -257,14 +259,14 @@ namespace Exam
 
                         ht["SubjectAnswer"] = qqt.Text;
 
-                        ht["AnswerTrue"] = "1";
+                        ht["AnswerState"] = "1";
                         LVTitleCard.Items[TopicCardIndex].Tag = ht;
 
                         Hashtable hsHtbl = new Hashtable();
-                        hsHtbl.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                        hsHtbl.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                         hsHtbl.Add("SubjectAnswer", qqt.Text);
                         hsHtbl.Add("AnswerTrue", "1");
-                        SendProgess(hsHtbl, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                        SendProgess(hsHtbl, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                         NextTopic();
                         break;
                     }
@@ -335,7 +337,7 @@ namespace Exam
                 int isRightCount = 0;
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
 
-                DataTable dataSubjectAnswer = (DataTable)ht["SubjectAnswer"];
+                DataTable dataSubjectAnswer = (DataTable)ht["SubjectDataTable"];
 
 
 
@@ -355,12 +357,12 @@ namespace Exam
                         GMCheckBox chk = (GMCheckBox)ct;
                         string[] strTag = (string[])chk.Tag;
                         string trueValue = strTag[1];
-                        // Rows are only recorded while the stored answer string is empty.
-                        if (chk.Checked == true && string.IsNullOrEmpty(ht["SubjectAnswer"].ToString()))
+                        // Rows are only recorded while the card has no answer state yet.
+                        if (chk.Checked == true && string.IsNullOrEmpty(ht["AnswerState"].ToString()))
                         {
                             DataRow dr = dataSubjectAnswer.NewRow();
-                            dr["SubjectAnswer"] = strTag[0];
-                            dr["AnswerTrue"] = "true";
+                            dr["AnswerSubject"] = strTag[0];
+                            dr["RightAnswer"] = "true";
                             dataSubjectAnswer.Rows.Add(dr);
 
                             Answers ansans = new Answers();
@@ -369,11 +371,11 @@ namespace Exam
                             ansans.RightAnswer = "true";
                             ansList.Add(ansans);
                         }
-                        else if (chk.Checked == false && string.IsNullOrEmpty(ht["SubjectAnswer"].ToString()))
+                        else if (chk.Checked == false && string.IsNullOrEmpty(ht["AnswerState"].ToString()))
                         {
                             DataRow dr = dataSubjectAnswer.NewRow();
-                            dr["SubjectAnswer"] = strTag[0];
-                            dr["AnswerTrue"] = "false";
+                            dr["AnswerSubject"] = strTag[0];
+                            dr["RightAnswer"] = "false";
                             dataSubjectAnswer.Rows.Add(dr);
 
                             Answers ansans = new Answers();
@@ -384,7 +386,7 @@ namespace Exam
                         }
                     }
                 }
-                ht["SubjectAnswer"] = dataSubjectAnswer;
+                ht["SubjectDataTable"] = dataSubjectAnswer;
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
                 for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
                 {
@@ -425,12 +427,12 @@ namespace Exam
                         chk.SetNewTheme(myGreenTheme);
                     }
                 }
-                ht["AnswerTrue"] = isRightCount == 0 ? "1" : "0";
+                ht["AnswerState"] = isRightCount == 0 ? "1" : "0";
                 Hashtable htsend = new Hashtable();
-                htsend.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                htsend.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                 htsend.Add("SubjectAnswer", ansList);
                 htsend.Add("AnswerTrue", isRightCount == 0 ? "1" : "0");
-                SendProgess(htsend, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                SendProgess(htsend, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                 // When the answer is right and auto-next is on, the screen advances. When it is
                 // wrong and auto-explain is on, the explanation panel opens and its scroll bar is
                 // reset.
@@ -480,22 +482,22 @@ namespace Exam
                     {
                         QQTextBoxEx qqt = ct as QQTextBoxEx;
 
-                        // Each blank's Tag is its placeholder, a number wrapped in <u> tags. That
-                        // number is the 1-based index into the solution array.
-                        int pos = Convert.ToInt32(qqt.Tag.ToString().Replace("<u>", "").Replace("</u>", ""));
+                        // Each blank's Tag is its placeholder "第N处填空". N is the 1-based index
+                        // into the solution array.
+                        int pos = Convert.ToInt32(qqt.Tag.ToString().Replace("第", "").Replace("处填空", ""));
 
                         // Comparison is exact and case-sensitive. Untouched blanks still hold the
                         // placeholder and so count as wrong.
                         if (solution[pos - 1].Equals(qqt.Text))
                         {
                             qqt.ForeColor = Color.FromArgb(69, 154, 56);
-                            string[] strArr = { pos.ToString(), qqt.Text, "true" };
+                            string[] strArr = { pos.ToString(), qqt.Text, "正确" };
                             strAnsList.Add(strArr);
                         }
                         else
                         {
                             qqt.ForeColor = Color.FromArgb(247, 71, 135);
-                            string[] strArr = { pos.ToString(), qqt.Text, "false" };
+                            string[] strArr = { pos.ToString(), qqt.Text, "错误" };
                             strAnsList.Add(strArr);
                             trueCount++;
                         }
@@ -503,13 +505,13 @@ namespace Exam
                 }
                 Hashtable hs = new Hashtable();
 
-                hs.Add("SubjectID", ((DataRow)ht["SubjectRow"])["Guid"].ToString());
+                hs.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                 hs.Add("SubjectAnswer", strAnsList);
                 hs.Add("AnswerTrue", (trueCount == 0) ? "1" : "0");
-                SendProgess(hs, ((DataRow)ht["SubjectRow"])["Guid"].ToString(), ClsType);
+                SendProgess(hs, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                 // The item Tag is updated after sending progress, so the card keeps the same
                 // result that was reported.
-                ht["AnswerTrue"] = trueCount == 0 ? "1" : "0";
+                ht["AnswerState"] = trueCount == 0 ? "1" : "0";
                 ht["SubjectAnswer"] = strAnsList;
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
 

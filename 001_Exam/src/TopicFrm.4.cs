@@ -25,9 +25,9 @@ namespace Exam
                 #region 初始化
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
                 List<string[]> NewAnswers;
-                if (ht["NewAnswers"] is List<string[]>)
+                if (ht["SubjectAnswer"] is List<string[]>)
                 {
-                    NewAnswers = (List<string[]>)ht["NewAnswers"];
+                    NewAnswers = (List<string[]>)ht["SubjectAnswer"];
                     // The stored list is cleared and refilled in place, so the card tag keeps the
                     // same list instance rather than adding entries to the previous answer.
                     NewAnswers.Clear();
@@ -49,13 +49,13 @@ namespace Exam
                         if (item.Checked == true)
                         {
                             //记录用户答题细节
-                            string[] Option = { item.Text, "true" };
+                            string[] Option = { item.Text, "正确", item.Text };
                             NewAnswers.Add(Option);
                         }
                         else if (item.Checked == false)
                         {
                             //记录用户答题细节
-                            string[] Option = { item.Text, "false" };
+                            string[] Option = { item.Text, "错误", item.Text };
                             NewAnswers.Add(Option);
                         }
                     }
@@ -71,17 +71,15 @@ namespace Exam
 
                 int nResulf = 0;
 
-                // The judge answer is marked right only when "对" is picked and the tag is "false",
-                // or "错" is picked and the tag is "true"; the tag is stored inverted against the
-                // text. Both checks also need cbAutoNext, so with auto-next off nResulf stays 0
-                // and every answer is recorded as "Wrong".
-                if (kAR.Text.Equals("对") && kAR.Checked == true && kAR.Tag.Equals("false") && cbAutoNext.Checked)
+                // The judge answer is right when "对" is picked and the key (the tag) is "True", or
+                // "错" is picked and the key is "False", the same reading ChangeData uses.
+                if (kAR.Text.Equals("对") && kAR.Checked == true && kAR.Tag.Equals("True"))
                 {
                     nResulf++;
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
                     kAR.SetNewTheme(ThemeBase);
                 }
-                if (kAR.Text.Equals("错") && kAR.Checked == true && kAR.Tag.Equals("true") && cbAutoNext.Checked)
+                if (kAR.Text.Equals("错") && kAR.Checked == true && kAR.Tag.Equals("False"))
                 {
                     nResulf++;
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
@@ -95,18 +93,18 @@ namespace Exam
                     SetScrollSubject(rtxtResolve, ResolveScrollBar);
                 }
 
-                ht["result"] = nResulf == 0 ? "Wrong" : "Right";//做题结果也同时写在题卡中
-                ht["NewAnswers"] = NewAnswers;//然后把选项记录到控件tag里
+                ht["AnswerState"] = nResulf == 0 ? "0" : "1";//做题结果也同时写在题卡中
+                ht["SubjectAnswer"] = NewAnswers;//然后把选项记录到控件tag里
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
 
                 //------提交答题进度------
                 Hashtable param = new Hashtable();
                 // The question ID is read from the DataRow stored under "ques" in the card tag;
                 // the tag must hold that row or this cast fails.
-                param.Add("ID", ((DataRow)ht["ques"])["ID"].ToString());
+                param.Add("ID", ((DataRow)ht["RecordInfo"])["ID"].ToString());
                 param.Add("Answers", NewAnswers);
-                param.Add("result", nResulf == 0 ? "Wrong" : "Right");
-                SendProgess(param, ((DataRow)ht["ques"])["ID"].ToString(), ClsType);
+                param.Add("result", nResulf == 0 ? "0" : "1");
+                SendProgess(param, ((DataRow)ht["RecordInfo"])["ID"].ToString(), ClsType);
 
                 //----------------------
 
@@ -123,14 +121,14 @@ namespace Exam
                     if (c is GMRadioButton)
                     {
                         var item = (GMRadioButton)c;
-                        // Same inverted tag rule as above: the correct option is "错" tagged "true"
-                        // or "对" tagged "false", and it is painted green.
-                        if (item.Tag.Equals("true") && item.Text.Equals("错"))
+                        // Same rule as above: the correct option is "错" keyed "False" or "对" keyed
+                        // "True", and it is painted green.
+                        if (item.Tag.Equals("False") && item.Text.Equals("错"))
                         {
                             NewThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
                             item.SetNewTheme(NewThemeBase);
                         }
-                        else if (item.Tag.Equals("false") && item.Text.Equals("对"))
+                        else if (item.Tag.Equals("True") && item.Text.Equals("对"))
                         {
                             NewThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
                             item.SetNewTheme(NewThemeBase);
@@ -139,9 +137,8 @@ namespace Exam
                 }
                 #endregion
 
-                // Only a correct judge answer advances, and nResulf can be non-zero only when
-                // cbAutoNext is checked.
-                if (nResulf != 0)
+                // Only a correct judge answer advances, and only with auto-next on.
+                if (nResulf != 0 && cbAutoNext.Checked)
                     NextTopic();//下一题
             }
         }
@@ -156,7 +153,7 @@ namespace Exam
             {
                 #region 初始化
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
-                DataTable rdt = (DataTable)ht["rdt"];
+                DataTable rdt = (DataTable)ht["SubjectDataTable"];
                 // The rows of the previous attempt are removed so rdt holds exactly one row per
                 // option after this click.
                 rdt.Clear();//点击某次选项的时候，情况原来的记录
@@ -209,15 +206,15 @@ namespace Exam
                 string RightAnswer1 = Options1[1];//右边答案是真正的正确答案
                 // Right only when the clicked option is checked and its tag marks it correct; the
                 // same expression is sent with the progress below.
-                ht["result"] = kAR.Checked == true && RightAnswer1.Equals("true") ? "Right" : "Wrong";
-                ht["rdt"] = rdt;//然后把选项记录到控件数据rdt中
+                ht["AnswerState"] = kAR.Checked == true && RightAnswer1.Equals("true") ? "1" : "0";
+                ht["SubjectDataTable"] = rdt;//然后把选项记录到控件数据rdt中
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
                 //------提交答题进度------
                 Hashtable param = new Hashtable();
-                param.Add("ID", ((DataRow)ht["ques"])["ID"].ToString());
+                param.Add("ID", ((DataRow)ht["RecordInfo"])["ID"].ToString());
                 param.Add("Answers", answers);
-                param.Add("result", kAR.Checked == true && RightAnswer1.Equals("true") ? "Right" : "Wrong");
-                SendProgess(param, ((DataRow)ht["ques"])["ID"].ToString(), ClsType);
+                param.Add("result", kAR.Checked == true && RightAnswer1.Equals("true") ? "1" : "0");
+                SendProgess(param, ((DataRow)ht["RecordInfo"])["ID"].ToString(), ClsType);
                 //----------------------
 
                 //答案做错遭解析
@@ -227,9 +224,9 @@ namespace Exam
                     SetScrollSubject(rtxtResolve, ResolveScrollBar);
                 }
 
-                // Green is used only with auto-next on; with it off even a correct pick is painted
-                // red and all correct options are painted green by the loop below.
-                if (kAR.Checked == true && RightAnswer1.Equals("true") && cbAutoNext.Checked)
+                // A correct pick is painted green; a wrong one red, and all correct options are
+                // painted green by the loop below.
+                if (kAR.Checked == true && RightAnswer1.Equals("true"))
                 {
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
                     kAR.SetNewTheme(ThemeBase);
@@ -286,7 +283,7 @@ namespace Exam
                 kAR.Enabled = false;//“判断”按钮不可用
                 int nCheckedCount = 0;
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
-                DataTable rdt = (DataTable)ht["rdt"];
+                DataTable rdt = (DataTable)ht["SubjectDataTable"];
                 // The old rows are cleared before the count check, so a rejected attempt with
                 // fewer than two ticks also leaves rdt empty.
                 rdt.Clear();
@@ -306,7 +303,7 @@ namespace Exam
                 if (nCheckedCount < 2)
                 {
                     kAR.Enabled = true;//“判断”按钮恢复可用
-                    new MessageFrm("至少选择【2】个选项", "请重新作答", "Right", "加载试卷", "取“消", false).ShowDialog(this);
+                    new MessageFrm("提示", "至少选择【2】个选项，请重新作答", "确定", null, null, false).ShowDialog(this);
                 }
                 //-------------------
 
@@ -396,16 +393,16 @@ namespace Exam
                     #region 写入控件
                     // The result is stored in the card tag so revisiting the card can show it
                     // without grading again.
-                    ht["result"] = nAnswerResult == 0 ? "Right" : "Wrong";//做题结果也同时写在题卡里
-                    ht["rdt"] = rdt;//然后把选项记录到控件tag里
+                    ht["AnswerState"] = nAnswerResult == 0 ? "1" : "0";//做题结果也同时写在题卡里
+                    ht["SubjectDataTable"] = rdt;//然后把选项记录到控件tag里
                     LVTitleCard.Items[TopicCardIndex].Tag = ht;
 
                     //------提交答题进度------
                     Hashtable param = new Hashtable();
-                    param.Add("ID", ((DataRow)ht["ques"])["ID"].ToString());
+                    param.Add("ID", ((DataRow)ht["RecordInfo"])["ID"].ToString());
                     param.Add("Answers", answers);
-                    param.Add("result", nAnswerResult == 0 ? "Right" : "Wrong");
-                    SendProgess(param, ((DataRow)ht["ques"])["ID"].ToString(), ClsType);
+                    param.Add("result", nAnswerResult == 0 ? "1" : "0");
+                    SendProgess(param, ((DataRow)ht["RecordInfo"])["ID"].ToString(), ClsType);
                     //----------------------
 
                     #endregion

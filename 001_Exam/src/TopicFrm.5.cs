@@ -443,6 +443,8 @@ namespace Exam
 			{
 				this.th.Abort();
 			}
+			this.timer.Stop();
+			if (this.ThreadLoadComment != null) this.ThreadLoadComment.Abort();
 			GC.Collect();
 		}
 

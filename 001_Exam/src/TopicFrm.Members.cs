@@ -1,5 +1,11 @@
+using System;
 using System.Collections;
+using System.Linq;
+using System.Threading;
 using Exam.App_Code;
+using Exam.OAuth;
+using Exam.Properties;
+using Newtonsoft.Json;
 
 namespace Exam
 {
@@ -11,14 +17,24 @@ namespace Exam
         private CommentList cntComment => new CommentList(this);
 
         /// <summary>读取试题线程：读取其余各页试题并恢复答题记录</summary>
-        /// <param name="pageSum">每页试题个数</param>
+        /// <param name="pageSum">试题总数（第一页的 PageSum）</param>
         private void doTopicsLoad(int pageSum)
         {
+            // Started in the constructor: the window's own changes wait until the window exists.
+            while (!this.IsHandleCreated && !this.IsDisposed) Thread.Sleep(20);
+            AddTopicItem(pageSum, this.PaperID);
         }
 
-        /// <summary>提交一道题的答题记录</summary>
+        /// <summary>
+        /// 提交一道题的答题记录：paperId/topicId/classType/state/answer/examOver，
+        /// state 为评判结果 ("1"/"0")，answer 为题卡保存的作答（文本原样，其余 JSON）
+        /// </summary>
         private void PostProgress(Hashtable htAnswer, string topicID, ClassType classType, string examOverFlag)
         {
+            object answer = htAnswer["SubjectAnswer"] ?? htAnswer["Answers"];
+            string[] values = { this.PaperID, topicID, ((int)classType).ToString(), (string)(htAnswer["AnswerTrue"] ?? htAnswer["result"]),
+                answer as string ?? JsonConvert.SerializeObject(answer), examOverFlag };
+            OAuthFunc.GetApiResult(Resources.PostProgress + string.Join("/", values.Select(Uri.EscapeDataString)), "GET", null);
         }
 
         /// <summary>评论列表</summary>
@@ -30,6 +46,7 @@ namespace Exam
             /// <summary>读取试题的第一页评论</summary>
             public void InitFiltrateComment(string topicId)
             {
+                PublicFunction.GetComment(frm.tvComment, topicId, 1, frm.CommentScrollBar);
             }
         }
     }

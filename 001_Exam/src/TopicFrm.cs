@@ -403,11 +403,10 @@ namespace Exam
                     lstControl[i].Location = new Point(lstControl[i].Location.X, this.txtLabSubject.Height + (result + 1) * 38);
                 }
 
-                // The link labels are read by the same index i as lstControl. Each one sits just
-                // right of its control on the same row, so both lists are expected to line up
-                // one-to-one.
-                if (lstLblControl.Count > 0)
-                    lstLblControl[i].Location = new Point(lstControl[i].Bounds.X + lstControl[i].Width, this.txtLabSubject.Height + (result + 1) * 38);
+                // Each link label sits just right of its own control (its picture's Tag) on the
+                // same row.
+                lstLblControl.FindAll(l => ((PictureBox)l.Tag).Tag == lstControl[i]).ForEach(l =>
+                    l.Location = new Point(lstControl[i].Bounds.X + lstControl[i].Width, this.txtLabSubject.Height + (result + 1) * 38));
                 result += 1;
             }
 

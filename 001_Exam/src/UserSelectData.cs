@@ -377,13 +377,13 @@ namespace Exam
             TreeNode node = GetClassID();
             if (node == null)
             {
-                new MessageFrm("提示", "请选择授权班级！", "信息", "确定", "取消", false).ShowDialog(this);
+                new MessageFrm("提示", "请选择授权班级！", "确定", "放弃", "取消", false).ShowDialog(this);
                 this.Refresh();
 
             }
             else
             {
-                if (new MessageFrm("提示", "您确定要授权班级为" + node.Text + "？", "询问", "确定", "取消", false).ShowDialog(this) != DialogResult.OK)
+                if (new MessageFrm("提示", "您确定要授权班级为" + node.Text + "？", "确定", "放弃", "取消", false).ShowDialog(this) != DialogResult.OK)
                 {
                     this.Refresh();
 
@@ -402,7 +402,7 @@ namespace Exam
                     // reports failure and keeps the dialog open.
                     if (cm.Message.Equals("绑定成功！"))
                     {
-                        new MessageFrm("提示", "班级授权成功！", "信息", "确定", "取消", false).ShowDialog(this);
+                        new MessageFrm("提示", "班级授权成功！", "确定", "放弃", "取消", false).ShowDialog(this);
                         // Set before Close so that FormClosing returns OK.
                         OAuthUserInfo.IsLoadClass = true;
                         this.Close();
@@ -410,7 +410,7 @@ namespace Exam
                     }
                     else
                     {
-                        new MessageFrm("提示", "班级授权未成功！", "信息", "确定", "取消", false).ShowDialog(this);
+                        new MessageFrm("提示", "班级授权未成功！", "确定", "放弃", "取消", false).ShowDialog(this);
                     }
                     this.Refresh();
                 }

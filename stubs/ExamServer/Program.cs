@@ -238,7 +238,7 @@ namespace ExamServer
                 var done = qs.Where(q => x.U.Answers.ContainsKey(q.ID)).ToList();
                 int right = done.Count(q => Right(x.U.Answers[q.ID].State));
                 return new Dictionary<string, string> { { "TopicCount", qs.Count.ToString() }, { "ErrorCount", (done.Count - right).ToString() },
-                    { "FavCount", x.U.Favorites.Count.ToString() }, { "FinishCount", done.Count.ToString() }, { "RightCount", right.ToString() }, { "NoAnswerCount", done.Count.ToString() } };
+                    { "FavCount", x.U.Favorites.Count.ToString() }, { "FinishCount", done.Count.ToString() }, { "RightCount", right.ToString() }, { "NoAnswerCount", (qs.Count - done.Count).ToString() } };
             },
             ["api/exam/getsevendayprogess"] = x => Practised(x.U, 7),
             ["api/exam/getprogresspaper"] = x => Practised(x.U, 36500),

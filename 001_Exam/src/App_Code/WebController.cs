@@ -230,8 +230,8 @@ namespace Exam.App_Code
                     string img = imgs[i].Substring(index);
                     string ruan = Application.StartupPath;
                     // The local file mirrors the server path under the startup folder, e.g.
-                    // "/img/q/1.png" becomes StartupPath + "\img\q\1.png".
-                    string myfile = ruan + imgs[i].Replace(@"/", @"\");
+                    // "/img/q/1.png" becomes StartupPath + "\img\q\1.png" (with the platform's separator).
+                    string myfile = ruan + imgs[i].Replace('/', Path.DirectorySeparatorChar);
 
                     string basePath = Path.GetFullPath(ruan);
                     if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
@@ -242,7 +242,7 @@ namespace Exam.App_Code
                         return null;
 
                     // Missing intermediate folders are created before the file is opened.
-                    string directPath = myfile.Substring(0, myfile.LastIndexOf(@"\"));
+                    string directPath = myfile.Substring(0, myfile.LastIndexOf(Path.DirectorySeparatorChar));
                     if (!Directory.Exists(directPath)) Directory.CreateDirectory(directPath);
 
                     FileStream imageFile = null;

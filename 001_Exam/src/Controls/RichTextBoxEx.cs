@@ -1,12 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Exam.App_Code;
 
 namespace Exam.Controls
 {
     /// <summary>
-    /// 扩展的RichTextBox：四边内边距（EM_SETRECT）与隐藏链接插入
+    /// 扩展的RichTextBox：四边内边距（EM_SETRECT）与带隐藏链接的文字
     /// </summary>
     public class RichTextBoxEx : RichTextBox
     {
@@ -21,12 +22,37 @@ namespace Exam.Controls
         public new int RightMargin { get { return rightMargin; } set { rightMargin = value; SetRect(); } }
         public int BottomMargin { get { return bottomMargin; } set { bottomMargin = value; SetRect(); } }
 
+        private readonly HashSet<string> links = new HashSet<string>();
+
         /// <summary>
-        /// 在position处插入显示为text、带隐藏链接hyperlink的文字
+        /// 在position处插入显示为text、带隐藏链接hyperlink的文字 (replacing as many characters as text has):
+        /// "text#hyperlink", the text blue and the rest hidden in the background colour (Mono's rich text box
+        /// keeps neither hidden text nor the link format). A click on the text raises LinkClicked with
+        /// "text#hyperlink".
         /// </summary>
         public void InsertLink(string text, string hyperlink, int position)
         {
-            RTB_InsertImg.InsertLink(this, text, hyperlink, position);
+            Select(position, text.Length);
+            SelectedText = text + "#" + hyperlink;
+            Select(position, text.Length);
+            SelectionColor = Color.Blue;
+            Select(position + text.Length, hyperlink.Length + 1);
+            SelectionColor = BackColor;
+            Select(position + text.Length + hyperlink.Length + 1, 0);
+            links.Add(text + "#" + hyperlink);
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            int at = GetCharIndexFromPosition(e.Location);
+            foreach (string link in links)
+                for (int i = Text.IndexOf(link); i >= 0; i = Text.IndexOf(link, i + 1))
+                    if (at >= i && at < i + link.IndexOf('#'))
+                    {
+                        OnLinkClicked(new LinkClickedEventArgs(link));
+                        return;
+                    }
         }
 
         protected override void OnHandleCreated(EventArgs e)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Exam.Controls
 {
     /// <summary>
-    /// 可折叠的SplitContainer：SpliterPanelState把_collapsePanel指定的面板收起（分隔条移到边上）或展开；
+    /// 可折叠的SplitContainer：SpliterPanelState把_collapsePanel指定的面板收起（隐藏）或展开；
     /// IsShowButton时分隔条中间画一个折叠/展开按钮
     /// </summary>
     public class SplitContainerStandardEx : SplitContainer
@@ -16,7 +16,6 @@ namespace Exam.Controls
         /// </summary>
         public CollapsePanel _collapsePanel = CollapsePanel.Panel2;
         private SpliterPanelState spliterPanelState = SpliterPanelState.Expanded;
-        private int expandedDistance;
 
         /// <summary>
         /// 折叠状态改变后引发
@@ -27,7 +26,6 @@ namespace Exam.Controls
         {
             BaseColor = Color.White;
             BorderColor = Color.White;
-            // A collapsed panel is 0 wide, so neither panel may insist on a minimum size.
             Panel1MinSize = 0;
             Panel2MinSize = 0;
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
@@ -49,19 +47,11 @@ namespace Exam.Controls
             {
                 if (spliterPanelState == value || _collapsePanel == CollapsePanel.None) return;
                 spliterPanelState = value;
-                if (value == SpliterPanelState.Collapsed)
-                {
-                    expandedDistance = SplitterDistance;
-                    int extent = Orientation == Orientation.Vertical ? Width : Height;
-                    SplitterDistance = _collapsePanel == CollapsePanel.Panel1 ? 0 : Math.Max(0, extent - SplitterWidth);
-                    // The collapsed panel is fixed, so it stays 0 wide when the container resizes.
-                    FixedPanel = _collapsePanel == CollapsePanel.Panel1 ? FixedPanel.Panel1 : FixedPanel.Panel2;
-                }
-                else
-                {
-                    FixedPanel = FixedPanel.None;
-                    SplitterDistance = expandedDistance;
-                }
+                // The collapsed panel is hidden and the other fills the container; its controls keep
+                // their size (Mono would leave a moved-aside panel 1 pixel wide, and its rich text box
+                // then loops for ever scrolling to the caret).
+                Panel1Collapsed = value == SpliterPanelState.Collapsed && _collapsePanel == CollapsePanel.Panel1;
+                Panel2Collapsed = value == SpliterPanelState.Collapsed && _collapsePanel == CollapsePanel.Panel2;
                 Invalidate();
                 if (SplitStateChanged != null)
                     SplitStateChanged(this, EventArgs.Empty);

@@ -19,6 +19,10 @@ namespace Exam.Controls
             DrawMode = TreeViewDrawMode.OwnerDrawAll;
             FullRowSelect = true;
             ShowLines = false;
+            // Windows indents the roots for root lines only when lines or plus/minus buttons are
+            // shown; Mono always does, which moves the row labels right of the point the hover
+            // code tests (Mainfrm, X = 25).
+            ShowRootLines = false;
             Scrollable = false;
             BaseColor = Color.White;
             BorderColor = Color.White;
