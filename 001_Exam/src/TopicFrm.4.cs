@@ -99,8 +99,7 @@ namespace Exam
 
                 //------提交答题进度------
                 Hashtable param = new Hashtable();
-                // The question ID is read from the DataRow stored under "ques" in the card tag;
-                // the tag must hold that row or this cast fails.
+                // The question ID is read from the DataRow stored under "RecordInfo" in the card tag.
                 param.Add("ID", ((DataRow)ht["RecordInfo"])["ID"].ToString());
                 param.Add("Answers", NewAnswers);
                 param.Add("result", nResulf == 0 ? "0" : "1");
@@ -349,7 +348,7 @@ namespace Exam
                     //----把正确答案设置高亮，并判断作答正误---------
                     int nAnswerResult = 0;
                     // nAnswerResult counts errors: each missed correct option and each ticked
-                    // wrong option adds 1, and only 0 means "Right". With 4 options where B and C
+                    // wrong option adds 1, and only 0 means right ("1"). With 4 options where B and C
                     // are correct and A and B are ticked, the count is 2.
                     for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
                     {

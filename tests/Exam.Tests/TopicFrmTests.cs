@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -124,7 +123,8 @@ namespace Exam.Tests
                     boxes.ForEach(b => b.Checked = IsRight(b) == right);
                     Validate(frm);
                     Assert.Equal(right ? "1" : "0", Stored(frm, 0, out string answer));
-                    Assert.All(boxes, b => Assert.Equal(IsRight(b) ? (right ? Green : Pink) : b.Checked ? Pink : b.ForeColor, b.ForeColor));
+                    Assert.Equal(right ? Green : Pink, boxes.Single(IsRight).ForeColor);
+                    Assert.All(boxes.Where(b => !IsRight(b)), b => Assert.Equal(right ? CheckState.Unchecked : CheckState.Indeterminate, b.CheckState));
                     DataTable saved = JsonConvert.DeserializeObject<DataTable>(answer);
                     Assert.Equal(boxes.Count(b => IsRight(b) == right), saved.Select("RightAnswer = 'true'").Length);
                     Assert.Equal(saved.Rows.Count, ((DataTable)Card(frm, 0)["SubjectDataTable"]).Rows.Count);
