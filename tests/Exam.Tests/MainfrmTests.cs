@@ -216,6 +216,26 @@ namespace Exam.Tests
             Pump(() => tree.Nodes.Cast<TreeNode>().All(n => ((DataRow)((LinkLabel)((Hashtable)n.Tag)["Config"]).Tag)["ID"].ToString() != paper));
         }
 
+        // 重新选择考试项目 (UserSelectData, as the menu opens it): the class tree from userpermission/list;
+        // 确定 without a class asks for one, and with one confirms and sends the bind, which the server
+        // cannot do for want of the class the request never carries.
+        [Fact]
+        public void ClassChoiceListsClassesAndSendsTheBind()
+        {
+            Open("student2", "654321");
+            var dialog = new UserSelectData();
+            dialog.Show();
+            TreeView tree = Field<TreeView>(dialog, "tvSelectData");
+            Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0);
+            Button ok = Field<Button>(dialog, "btnOK");
+            ok.PerformClick();
+            TreeNode chosen = tree.Nodes[0].Nodes[0];
+            tree.Nodes[0].Checked = chosen.Checked = true;
+            ok.PerformClick();
+            dialog.Close();
+            Assert.Equal(new[] { "请选择授权班级！", "您确定要授权班级为" + chosen.Text + "？", "班级授权未成功！" }, messages);
+        }
+
         // 检查更新: the running version says so and stays; a newer one on the server offers the update
         // and a failed check the web site, and declining either quits.
         [Fact]
