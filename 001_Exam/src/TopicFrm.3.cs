@@ -135,9 +135,6 @@ namespace Exam
 
             System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(srcBitmap);
 
-            int xx = li.Count;
-
-
             // Images are placed from the bottom up. iHei is reduced by each height, then shifted
             // up by j*10. With three 100-high images, the y values are 230, 120 and 10.
             for (int j = 0; j < li.Count; j++)
@@ -151,7 +148,6 @@ namespace Exam
                 // Each image is labelled with its own option's letter (kept in the image's Tag).
                 graph.DrawString(li[j].Tag.ToString(), new System.Drawing.Font(aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(2254), 12F, System.Drawing.FontStyle.Regular), new SolidBrush(Color.Black), 0, iHei - j * 10);
                 graph.DrawImage(li[j], 20, iHei - j * 10, li[j].Width, li[j].Height);
-                xx--;
             }
 
 

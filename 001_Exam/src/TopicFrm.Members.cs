@@ -1,9 +1,6 @@
-using System;
 using System.Collections;
-using System.Linq;
 using System.Threading;
 using Exam.App_Code;
-using Exam.OAuth;
 using Exam.Properties;
 using Newtonsoft.Json;
 
@@ -34,7 +31,7 @@ namespace Exam
             object answer = htAnswer["SubjectAnswer"] ?? htAnswer["Answers"];
             string[] values = { this.PaperID, topicID, ((int)classType).ToString(), (string)(htAnswer["AnswerTrue"] ?? htAnswer["result"]),
                 answer as string ?? JsonConvert.SerializeObject(answer), examOverFlag };
-            OAuthFunc.GetApiResult(Resources.PostProgress + string.Join("/", values.Select(Uri.EscapeDataString)), "GET", null);
+            PublicFunction.ReadMessage(Resources.PostProgress, values);
         }
 
         /// <summary>评论列表</summary>

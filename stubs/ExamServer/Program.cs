@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
 
@@ -145,17 +144,8 @@ namespace ExamServer
             return new Dictionary<string, string> { { "access_token", t }, { "token_type", "bearer" }, { "expires_in", "86400" } };
         }
 
-        // Same transform as the client's Encrypt.GetEncryptPassword (001_Exam/src/App_Code/Encrypt.cs).
-        static string Encrypt(string s)
-        {
-            using (var r = Rijndael.Create())
-            {
-                r.Key = new PasswordDeriveBytes("2010110025" + "12345678", Encoding.ASCII.GetBytes("SALT_PLACEHOLDER")).GetBytes(r.Key.Length);
-                r.IV = new PasswordDeriveBytes("2010110025" + "12345678", Encoding.ASCII.GetBytes("SALT_PLACEHOLDER")).GetBytes(r.IV.Length);
-                byte[] b = Encoding.Unicode.GetBytes(s);
-                return Convert.ToBase64String(r.CreateEncryptor().TransformFinalBlock(b, 0, b.Length));
-            }
-        }
+        // The client's own transform (001_Exam/src/App_Code/Encrypt.cs, compiled in here).
+        static string Encrypt(string s) { return new Exam.App_Code.Encrypt().GetEncryptPassword(s); }
 
         static Dictionary<string, string> Msg(string k, string v) { return new Dictionary<string, string> { { k, v } }; }
         static Dictionary<string, string> Cls(string id) { return seed.classes.FirstOrDefault(c => c["ID"] == id); }

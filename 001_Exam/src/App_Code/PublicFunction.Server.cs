@@ -36,7 +36,7 @@ namespace Exam.App_Code
         /// <summary>
         /// The Message of a {"Message": ...} reply, or null when the call failed.
         /// </summary>
-        private static string ReadMessage(string path, params string[] values)
+        internal static string ReadMessage(string path, params string[] values)
         {
             return ReadApi(path, new ShowMessage(null), values).Message;
         }
