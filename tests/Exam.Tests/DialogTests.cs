@@ -8,6 +8,7 @@ using Exam.OAuth;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Exam.Tests.ClientTestHelpers;
 
 namespace Exam.Tests
 {
@@ -17,26 +18,14 @@ namespace Exam.Tests
     [Collection("server")]
     public class DialogTests
     {
-        // Logs in as UserLogin does.
-        private static void Login()
-        {
-            new OAuthFunc("student1", new Encrypt().GetEncryptPassword("123456"));
-            OAuthUserInfo.UserInfo = JsonConvert.DeserializeObject<DataTable>(OAuthFunc.GetApiResult("API/EntryServer/DoLogin", "GET", null));
-        }
-
         // Card 1 of paper p1, built as the TopicFrm constructor builds it.
         private static ListViewItem Card()
         {
-            Login();
+            Login("student1", "123456");
             JObject jo = JsonConvert.DeserializeObject<JObject>(OAuthFunc.GetApiResult("API/Exam/GetPaperByTreeNodePaging/p1/0/100/0", "GET", null));
             DataRow row = JsonConvert.DeserializeObject<DataTable>(jo["content"].ToString()).Rows[0];
             Hashtable ht = new Hashtable { { "RecordInfo", row }, { "UserAnswer", "" }, { "AnswerState", "" }, { "PointsEarned", "" }, { "RevResult", "" } };
             return new ListViewItem { Name = row["ObjCode"].ToString(), Text = "1", Tag = ht };
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         // Puts text in the dialog's box (null: leaves the placeholder), clicks its button and
@@ -102,13 +91,13 @@ namespace Exam.Tests
         [Fact]
         public void CommentTreeShowsFirstPageAndLoadsMore()
         {
-            Login();
+            Login("student1", "123456");
             string json = OAuthFunc.GetApiResult("API/Exam/GetPaperByTreeNodePaging/p1/0/100/0", "GET", null);
             using (TopicFrm frm = new TopicFrm(json, "p1", "第一章", OpenShowType.MainWindow, ClassType.Paper, null))
             {
                 frm.Show();
                 TreeView tree = Field<TreeView>(frm, "tvComment");
-                for (int i = 0; i < 250 && tree.Nodes.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Pump(() => tree.Nodes.Count > 0, 5000, false);
                 Assert.Equal(11, tree.Nodes.Count);
                 TreeNode more = tree.Nodes[10];
                 Assert.Equal("查看更多评论", more.Text);
@@ -122,7 +111,7 @@ namespace Exam.Tests
         [Fact]
         public void FeedBackChecksTextAndShowsTheFeedbackReply()
         {
-            Login();
+            Login("student1", "123456");
             using (FeedBackFrm dlg = new FeedBackFrm())
             {
                 dlg.Show();

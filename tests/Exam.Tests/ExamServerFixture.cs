@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Xunit;
@@ -24,17 +25,36 @@ namespace Exam.Tests
             server = StartServer(Port, null);
         }
 
-        public static Process StartServer(int port, string seedFile)
+        /// <summary>Starts a server on the port; with appVersion, from a copy of the seed that names that version.</summary>
+        public static Process StartServer(int port, string appVersion)
         {
             string exe = Path.Combine(TestPaths.Root, "stubs", "ExamServer", "bin", "Debug", "net48", "ExamServer.exe");
+            string seedFile = appVersion == null ? null : Path.GetTempFileName();
+            if (seedFile != null)
+                File.WriteAllText(seedFile, File.ReadAllText(Path.Combine(TestPaths.Root, "stubs", "ExamServer", "seed.json"))
+                    .Replace("\"appVersion\": \"1.0.0.0\"", "\"appVersion\": \"" + appVersion + "\""));
             Process p = TestPaths.StartMono(exe, port + (seedFile == null ? "" : " \"" + seedFile + "\""));
-            for (int i = 0; i < 100; i++)
+            try
             {
-                try { using (new TcpClient("127.0.0.1", port)) return p; }
-                catch (SocketException) { Thread.Sleep(100); }
+                for (int i = 0; i < 100; i++)
+                {
+                    try { using (new TcpClient("127.0.0.1", port)) return p; }
+                    catch (SocketException) { Thread.Sleep(100); }
+                }
             }
+            finally { if (seedFile != null) File.Delete(seedFile); }
             p.Kill();
             throw new TimeoutException("the stand-in server did not start on port " + port);
+        }
+
+        /// <summary>A 127.0.0.1 port nothing listens on.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         public void Dispose()

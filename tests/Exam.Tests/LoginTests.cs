@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Exam.App_Code;
 using Exam.OAuth;
 using Xunit;
+using static Exam.Tests.ClientTestHelpers;
 
 namespace Exam.Tests
 {
@@ -22,41 +20,21 @@ namespace Exam.Tests
     {
         private readonly string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
         private readonly byte[] savedConfig;
-        private readonly List<string> messages = new List<string>();
-        private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 };
+        // Answers each MessageFrm with its 取消 button, noting its text.
+        private readonly MessageBoxAnswerer closer = new MessageBoxAnswerer(box => ((Button)box.CancelButton).PerformClick());
 
         public LoginTests()
         {
             savedConfig = File.ReadAllBytes(config);
-            // Answers each MessageFrm with its 取消 button, noting its text.
-            closer.Tick += (s, e) =>
-            {
-                foreach (MessageFrm box in Application.OpenForms.OfType<MessageFrm>().ToList())
-                {
-                    messages.Add(box.Controls.OfType<Label>().First().Text);
-                    ((Button)box.CancelButton).PerformClick();
-                }
-            };
-            closer.Start();
         }
 
         public void Dispose()
         {
             closer.Dispose();
             // Mainfrm's own loaders finish before the windows go.
-            Pump(() => false, 1000);
+            Pump(() => false, 1000, false);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
             File.WriteAllBytes(config, savedConfig);
-        }
-
-        private static void Pump(Func<bool> done, int ms = 20000)
-        {
-            for (Stopwatch w = Stopwatch.StartNew(); !done() && w.ElapsedMilliseconds < ms; Thread.Sleep(10)) Application.DoEvents();
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         // Shows the window as Program does and lets its one-shot timer (version check, auto-login) run.
@@ -64,7 +42,7 @@ namespace Exam.Tests
         {
             UserLogin login = new UserLogin(false);
             login.Show();
-            Pump(() => !Field<System.Windows.Forms.Timer>(login, "t").Enabled);
+            Pump(() => !Field<System.Windows.Forms.Timer>(login, "t").Enabled, 20000, false);
             return login;
         }
 
@@ -108,7 +86,7 @@ namespace Exam.Tests
             // 切换用户 after a login: the main window shows this one again and closes.
             LogIn(login, "student2", "654321");
             Mainfrm main = Application.OpenForms.OfType<Mainfrm>().Single();
-            Pump(() => false, 1000);
+            Pump(() => false, 1000, false);
             typeof(Mainfrm).GetMethod("itemLoginReset_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
             Field<Label>(login, "labMessage").Text = "";
             Assert.Equal("用户名或密码错误", LogIn(login, "student1", "654321"));
@@ -137,26 +115,20 @@ namespace Exam.Tests
         [InlineData(null, "网络资源获取失败，请重新获取，或联系管理员!")]
         public void StartUpVersionCheck(string serverVersion, string message)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string url = PublicFunction.URL, seed = Path.GetTempFileName();
-            File.WriteAllText(seed, File.ReadAllText(Path.Combine(TestPaths.Root, "stubs", "ExamServer", "seed.json"))
-                .Replace("\"appVersion\": \"1.0.0.0\"", "\"appVersion\": \"" + serverVersion + "\""));
-            Process server = serverVersion == null ? null : ExamServerFixture.StartServer(port, seed);
+            int port = ExamServerFixture.FreePort();
+            string url = PublicFunction.URL;
+            Process server = serverVersion == null ? null : ExamServerFixture.StartServer(port, serverVersion);
             PublicFunction.URL = "http://127.0.0.1:" + port;
             try
             {
                 UserLogin login = Open();
-                Assert.Equal(message == null ? new string[0] : new[] { message }, messages);
+                Assert.Equal(message == null ? new string[0] : new[] { message }, closer.Messages);
                 Assert.Equal(message != null, login.IsDisposed);
             }
             finally
             {
                 PublicFunction.URL = url;
                 if (server != null) server.Kill();
-                File.Delete(seed);
             }
         }
     }

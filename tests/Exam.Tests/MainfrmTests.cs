@@ -3,19 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Exam.App_Code;
-using Exam.OAuth;
 using Gdu.WinFormUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Exam.Tests.ClientTestHelpers;
 
 namespace Exam.Tests
 {
@@ -27,23 +24,17 @@ namespace Exam.Tests
     [Collection("server")]
     public class MainfrmTests : IDisposable
     {
-        private readonly System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 50 };
+        private readonly MessageBoxAnswerer boxes;
         private readonly Queue<string> answers = new Queue<string>();
-        private readonly List<string> messages = new List<string>();
         private Mainfrm frm;
 
         public MainfrmTests()
         {
-            boxes.Tick += (s, e) =>
+            boxes = new MessageBoxAnswerer(box =>
             {
-                foreach (MessageFrm box in Application.OpenForms.OfType<MessageFrm>().Where(f => f.Visible).ToList())
-                {
-                    messages.Add(box.Controls.OfType<Label>().Single().Text);
-                    string button = answers.Count > 0 ? answers.Dequeue() : "确定";
-                    box.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-                }
-            };
-            boxes.Start();
+                string button = answers.Count > 0 ? answers.Dequeue() : "确定";
+                box.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+            });
         }
 
         public void Dispose()
@@ -55,27 +46,15 @@ namespace Exam.Tests
 
         private void Open(string user, string password)
         {
-            new OAuthFunc(user, new Encrypt().GetEncryptPassword(password));
-            OAuthUserInfo.UserInfo = JsonConvert.DeserializeObject<DataTable>(OAuthFunc.GetApiResult("API/EntryServer/DoLogin", "GET", null));
+            Login(user, password);
             frm = new Mainfrm(new UserLogin(false));
             frm.Show();
-            Pump(() => Get<Label>("labWelCome").Text != "");
+            Pump(() => Get<Label>("labWelCome").Text != "", 6000);
         }
 
         private T Get<T>(string field)
         {
-            return (T)typeof(Mainfrm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static string Api(string resource, string arg = "")
-        {
-            string path = (string)typeof(Mainfrm).Assembly.GetType("Exam.Properties.Resources").GetProperty(resource, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return OAuthFunc.GetApiResult(path + arg, "GET", null);
+            return Field<T>(frm, field);
         }
 
         /// <summary>Raises a mouse event on the control (OnMouseMove, OnMouseClick, ...), as a real one does.</summary>
@@ -83,12 +62,6 @@ namespace Exam.Tests
         {
             typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(clicks == 0 ? MouseButtons.None : MouseButtons.Left, clicks, x, y, 0) });
             Application.DoEvents();
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done());
         }
 
         private void Tab(string text)
@@ -118,7 +91,7 @@ namespace Exam.Tests
             Assert.Equal(mode, Field<OpenShowType>(topic, "OST"));
             Assert.Equal(type, Field<ClassType>(topic, "ClsType"));
             Thread th = Field<Thread>(topic, "th");
-            Pump(() => th == null || !th.IsAlive);
+            Pump(() => th == null || !th.IsAlive, 6000);
             return topic;
         }
 
@@ -185,7 +158,7 @@ namespace Exam.Tests
 
             papers.Items["p1"].Selected = true;
             Mouse(papers, "OnMouseDoubleClick", 5, 5, 2);
-            Assert.Equal(new[] { "该类试题一页展现", "该类试题一页展现", "您之前做了一些题目，要继续上次进度吗？" }, messages);
+            Assert.Equal(new[] { "该类试题一页展现", "该类试题一页展现", "您之前做了一些题目，要继续上次进度吗？" }, boxes.Messages);
             Assert.Equal(Progress("p1"), Field<string>(Opened("p1", OpenShowType.MainWindow, ClassType.Paper), "ProgressID"));
         }
 
@@ -212,8 +185,8 @@ namespace Exam.Tests
             answers.Enqueue("取消");
             ClickLink(tree, paper, "llabClear");
             ClickLink(tree, paper, "llabClear");
-            Assert.Equal(new[] { "确定清空数据？", "确定清空数据？", "清空数据成功!" }, messages);
-            Pump(() => tree.Nodes.Cast<TreeNode>().All(n => ((DataRow)((LinkLabel)((Hashtable)n.Tag)["Config"]).Tag)["ID"].ToString() != paper));
+            Assert.Equal(new[] { "确定清空数据？", "确定清空数据？", "清空数据成功!" }, boxes.Messages);
+            Pump(() => tree.Nodes.Cast<TreeNode>().All(n => ((DataRow)((LinkLabel)((Hashtable)n.Tag)["Config"]).Tag)["ID"].ToString() != paper), 6000);
         }
 
         // 重新选择考试项目 (UserSelectData, as the menu opens it): the class tree from userpermission/list;
@@ -226,14 +199,14 @@ namespace Exam.Tests
             var dialog = new UserSelectData();
             dialog.Show();
             TreeView tree = Field<TreeView>(dialog, "tvSelectData");
-            Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0);
+            Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0, 6000);
             Button ok = Field<Button>(dialog, "btnOK");
             ok.PerformClick();
             TreeNode chosen = tree.Nodes[0].Nodes[0];
             tree.Nodes[0].Checked = chosen.Checked = true;
             ok.PerformClick();
             dialog.Close();
-            Assert.Equal(new[] { "请选择授权班级！", "您确定要授权班级为" + chosen.Text + "？", "班级授权未成功！" }, messages);
+            Assert.Equal(new[] { "请选择授权班级！", "您确定要授权班级为" + chosen.Text + "？", "班级授权未成功！" }, boxes.Messages);
         }
 
         // 检查更新: the running version says so and stays; a newer one on the server offers the update
@@ -241,13 +214,9 @@ namespace Exam.Tests
         [Fact]
         public void CheckForUpdatesAnswersEachVersionCheck()
         {
-            string url = PublicFunction.URL, seed = Path.GetTempFileName();
-            File.WriteAllText(seed, File.ReadAllText(Path.Combine(TestPaths.Root, "stubs", "ExamServer", "seed.json")).Replace("\"appVersion\": \"1.0.0.0\"", "\"appVersion\": \"9.0.0.0\""));
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Process newer = ExamServerFixture.StartServer(port, seed);
+            string url = PublicFunction.URL;
+            int port = ExamServerFixture.FreePort();
+            Process newer = ExamServerFixture.StartServer(port, "9.0.0.0");
             try
             {
                 foreach (string server in new[] { url, "http://127.0.0.1:" + port, "http://127.0.0.1:1" })
@@ -264,13 +233,12 @@ namespace Exam.Tests
                     Assert.Equal(server == url, !frm.IsDisposed && frm.Visible);
                     if (!frm.IsDisposed) frm.Close();
                 }
-                Assert.Equal(new[] { "开始报沙尘暴了，当前为最新版！", "后台有程序更新，马上更新吗？", "该程序为测试版本，请访问作者官方网站获取最新程序版本，马上访问吗？" }, messages);
+                Assert.Equal(new[] { "开始报沙尘暴了，当前为最新版！", "后台有程序更新，马上更新吗？", "该程序为测试版本，请访问作者官方网站获取最新程序版本，马上访问吗？" }, boxes.Messages);
             }
             finally
             {
                 PublicFunction.URL = url;
                 newer.Kill();
-                File.Delete(seed);
             }
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using DotNetOpenAuth.OAuth2;
@@ -15,10 +14,7 @@ namespace Exam.Tests
         // back what the client sent: "<method> <Authorization> <body>".
         private static Task<string> ServeOnce(out Uri tokenUrl, int status, string reply)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = ExamServerFixture.FreePort();
             tokenUrl = new Uri("http://127.0.0.1:" + port + "/token");
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");

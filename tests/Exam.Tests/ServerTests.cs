@@ -1,12 +1,10 @@
-using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using Exam.App_Code;
-using Exam.OAuth;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Exam.Tests.ClientTestHelpers;
 
 namespace Exam.Tests
 {
@@ -15,31 +13,18 @@ namespace Exam.Tests
     [Collection("server")]
     public class ServerTests
     {
-        private static string Login(string user, string password)
-        {
-            new OAuthFunc(user, new Encrypt().GetEncryptPassword(password));
-            return OAuthFunc.GetApiResult("API/EntryServer/DoLogin", "GET", null);
-        }
-
-        private static string Api(string resource, params string[] values)
-        {
-            string path = (string)typeof(OAuthFunc).Assembly.GetType("Exam.Properties.Resources")
-                .GetProperty(resource, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return OAuthFunc.GetApiResult(path + string.Join("/", values.Select(Uri.EscapeDataString)), "GET", null);
-        }
-
         [Fact]
         public void LoginGivesTheUserRowAndAWrongPasswordFalse()
         {
-            DataTable user = JsonConvert.DeserializeObject<DataTable>(Login("student2", "654321"));
+            DataTable user = JsonConvert.DeserializeObject<DataTable>(DoLogin("student2", "654321"));
             Assert.Equal("student2", user.Rows[0]["账号"]);
-            Assert.Equal("false", Login("student2", "123456"));
+            Assert.Equal("false", DoLogin("student2", "123456"));
         }
 
         [Fact]
         public void PageOfQuestionsGivesTotalPageSumAndRows()
         {
-            Login("student1", "123456");
+            DoLogin("student1", "123456");
             JObject page = JsonConvert.DeserializeObject<JObject>(Api("GetPaperByTreeNodePaging", "p1", "0", "100", "0"));
             DataTable rows = JsonConvert.DeserializeObject<DataTable>(page["content"].ToString());
             Assert.Equal(rows.Rows.Count, (int)page["total"]);
@@ -51,7 +36,7 @@ namespace Exam.Tests
         [Fact]
         public void UploadedAnswerReadsBackAsSaved()
         {
-            Login("student2", "654321");
+            DoLogin("student2", "654321");
             Assert.Equal("true", JsonConvert.DeserializeObject<ShowMessage>(Api("PostProgress", "p1", "q102", "0", "1", "A/C 选", "0")).Message);
             DataRow saved = JsonConvert.DeserializeObject<DataTable>(Api("GetAnwser", "p1")).Select("TopicID = 'q102'").Single();
             Assert.Equal("1", saved["State"]);

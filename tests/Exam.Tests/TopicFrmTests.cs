@@ -9,12 +9,12 @@ using System.Threading;
 using System.Windows.Forms;
 using Exam.App_Code;
 using Exam.Controls.TransForm;
-using Exam.OAuth;
 using Gdu.WinFormUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Paway.Windows.Forms;
 using Xunit;
+using static Exam.Tests.ClientTestHelpers;
 
 namespace Exam.Tests
 {
@@ -31,24 +31,12 @@ namespace Exam.Tests
 
         public TopicFrmTests()
         {
-            // Logged in as UserLogin does.
-            new OAuthFunc("student2", new Encrypt().GetEncryptPassword("654321"));
-            OAuthUserInfo.UserInfo = JsonConvert.DeserializeObject<DataTable>(OAuthFunc.GetApiResult("API/EntryServer/DoLogin", "GET", null));
+            Login("student2", "654321");
         }
 
         public void Dispose()
         {
             PublicFunction.ClearProgress(Paper);
-        }
-
-        private static string Res(string name)
-        {
-            return (string)typeof(TopicFrm).Assembly.GetType("Exam.Properties.Resources").GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         private static void Call(TopicFrm frm, string handler, object sender, EventArgs e)
@@ -57,22 +45,16 @@ namespace Exam.Tests
             Application.DoEvents();
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done());
-        }
-
         /// <summary>Opens p1 as Mainfrm does (its first page), with p1's record cleared first, then runs the steps and closes it.</summary>
         private static void Practise(Action<TopicFrm> steps, bool clear = true, string progress = null)
         {
             if (clear) PublicFunction.ClearProgress(Paper);
-            string json = OAuthFunc.GetApiResult(Res("GetPaperByTreeNodePaging") + Paper + "/0/100/0", "GET", null);
+            string json = Api("GetPaperByTreeNodePaging", Paper, "0", "100", "0");
             TopicFrm frm = new TopicFrm(json, Paper, "第一章", OpenShowType.MainWindow, ClassType.Paper, progress);
             frm.Show();
             try
             {
-                Pump(() => Field<Thread>(frm, "th").ThreadState == ThreadState.Stopped);
+                Pump(() => Field<Thread>(frm, "th").ThreadState == ThreadState.Stopped, 10000);
                 steps(frm);
             }
             finally { frm.Close(); }
@@ -102,7 +84,7 @@ namespace Exam.Tests
         {
             string topic = Field<ListView>(frm, "LVTitleCard").Items[n].Name;
             JObject row = null;
-            Pump(() => (row = JArray.Parse(OAuthFunc.GetApiResult(Res("GetAnwser") + Paper, "GET", null)).OfType<JObject>().FirstOrDefault(r => (string)r["TopicID"] == topic)) != null);
+            Pump(() => (row = JArray.Parse(Api("GetAnwser", Paper)).OfType<JObject>().FirstOrDefault(r => (string)r["TopicID"] == topic)) != null, 10000);
             answer = (string)row["Answer"];
             Assert.Equal((string)row["State"], Card(frm, n)["AnswerState"]);
             return (string)row["State"];
@@ -138,12 +120,10 @@ namespace Exam.Tests
             {
                 List<GMCheckBox> boxes = Show<GMCheckBox>(frm, 1);
                 boxes.First(IsRight).Checked = true;
-                bool asked = false;
-                var answerDialog = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
-                answerDialog.Tick += (s, e) => Application.OpenForms.OfType<MessageFrm>().ToList().ForEach(m => { asked = true; m.DialogResult = DialogResult.OK; });
+                var answerDialog = new MessageBoxAnswerer(m => m.DialogResult = DialogResult.OK);
                 Validate(frm);
                 answerDialog.Dispose();
-                Assert.True(asked);
+                Assert.NotEmpty(answerDialog.Messages);
                 Assert.Equal("", Card(frm, 1)["AnswerState"]);
                 boxes.First(b => !IsRight(b)).Checked = true;
                 Validate(frm);
@@ -255,7 +235,7 @@ namespace Exam.Tests
             // The error book opens the wrong ones alone (FavoriteWindow): the one card, no clock.
             TopicFrm errors = new TopicFrm(PublicFunction.GetUserAllErrorTopics(Paper), Paper, "第一章", OpenShowType.FavoriteWindow, ClassType.Paper, null);
             errors.Show();
-            Pump(() => Field<Thread>(errors, "th").ThreadState == ThreadState.Stopped);
+            Pump(() => Field<Thread>(errors, "th").ThreadState == ThreadState.Stopped, 10000);
             Assert.Equal(new[] { "q104" }, Field<ListView>(errors, "LVTitleCard").Items.Cast<ListViewItem>().Select(i => i.Name));
             Assert.False(Field<System.Timers.Timer>(errors, "timer").Enabled);
             errors.Close();
