@@ -121,7 +121,7 @@ namespace Exam
                         {"题目ID",TopicID},   
                         {"账号",OAuthUserInfo.UserInfo.Rows[0]["账号"].ToString()},
                     };
-                    string ReData = OAuth.OAuthFunc.GetApiResult("AddComment", "提交评论", dict);
+                    string ReData = OAuth.OAuthFunc.GetApiResult("AddComment", OAuth.OAuthConfig.APP_METHOD_POST, dict);
                     App_Code.ShowMessage message = Newtonsoft.Json.JsonConvert.DeserializeObject<App_Code.ShowMessage>(ReData);
                     // Success is recognised only by this exact message string from the API; any
                     // other reply, including a changed wording, is shown as a failure.

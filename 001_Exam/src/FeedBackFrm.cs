@@ -102,7 +102,7 @@ namespace Exam
             };
             string admin = "PostFeedBack";
             string url = "personal_users/activate/user?";
-            string result = OAuthFunc.GetApiResult(admin, url, parameters);
+            string result = OAuthFunc.GetApiResult(admin, OAuthConfig.APP_METHOD_POST, parameters);
             ShowMessage msg = JsonConvert.DeserializeObject<ShowMessage>(result);
             // Only the exact message "failed feedback" counts as failure. Any other message is
             // shown as success.

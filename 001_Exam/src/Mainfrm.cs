@@ -294,7 +294,7 @@ namespace Exam
                     Dictionary<string, string> values = new Dictionary<string, string>();
                     values.Add("UserName", configs[0][0]);
                     values.Add("Password", password);
-                    string res = OAuthFunc.GetApiResult("api/User/Login", "POST", values);
+                    string res = OAuthFunc.GetApiResult("api/User/Login", OAuthConfig.APP_METHOD_POST, values);
                     // Any response that contains "false" anywhere counts as a failed login. Only
                     // other responses are parsed into the user table.
                     if (res.IndexOf("false") < 0)
@@ -864,7 +864,7 @@ namespace Exam
                     Dictionary<string, string> values = new Dictionary<string, string>();
                     values.Add("ID", node.Tag.ToString());
                     values.Add("Flag",Flag.ToString());
-                    string str = OAuthFunc.GetApiResult(Resources.GetPaperByTreeNode, "POST", values);
+                    string str = OAuthFunc.GetApiResult(Resources.GetPaperByTreeNode, OAuthConfig.APP_METHOD_POST, values);
                    
                     List<ExamPaper> exampaperlist = JsonConvert.DeserializeObject<List<ExamPaper>>(str);
 

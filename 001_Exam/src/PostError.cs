@@ -301,7 +301,7 @@ namespace Exam
                 dic.Add("tipType", errorType);
                 // 举报内容
                 dic.Add("tipText", this.txtErrorContent.Text);
-                string del = OAuthFunc.GetApiResult("/tool/team/add", "POST", dic);
+                string del = OAuthFunc.GetApiResult("/tool/team/add", OAuthConfig.APP_METHOD_POST, dic);
                 var oAuthResult = JsonConvert.DeserializeObject<ShowMessage>(del);
                 // Only a Message of "FAIL" counts as failure; any other value is shown as success.
                 if (oAuthResult.Message.Equals("FAIL"))

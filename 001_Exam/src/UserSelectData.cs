@@ -395,7 +395,7 @@ namespace Exam
                     // the first row of the user info table.
                     p.Add("classId", node.Tag.ToString());
                     p.Add("UserId", OAuthUserInfo.UserInfo.Rows[0]["id"].ToString());
-                    string jsonResult = OAuthFunc.GetApiResult("UserClass/bind", "post", p);
+                    string jsonResult = OAuthFunc.GetApiResult("UserClass/bind", OAuthConfig.APP_METHOD_POST, p);
 
                     ShowMessage cm = JsonConvert.DeserializeObject<ShowMessage>(jsonResult);
                     // Success is recognised only by this exact server message. Any other text

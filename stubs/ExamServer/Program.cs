@@ -39,8 +39,8 @@ namespace ExamServer
     {
         public User U; public string[] A; public Dictionary<string, string> F;
         public string Arg(int i) { return i < A.Length && A[i] != "" ? A[i] : null; }
-        // A value sent in a form body (none arrives from the client as written, DESIGN §2), else in the path.
-        public string V(string key, int i) { string v; return F.TryGetValue(key, out v) && v != "" ? v : Arg(i); }
+        // A value sent in the request's form body.
+        public string V(string key) { string v; return F.TryGetValue(key, out v) && v != "" ? v : null; }
     }
 
     static class Program
@@ -206,12 +206,12 @@ namespace ExamServer
             ["userpermission/list"] = x => seed.classes.Select(c => new Dictionary<string, string> { { "id", c["ID"] }, { "parentId", c["Parent_ID"] }, { "name", c["Name"] } }),
             ["userclass/bind"] = x =>
             {
-                var c = Cls(x.V("classId", 0) ?? "");
-                if (c == null || Cls(c["Parent_ID"]) == null) return Msg("Message", x.V("classId", 0) == null ? "未收到班级编号" : "没有这个班级");
+                var c = Cls(x.V("classId") ?? "");
+                if (c == null || Cls(c["Parent_ID"]) == null) return Msg("Message", x.V("classId") == null ? "未收到班级编号" : "没有这个班级");
                 if (!x.U.Classes.Contains(c["ID"])) x.U.Classes.Add(c["ID"]);
                 return Msg("Message", "绑定成功！");
             },
-            ["api/exam/getpaperbytreenode"] = x => Papers(x.U).Where(p => x.V("ID", 0) == null || p["ClassID"] == x.V("ID", 0)).ToList(),
+            ["api/exam/getpaperbytreenode"] = x => Papers(x.U).Where(p => p["ClassID"] == x.V("ID")).ToList(),
             ["api/exam/getpaperbytreenodepaging"] = x =>
             {
                 var qs = Qs(x.Arg(0) ?? "");
@@ -278,24 +278,23 @@ namespace ExamServer
                     { { "ID", c.ID }, { "UserName", c.UserName }, { "Content", c.Content }, { "CreateTime", c.Time.ToString("yyyy-MM-dd HH:mm") } }).ToList() } };
             },
             ["api/exam/getpaperflag"] = x => Msg("Message", x.Arg(0) != null && x.U.Flags.ContainsKey(x.Arg(0)) ? x.U.Flags[x.Arg(0)] : "0"),
-            // Notes: the client sends its fields in a body that never leaves (DESIGN §2); they are taken from the path when present.
-            ["api/exam/getproblem"] = x => JsonConvert.SerializeObject(x.V("subjectclassid", 0) != null && x.U.Notes.ContainsKey(x.V("subjectclassid", 0)) ? x.U.Notes[x.V("subjectclassid", 0)] : ""),
+            ["api/exam/getproblem"] = x => JsonConvert.SerializeObject(x.V("subjectclassid") != null && x.U.Notes.ContainsKey(x.V("subjectclassid")) ? x.U.Notes[x.V("subjectclassid")] : ""),
             ["api/exam/postproblem"] = x =>
             {
-                string topic = x.V("subjectclassid", 0), text = x.V("specialtype", 1);
+                string topic = x.V("subjectclassid"), text = x.V("specialtype");
                 if (topic == null || text == null || Q(topic) == null) return Msg("Message", "未收到题目或备忘内容");
                 x.U.Notes[topic] = text;
                 return Msg("Message", "TOTYPE");
             },
             ["addcomment"] = x =>
             {
-                string topic = x.V("题目ID", 0), text = x.V("内容", 1);
+                string topic = x.V("题目ID"), text = x.V("内容");
                 if (topic == null || text == null || Q(topic) == null) return Msg("Message", "未收到题目或评论内容");
                 seed.comments.Add(new Comment { ID = (seed.comments.Count + 1).ToString(), TopicID = topic, UserName = x.U.userName, Content = text, Time = DateTime.Now });
                 return Msg("Message", "添加成功");
             },
-            ["postfeedback"] = x => Report(x, "feedback", x.V("feedbackConten", 0), "failed feedback"),
-            ["tool/team/add"] = x => Report(x, "report " + (x.V("tipType", 1) ?? ""), x.V("tipText", 0), "FAIL"),
+            ["postfeedback"] = x => Report(x, "feedback", x.V("feedbackConten"), "failed feedback"),
+            ["tool/team/add"] = x => Report(x, "report " + (x.V("tipType") ?? "") + " on " + x.V("questionId"), x.V("tipText"), "FAIL"),
         };
 
         static object Report(Ctx x, string kind, string text, string fail)

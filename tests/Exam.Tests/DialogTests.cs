@@ -13,17 +13,17 @@ using static Exam.Tests.ClientTestHelpers;
 namespace Exam.Tests
 {
     // The practice window's dialogs (上报证错反馈, 添加知识点, 我也有疑问) and the main window's 反馈,
-    // through their own code against the stand-in server. Their dictionaries never leave the client
-    // (DESIGN §2), so each request reaches the server bare and the dialog shows what it gets back.
+    // through their own code against the stand-in server: each posts what was typed, the server
+    // keeps or prints it, and the dialog shows the success reply.
     [Collection("server")]
     public class DialogTests
     {
-        // Card 1 of paper p1, built as the TopicFrm constructor builds it.
-        private static ListViewItem Card()
+        // A card of paper p1 (card 1 unless told), built as the TopicFrm constructor builds it.
+        private static ListViewItem Card(int index = 0)
         {
             Login("student1", "123456");
             JObject jo = JsonConvert.DeserializeObject<JObject>(OAuthFunc.GetApiResult("API/Exam/GetPaperByTreeNodePaging/p1/0/100/0", "GET", null));
-            DataRow row = JsonConvert.DeserializeObject<DataTable>(jo["content"].ToString()).Rows[0];
+            DataRow row = JsonConvert.DeserializeObject<DataTable>(jo["content"].ToString()).Rows[index];
             Hashtable ht = new Hashtable { { "RecordInfo", row }, { "UserAnswer", "" }, { "AnswerState", "" }, { "PointsEarned", "" }, { "RevResult", "" } };
             return new ListViewItem { Name = row["ObjCode"].ToString(), Text = "1", Tag = ht };
         }
@@ -44,20 +44,21 @@ namespace Exam.Tests
         }
 
         [Fact]
-        public void PostErrorChecksTextAndShowsTheReportReply()
+        public void PostErrorChecksTextAndSendsTheReport()
         {
             using (PostError dlg = new PostError(Card()))
             {
                 dlg.Show();
                 Assert.Equal("亲,用户" + User("userName") + "想要留言么?", Submit(dlg, "txtErrorContent", "BtnPostError", null));
                 Assert.Equal("输入的字符过多。", Submit(dlg, "txtErrorContent", "BtnPostError", new string('错', 167)));
-                // The text stays on the client, so the server has nothing to report: "FAIL".
-                Assert.Equal("精英名单提交失败", Submit(dlg, "txtErrorContent", "BtnPostError", "答案选项B有误"));
+                Field<RadioButton>(dlg, "rbtnOther").Checked = true;
+                Assert.Equal("精英名单提交成功", Submit(dlg, "txtErrorContent", "BtnPostError", "答案选项B有误"));
+                ExamServerFixture.AssertPrinted("report 其它 on q101 from student1: 答案选项B有误");
             }
         }
 
         [Fact]
-        public void AddNodeShowsNoSavedNoteChecksTextAndShowsTheSaveReply()
+        public void AddNodeChecksTextSavesTheNoteAndShowsItOnReopening()
         {
             using (AddNode dlg = new AddNode(Card(), ClassType.Paper, "p1"))
             {
@@ -65,25 +66,29 @@ namespace Exam.Tests
                 Assert.Equal("请将此处换成你要添加的题目", Field<TextBox>(dlg, "txtNodes").Text);
                 Assert.Equal("请输入" + User("certtype") + "号后内容", Submit(dlg, "txtNodes", "btnAdd", null));
                 Assert.Equal("最大支持250汉字", Submit(dlg, "txtNodes", "btnAdd", new string('a', 501)));
-                // The server saves nothing without the topic and text; the dialog reads any reply
-                // but "NO" and "TOTYPE" as 提交成功 and stays open.
                 Assert.Equal("提交成功", Submit(dlg, "txtNodes", "btnAdd", "指针先初始化再使用"));
-                Assert.True(dlg.Visible);
+                Assert.False(dlg.Visible);
+            }
+            using (AddNode dlg = new AddNode(Card(), ClassType.Paper, "p1"))
+            {
+                dlg.Show();
+                Assert.Equal("指针先初始化再使用", Field<TextBox>(dlg, "txtNodes").Text);
             }
         }
 
         [Fact]
-        public void AddCommentChecksTextAndShowsTheCommentReply()
+        public void AddCommentChecksTextAndPutsTheCommentFirst()
         {
             TreeView tree = new TreeView();
-            using (AddComment dlg = new AddComment(Card().Name, tree, new LMVScrollBar()))
+            // Card 2: card 1's comments are counted by CommentTreeShowsFirstPageAndLoadsMore.
+            using (AddComment dlg = new AddComment(Card(1).Name, tree, new LMVScrollBar()))
             {
                 dlg.Show();
                 Assert.Equal(User("账号") + ",请输入要添加的评论!", Submit(dlg, "txtContent", "btnAdd", null));
                 Assert.Equal("评论内容大于100个字符了，请修改", Submit(dlg, "txtContent", "btnAdd", new string('问', 34)));
-                // Not "添加成功": the comment stays on the client, and the tree is not reloaded.
-                Assert.Equal("添加失败,请重试！", Submit(dlg, "txtContent", "btnAdd", "为什么选B?"));
-                Assert.Empty(tree.Nodes);
+                Assert.Equal("评论添加成功!", Submit(dlg, "txtContent", "btnAdd", "为什么选B?"));
+                Assert.StartsWith(User("userName") + "  ", tree.Nodes[0].Text);
+                Assert.EndsWith("\n为什么选B?", tree.Nodes[0].Text);
             }
         }
 
@@ -109,15 +114,15 @@ namespace Exam.Tests
         }
 
         [Fact]
-        public void FeedBackChecksTextAndShowsTheFeedbackReply()
+        public void FeedBackChecksTextAndSendsTheFeedback()
         {
             Login("student1", "123456");
             using (FeedBackFrm dlg = new FeedBackFrm())
             {
                 dlg.Show();
                 Assert.Equal("请写下意见反馈...", Submit(dlg, "txtContent", "btnPOST", null));
-                // X17: GET PostFeedBack without the text, so the server answers "failed feedback".
-                Assert.Equal("反馈失败了..请重新尝试", Submit(dlg, "txtContent", "btnPOST", "题目很好"));
+                Assert.Equal("谢谢你的反馈..", Submit(dlg, "txtContent", "btnPOST", "题目很好"));
+                ExamServerFixture.AssertPrinted("feedback from student1: 题目很好");
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -18,22 +19,35 @@ namespace Exam.Tests
     public sealed class ExamServerFixture : IDisposable
     {
         public const int Port = 5080;
+        private static readonly List<string> printed = new List<string>();
         private readonly Process server;
 
         public ExamServerFixture()
         {
-            server = StartServer(Port, null);
+            server = StartServer(Port, null, (s, e) => { lock (printed) printed.Add(e.Data); });
+        }
+
+        /// <summary>Asserts that the fixture's server prints the line, waiting a little for it.</summary>
+        public static void AssertPrinted(string line)
+        {
+            for (int i = 0; i < 50 && !Printed(line); i++) Thread.Sleep(100);
+            Assert.True(Printed(line), "the server did not print: " + line);
+        }
+
+        private static bool Printed(string line)
+        {
+            lock (printed) return printed.Contains(line);
         }
 
         /// <summary>Starts a server on the port; with appVersion, from a copy of the seed that names that version.</summary>
-        public static Process StartServer(int port, string appVersion)
+        public static Process StartServer(int port, string appVersion, DataReceivedEventHandler output = null)
         {
             string exe = Path.Combine(TestPaths.Root, "stubs", "ExamServer", "bin", "Debug", "net48", "ExamServer.exe");
             string seedFile = appVersion == null ? null : Path.GetTempFileName();
             if (seedFile != null)
                 File.WriteAllText(seedFile, File.ReadAllText(Path.Combine(TestPaths.Root, "stubs", "ExamServer", "seed.json"))
                     .Replace("\"appVersion\": \"1.0.0.0\"", "\"appVersion\": \"" + appVersion + "\""));
-            Process p = TestPaths.StartMono(exe, port + (seedFile == null ? "" : " \"" + seedFile + "\""));
+            Process p = TestPaths.StartMono(exe, port + (seedFile == null ? "" : " \"" + seedFile + "\""), output);
             try
             {
                 for (int i = 0; i < 100; i++)

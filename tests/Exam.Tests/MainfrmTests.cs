@@ -132,8 +132,8 @@ namespace Exam.Tests
             Assert.Equal("二级Python", Get<TreeView>("tvSelect").Nodes[0].Nodes[0].Text);
         }
 
-        // 新增题库: the subject tree nests its second level; a click on a subject lists the papers as
-        // icons (确定) or as a tree (单页展现); a double click on a paper with saved progress asks to
+        // 新增题库: the subject tree nests its second level; a click on a subject lists its own papers
+        // as icons (确定) or as a tree (单页展现); a double click on a paper with saved progress asks to
         // continue and opens it there.
         [Fact]
         public void SubjectTreeNestsListsPapersAndOpensOne()
@@ -154,7 +154,7 @@ namespace Exam.Tests
             Mouse(subjects, "OnMouseClick", 30, subject.Bounds.Y + 5);
             ListView papers = Get<ListView>("listViewExShow");
             Assert.True(papers.Visible && !tree.Visible);
-            Assert.Equal(new[] { "p1", "p2", "p3", "p5" }, papers.Items.Cast<ListViewItem>().Select(i => i.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "p1", "p2", "p3" }, papers.Items.Cast<ListViewItem>().Select(i => i.Name).OrderBy(n => n));
 
             papers.Items["p1"].Selected = true;
             Mouse(papers, "OnMouseDoubleClick", 5, 5, 2);
@@ -189,24 +189,33 @@ namespace Exam.Tests
             Pump(() => tree.Nodes.Cast<TreeNode>().All(n => ((DataRow)((LinkLabel)((Hashtable)n.Tag)["Config"]).Tag)["ID"].ToString() != paper), 6000);
         }
 
-        // 重新选择考试项目 (UserSelectData, as the menu opens it): the class tree from userpermission/list;
-        // 确定 without a class asks for one, and with one confirms and sends the bind, which the server
-        // cannot do for want of the class the request never carries.
+        // 新增题库 for a user with no class (student3): the class choice (UserSelectData) opens with the
+        // tree from userpermission/list; 确定 without a class asks for one, and with one confirms and
+        // binds it, and the subject tree then shows the bound class.
         [Fact]
-        public void ClassChoiceListsClassesAndSendsTheBind()
+        public void NoClassMakesTheUserBindOneAndTheTreeShowsIt()
         {
-            Open("student2", "654321");
-            var dialog = new UserSelectData();
-            dialog.Show();
-            TreeView tree = Field<TreeView>(dialog, "tvSelectData");
-            Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0, 6000);
-            Button ok = Field<Button>(dialog, "btnOK");
-            ok.PerformClick();
-            TreeNode chosen = tree.Nodes[0].Nodes[0];
-            tree.Nodes[0].Checked = chosen.Checked = true;
-            ok.PerformClick();
-            dialog.Close();
-            Assert.Equal(new[] { "请选择授权班级！", "您确定要授权班级为" + chosen.Text + "？", "班级授权未成功！" }, boxes.Messages);
+            Open("student3", "333333");
+            string chosen = null;
+            var chooser = new System.Windows.Forms.Timer { Interval = 50 };
+            chooser.Tick += (s, e) =>
+            {
+                UserSelectData dialog = Application.OpenForms.OfType<UserSelectData>().SingleOrDefault();
+                TreeView tree = dialog == null ? null : Field<TreeView>(dialog, "tvSelectData");
+                if (tree == null || tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count == 0) return;
+                chooser.Stop();
+                Button ok = Field<Button>(dialog, "btnOK");
+                ok.PerformClick();
+                tree.Nodes[0].Checked = tree.Nodes[0].Nodes[1].Checked = true;
+                chosen = tree.Nodes[0].Text + "/" + tree.Nodes[0].Nodes[1].Text;
+                ok.PerformClick();
+            };
+            chooser.Start();
+            Tab("新增题库");
+            chooser.Dispose();
+            Assert.Equal(new[] { "请选择授权班级！", "您确定要授权班级为" + chosen.Split('/')[1] + "？", "班级授权成功！" }, boxes.Messages);
+            TreeView subjects = Get<TreeView>("tvSelect");
+            Assert.Equal(new[] { chosen }, subjects.Nodes.Cast<TreeNode>().SelectMany(r => r.Nodes.Cast<TreeNode>().Select(n => r.Text + "/" + n.Text)));
         }
 
         // 检查更新: the running version says so and stays; a newer one on the server offers the update

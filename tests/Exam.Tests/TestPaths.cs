@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 
 namespace Exam.Tests
 {
@@ -18,15 +19,24 @@ namespace Exam.Tests
             return dir ?? throw new DirectoryNotFoundException("Exam.sln not found above the test folder");
         }
 
-        public static Process StartMono(string exe, string args)
+        /// <summary>Starts the program under Mono; with output, each line it prints goes there.</summary>
+        public static Process StartMono(string exe, string args, DataReceivedEventHandler output = null)
         {
             var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
             {
                 UseShellExecute = false,
                 WorkingDirectory = Path.GetDirectoryName(exe),
+                RedirectStandardOutput = output != null,
+                StandardOutputEncoding = output != null ? Encoding.UTF8 : null,
             };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            return Process.Start(psi);
+            // Mono writes the console in the locale's charset: UTF-8 for the Chinese it prints.
+            if (output != null) psi.EnvironmentVariables["LC_ALL"] = "C.UTF-8";
+            var p = new Process { StartInfo = psi };
+            if (output != null) p.OutputDataReceived += output;
+            p.Start();
+            if (output != null) p.BeginOutputReadLine();
+            return p;
         }
     }
 }

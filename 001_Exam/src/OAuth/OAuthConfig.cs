@@ -11,6 +11,7 @@ namespace Exam.OAuth
         /// <summary>提交题目笔记</summary>
         public const string PostProblem = "API/Exam/PostProblem";
 
-        public const string APP_METHOD_POST = "POST";
+        /// <summary>GetApiResult 以表单提交字典的请求方式</summary>
+        public static readonly string APP_METHOD_POST = q3uifC6dT931xg0UY6.KYJngMCOCJNSf8T7gH.Ushn1vyok(5356);
     }
 }
