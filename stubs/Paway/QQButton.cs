@@ -8,7 +8,7 @@ namespace Paway.Windows.Forms
     public class QQButton : Button
     {
         private Image normalImage, moveImage, downImage;
-        private bool hover, pressed;
+        private bool hover, pressed, showBorder;
 
         public QQButton()
         {
@@ -22,13 +22,20 @@ namespace Paway.Windows.Forms
         public Image MoveImage { get { return moveImage; } set { moveImage = value; ShowState(); } }
         public Image DownImage { get { return downImage; } set { downImage = value; ShowState(); } }
 
-        /// <summary>Whether a one-pixel border is drawn.</summary>
-        public bool IsShowBorder { get { return FlatAppearance.BorderSize > 0; } set { FlatAppearance.BorderSize = value ? 1 : 0; } }
+        /// <summary>Whether a one-pixel border is drawn in the fore colour.</summary>
+        public bool IsShowBorder { get { return showBorder; } set { showBorder = value; Invalidate(); } }
 
         private void ShowState()
         {
             Image img = pressed ? downImage : hover ? moveImage : null;
             BackgroundImage = img ?? normalImage;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (showBorder)
+                using (Pen pen = new Pen(ForeColor)) e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
         }
 
         protected override void OnMouseEnter(System.EventArgs e) { hover = true; ShowState(); base.OnMouseEnter(e); }

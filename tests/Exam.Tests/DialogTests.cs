@@ -89,6 +89,7 @@ namespace Exam.Tests
                 Assert.Equal("评论添加成功!", Submit(dlg, "txtContent", "btnAdd", "为什么选B?"));
                 Assert.StartsWith(User("userName") + "  ", tree.Nodes[0].Text);
                 Assert.EndsWith("\n为什么选B?", tree.Nodes[0].Text);
+                Assert.EndsWith("\nprintf不是关键字。", tree.Nodes[1].Text);
             }
         }
 

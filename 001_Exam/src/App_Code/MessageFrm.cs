@@ -24,7 +24,7 @@ namespace Exam.App_Code
             this.StartPosition = FormStartPosition.CenterParent;
             this.MaximizeBox = this.MinimizeBox = this.ShowInTaskbar = false;
 
-            Label lab = new Label { Text = text, AutoSize = true, MaximumSize = new Size(360, 0), Location = new Point(16, 20) };
+            Label lab = new Label { Text = text, AutoSize = true, Location = new Point(16, 20) };
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40, Padding = new Padding(8, 6, 8, 0) };
             // Right to left, so the OK button ends up leftmost; tab order (and first focus) runs OK, No, Cancel.
             this.CancelButton = AddButton(buttons, cancelText, DialogResult.Cancel);
