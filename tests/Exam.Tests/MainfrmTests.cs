@@ -209,6 +209,8 @@ namespace Exam.Tests
                 tree.Nodes[0].Checked = tree.Nodes[0].Nodes[1].Checked = true;
                 chosen = tree.Nodes[0].Text + "/" + tree.Nodes[0].Nodes[1].Text;
                 ok.PerformClick();
+                // A refused bind leaves the dialog open: close it, so that the test fails rather than waits.
+                dialog.Close();
             };
             chooser.Start();
             Tab("新增题库");
