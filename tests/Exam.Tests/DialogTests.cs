@@ -53,7 +53,7 @@ namespace Exam.Tests
                 Assert.Equal("输入的字符过多。", Submit(dlg, "txtErrorContent", "BtnPostError", new string('错', 167)));
                 Field<RadioButton>(dlg, "rbtnOther").Checked = true;
                 Assert.Equal("精英名单提交成功", Submit(dlg, "txtErrorContent", "BtnPostError", "答案选项B有误"));
-                ExamServerFixture.AssertPrinted("report 其它 on q101 from student1: 答案选项B有误");
+                Pump(() => ExamServerFixture.Printed("report 其它 on q101 from student1: 答案选项B有误"), 5000);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Exam.Tests
                 dlg.Show();
                 Assert.Equal("请写下意见反馈...", Submit(dlg, "txtContent", "btnPOST", null));
                 Assert.Equal("谢谢你的反馈..", Submit(dlg, "txtContent", "btnPOST", "题目很好"));
-                ExamServerFixture.AssertPrinted("feedback from student1: 题目很好");
+                Pump(() => ExamServerFixture.Printed("feedback from student1: 题目很好"), 5000);
             }
         }
     }

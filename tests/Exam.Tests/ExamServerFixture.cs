@@ -27,14 +27,8 @@ namespace Exam.Tests
             server = StartServer(Port, null, (s, e) => { lock (printed) printed.Add(e.Data); });
         }
 
-        /// <summary>Asserts that the fixture's server prints the line, waiting a little for it.</summary>
-        public static void AssertPrinted(string line)
-        {
-            for (int i = 0; i < 50 && !Printed(line); i++) Thread.Sleep(100);
-            Assert.True(Printed(line), "the server did not print: " + line);
-        }
-
-        private static bool Printed(string line)
+        /// <summary>Whether the fixture's server has printed the line.</summary>
+        public static bool Printed(string line)
         {
             lock (printed) return printed.Contains(line);
         }
