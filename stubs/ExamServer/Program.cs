@@ -206,8 +206,9 @@ namespace ExamServer
             ["userpermission/list"] = x => seed.classes.Select(c => new Dictionary<string, string> { { "id", c["ID"] }, { "parentId", c["Parent_ID"] }, { "name", c["Name"] } }),
             ["userclass/bind"] = x =>
             {
-                var c = Cls(x.V("classId") ?? "");
-                if (c == null || Cls(c["Parent_ID"]) == null) return Msg("Message", x.V("classId") == null ? "未收到班级编号" : "没有这个班级");
+                string id = x.V("classId");
+                var c = Cls(id ?? "");
+                if (c == null || Cls(c["Parent_ID"]) == null) return Msg("Message", id == null ? "未收到班级编号" : "没有这个班级");
                 if (!x.U.Classes.Contains(c["ID"])) x.U.Classes.Add(c["ID"]);
                 return Msg("Message", "绑定成功！");
             },
@@ -278,7 +279,11 @@ namespace ExamServer
                     { { "ID", c.ID }, { "UserName", c.UserName }, { "Content", c.Content }, { "CreateTime", c.Time.ToString("yyyy-MM-dd HH:mm") } }).ToList() } };
             },
             ["api/exam/getpaperflag"] = x => Msg("Message", x.Arg(0) != null && x.U.Flags.ContainsKey(x.Arg(0)) ? x.U.Flags[x.Arg(0)] : "0"),
-            ["api/exam/getproblem"] = x => JsonConvert.SerializeObject(x.V("subjectclassid") != null && x.U.Notes.ContainsKey(x.V("subjectclassid")) ? x.U.Notes[x.V("subjectclassid")] : ""),
+            ["api/exam/getproblem"] = x =>
+            {
+                string topic = x.V("subjectclassid"), note;
+                return JsonConvert.SerializeObject(topic != null && x.U.Notes.TryGetValue(topic, out note) ? note : "");
+            },
             ["api/exam/postproblem"] = x =>
             {
                 string topic = x.V("subjectclassid"), text = x.V("specialtype");
