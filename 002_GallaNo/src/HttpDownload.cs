@@ -51,10 +51,11 @@ namespace GallaNo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DownLoad(string url, string filePath)
         {
-            try
+            // 使用线程中下载文件，不然会卡死程序
+            th = new Thread(delegate()
             {
-                // 使用线程中下载文件，不然会卡死程序
-                th = new Thread(delegate()
+                // 线程里的错误在线程里提示，不结束整个程序
+                try
                 {
                     // 创建请求
                     HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
@@ -81,7 +82,7 @@ namespace GallaNo
                     requestState = new RequestState(requestData);
                     requestState.Request = myHttpWebRequest;
                     // 设置请求的范围为上次读取的位置到完结位置
-                    requestState.Request.AddRange((int)readLenght);
+                    requestState.Request.AddRange(readLenght);
                     requestState.ReadLenght = readLenght;
                     //获取请求数据
                     ThreadPool.RegisterWaitForSingleObject(myHttpWebRequest.BeginGetResponse(new AsyncCallback(RespCallback), requestState).AsyncWaitHandle, new WaitOrTimerCallback(TimeoutCallback), myHttpWebRequest, 120000, true);
@@ -91,18 +92,22 @@ namespace GallaNo
                     {
                         requestState.Response.Close();
                     }
-                    Thread.CurrentThread.Abort();
-                });
-                th.Start();
-            }
-            catch (WebException ex)
-            {
-                System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message + StringDecoder.Decode(516) + ex.Status);
-            }
-            catch (Exception ex)
-            {
-                System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message);
-            }
+                }
+                catch (ThreadAbortException)
+                {
+                    // Close() 取消下载时结束本线程，不是错误
+                }
+                catch (WebException ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message + StringDecoder.Decode(516) + ex.Status);
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message);
+                }
+                Thread.CurrentThread.Abort();
+            });
+            th.Start();
         }
      
 
@@ -186,7 +191,9 @@ namespace GallaNo
                 }
                 else
                 {
-                    if (requestState.requestData.Length > 1)
+                    // Only a file that holds the whole length is renamed as finished; a shorter
+                    // one stays as the temp file, to be resumed.
+                    if (requestState.requestData.Length > 1 && requestState.FileLength == requestState.ReadLenght)
                     {
                         requestState.requestData.Close();
                         string saveName = requestState.requestData.Name;
@@ -210,6 +217,12 @@ namespace GallaNo
             {
                 System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(574) + ex.Message + StringDecoder.Decode(516) + ex.Status);
             }
+            catch (Exception ex)// 例如写文件出错：下载线程不再等待
+            {
+                System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(574) + ex.Message);
+            }
+            // Finished, short or failed: the temp file is closed, so that a later try can resume it.
+            ((RequestState)asyncResult.AsyncState).requestData.Close();
             allDone.Set();
         }
        
@@ -290,7 +303,7 @@ namespace GallaNo
             HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(partModule.RequestState.Url);
             partModule.Request = myHttpWebRequest;
             //从特定的字节数开始读取
-            int begin = (int)(partModule.Index * partModule.PartSize + partModule.FilePoint);
+            long begin = partModule.Index * partModule.PartSize + partModule.FilePoint;
             partModule.Request.AddRange(begin);
             ThreadPool.RegisterWaitForSingleObject(myHttpWebRequest.BeginGetResponse(new AsyncCallback(HttpResponseCallback), partModule).AsyncWaitHandle, new WaitOrTimerCallback(TimeoutCallback), myHttpWebRequest, 120000, true);
             partModule.AllDone.WaitOne();
@@ -358,6 +371,10 @@ namespace GallaNo
             catch (WebException ex)
             {
                 System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message + StringDecoder.Decode(516) + ex.Status);
+            }
+            catch (Exception ex)// 例如写分块文件出错：等待这一块的不再等待
+            {
+                System.Windows.Forms.MessageBox.Show(StringDecoder.Decode(516) + ex.Message);
             }
             partModule.AllDone.Set();
         }

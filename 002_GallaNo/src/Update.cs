@@ -98,7 +98,7 @@ namespace GallaNo
                 sp.SavePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Sovereit\Gkk" + sp.SavePath.Substring(3);
             }
 
-            if (s.Length > 1)
+            if (s.Length > 2)// 版本和客户端进程号两个参数
             {
 
                 ProgressBarDownload.XTheme = new Gdu.WinFormUI.ThemeProgressBarSoftGreen();
@@ -117,6 +117,11 @@ namespace GallaNo
 
                 UpdateFunc.Update update = new UpdateFunc.Update();
                 string url = update.CheckUpdate(fullPath);
+                if (url.Equals(""))// 没有更新或检查失败
+                {
+                    ControlsThreadLable("网络资源获取失败，请重新获取，或联系管理员!");
+                    return;
+                }
 
                 string[] ufs = url.Split(new char[] { '|' });
                 url = ufs[0];
@@ -139,7 +144,15 @@ namespace GallaNo
                     {
 
                         Thread.CurrentThread.IsBackground = true;
-                        df.DownLoad(url + ufs[1], sp.SavePath + sp.FileName, "GET");
+                        try
+                        {
+                            // 分5块下载 (第三个参数是块数，5 为 RequestState 的默认块数)
+                            df.DownLoad(url + ufs[1], sp.SavePath + sp.FileName, "5");
+                        }
+                        catch (Exception ex)// 地址无效、文件被占用或请求失败：提示，不结束程序
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
                         Thread.CurrentThread.Abort();
 
                         
@@ -147,7 +160,7 @@ namespace GallaNo
                     th.Start();
                 }
 
-                while (true)
+                while (th != null)// 没有下载地址时没有下载线程
                 {
                     if (th.ThreadState == System.Threading.ThreadState.Stopped)
                     {
@@ -183,7 +196,7 @@ namespace GallaNo
                         llab.AutoSize = true;
                         llab.LinkBehavior = LinkBehavior.HoverUnderline;
                         llab.MouseClick += new MouseEventHandler(llab_MouseClick);
-                        llab.Tag = System.Windows.Forms.Application.StartupPath + "Gkk.exe";
+                        llab.Tag = Path.Combine(System.Windows.Forms.Application.StartupPath, "Gkk.exe");
                         Controls.Add(llab);
                         llab.Location = new Point((this.Width - llab.Width) / 2, labDownloadInfo.Location.Y);
                         Application.DoEvents();
