@@ -111,7 +111,7 @@ namespace Exam
 
         /// <summary>
         /// The ListViewItem's Tag must be a Hashtable holding a DataRow under "RecordInfo", and its Name
-        /// is sent as subjectclassid when the dialog loads.
+        /// is sent as subjectclassid when the dialog loads and when the note is saved.
         /// </summary>
         public AddNode(ListViewItem lvi, ClassType clsT, string paperID)
         {
@@ -184,7 +184,7 @@ namespace Exam
                     
                     Dictionary<string, string> dicParm = new Dictionary<string, string>() {
                     { "certnumber",""},
-                    { "subjectclassid", dr["certnumber"].ToString() },
+                    { "subjectclassid", itemTag.Name },
                     { "oldresolve", "" }, 
                     { "paperid",PaperID},
                     { "certNumber",certNumber},

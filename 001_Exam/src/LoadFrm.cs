@@ -26,6 +26,7 @@ namespace Exam
 
             // Set after InitializeComponent, so the caller's size and position override the
             // designer's 186x127 client size.
+            this.StartPosition = FormStartPosition.Manual;
             this.Size = size;
             this.Location = p;
 

@@ -326,9 +326,9 @@ namespace Exam
             ListViewScrollBar.Height = listViewExShow.Height;
             ListViewScrollBar.Location = new Point(listViewExShow.Width - ListViewScrollBar.Width, listViewExShow.Bounds.Y);
             ListViewScrollBar.SmallChange = 1;
-            // This is integer division. With Maximum 100 and Height 480, 100 / 480 is 0, so
-            // LargeChange becomes 0. It only becomes non-zero once Maximum is at least Height.
-            ListViewScrollBar.LargeChange = ListViewScrollBar.Maximum / ListViewScrollBar.Height * 35;
+            // The multiply runs before the integer division. With Maximum 100 and Height 480,
+            // 100 * 35 / 480 is 7.
+            ListViewScrollBar.LargeChange = ListViewScrollBar.Maximum * 35 / ListViewScrollBar.Height;
             ListViewScrollBar.Scroll += new EventHandler(ListViewScrollBar_Scroll);
             listViewExShow.MouseWheel += new MouseEventHandler(listViewExShow_MouseWheel);
             SetHome();
@@ -501,7 +501,7 @@ namespace Exam
             string content = str.Substring(0, str.IndexOf("！"));
             string info = str.Substring(str.IndexOf("！"));
             Point p = new Point(lab.Padding.Left, lab.Padding.Top);
-            TextRenderer.DrawText(e.Graphics, content, new Font("黑体", 18, FontStyle.Bold),p, Color.Black);
+            using (Font big = new Font("黑体", 18, FontStyle.Bold)) TextRenderer.DrawText(e.Graphics, content, big,p, Color.Black);
             p.Y += 36;
             TextRenderer.DrawText(e.Graphics, info, lab.Font,p, Color.FromArgb(122, 122, 122));
         }
@@ -573,13 +573,13 @@ namespace Exam
         {
             LinkLabel llab = (LinkLabel)sender;
             Point p = new Point(llab.Padding.Left, llab.Padding.Top);
-            e.Graphics.DrawString(llab.Text, new Font("宋体", 9, FontStyle.Regular), new SolidBrush(Color.FromArgb(0, 125, 221)), p);
+            using (Font font = new Font("宋体", 9, FontStyle.Regular)) using (SolidBrush brush = new SolidBrush(Color.FromArgb(0, 125, 221))) e.Graphics.DrawString(llab.Text, font, brush, p);
         }
         void llabClear_Paint(object sender, PaintEventArgs e)
         {
             LinkLabel llab = (LinkLabel)sender;
             Point p = new Point(llab.Padding.Left, llab.Padding.Top);
-            e.Graphics.DrawString(llab.Text, new Font("宋体", 9, FontStyle.Regular), new SolidBrush(Color.FromArgb(0, 125, 221)), p);
+            using (Font font = new Font("宋体", 9, FontStyle.Regular)) using (SolidBrush brush = new SolidBrush(Color.FromArgb(0, 125, 221))) e.Graphics.DrawString(llab.Text, font, brush, p);
         }
         /// <summary>
         /// 清空数据链接
@@ -794,6 +794,7 @@ namespace Exam
                 {
                     MessageFrm messageFrm = new MessageFrm("提示", "您之前做了一些题目，要继续上次进度吗？", "确定", "否，重新开始", "取消", false);
                     dialog = messageFrm.ShowDialog(this);
+                    if (dialog == DialogResult.Cancel) return;// 取消：进度不变，也不打开试卷
                     //如果注入重新开始按钮执行以下语句进行覆盖
                     if (dialog != DialogResult.OK)
                         PublicFunction.SendSetProgess(e.Node.Tag.ToString(), "1,1", ClassType.SubjectClass, null);
@@ -978,6 +979,7 @@ namespace Exam
                     {
                         MessageFrm messageFrm = new MessageFrm("提示", "您之前做了一些题目，要继续上次进度吗？", "确定", "否，重新开始", "取消", false);
                         dialog = messageFrm.ShowDialog(this);
+                        if (dialog == DialogResult.Cancel) return;// 取消：进度不变，也不打开试卷
                         //如果注入重新开始按钮执行以下语句进行覆盖
                         if (dialog != DialogResult.OK)
                             PublicFunction.SendSetProgess(item.Name, "1,1", ClassType.Paper, null);
@@ -1015,12 +1017,12 @@ namespace Exam
             // The selected item gets a border, then a fill inset by one pixel inside it.
             if ((e.State & ListViewItemStates.Selected) != 0)
             {  //绘制边框          
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(125, 162, 206)), rectangleItem);
+                using (Pen border = new Pen(Color.FromArgb(125, 162, 206))) e.Graphics.DrawRectangle(border, rectangleItem);
                 rectangleItem.X += 1;
                 rectangleItem.Width -= 1;
                 rectangleItem.Height -= 1;
                 rectangleItem.Y += 1;
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(215, 232, 252)), rectangleItem);
+                using (SolidBrush fill = new SolidBrush(Color.FromArgb(215, 232, 252))) e.Graphics.FillRectangle(fill, rectangleItem);
             }
 
             if (((ListView)sender).View != View.Details)

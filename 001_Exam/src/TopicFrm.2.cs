@@ -187,6 +187,7 @@ namespace Exam
                     RTB_InsertImg.InsertImage(txtLabSubject, img, txtLabSubject.Text.IndexOf("[" + strImageSet + (i + 1) + "]"));
                     // Add up the picture heights; they are part of the title box height set below.
                     imgHei += img.Size.Height;//动态获取图的高度
+                    img.Dispose();// 图已写入题干，释放它和它锁住的文件
                 }
 
                 //此处用行数乘以一个数决定标题位置

@@ -85,6 +85,7 @@ namespace Exam
 
                string filestr= Application.StartupPath+ aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(11872);
                 aa.Save(filestr);
+                aa.Dispose();
                 tmimg = new TransMain(new List<string> { filestr });
                 tmimg.Show();
 

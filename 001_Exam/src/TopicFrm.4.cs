@@ -545,10 +545,11 @@ namespace Exam
         private void panelExOption_Paint(object sender, PaintEventArgs e)
         {
             Pen LJPen = new Pen(Color.FromArgb(193, 213, 232));
-            // Draws the top and bottom border lines of the option panel; the bottom line sits at
-            // Height - 1 so it stays inside the client area.
-            e.Graphics.DrawLine(LJPen, new Point(panelExOption.Location.X, panelExOption.Location.Y), new Point(panelExOption.Width, 0));
-            e.Graphics.DrawLine(LJPen, new Point(panelExOption.Location.X, panelExOption.Height - 1), new Point(panelExOption.Width, panelExOption.Height - 1));
+            // Draws the top and bottom border lines of the option panel in its own client
+            // coordinates; the bottom line sits at Height - 1 so it stays inside the client area.
+            e.Graphics.DrawLine(LJPen, new Point(0, 0), new Point(panelExOption.Width, 0));
+            e.Graphics.DrawLine(LJPen, new Point(0, panelExOption.Height - 1), new Point(panelExOption.Width, panelExOption.Height - 1));
+            LJPen.Dispose();
         }
 
         /// <summary>
@@ -561,6 +562,7 @@ namespace Exam
         {
             Pen LJPen = new Pen(Color.FromArgb(193, 213, 232));
             e.Graphics.DrawRectangle(LJPen, new Rectangle(0, 0, 50, 50));
+            LJPen.Dispose();
         }
     }
 }

@@ -39,13 +39,14 @@ namespace Exam
 			Pen pen = new Pen(Color.FromArgb(193, 213, 232));
 			e.Graphics.DrawLine(pen, e.Item.Bounds.Location.X + e.Item.Bounds.Width, 0, e.Bounds.X + e.Bounds.Width, e.Item.Bounds.Y + e.Item.Bounds.Height);
 			e.Graphics.DrawLine(pen, e.Item.Bounds.Location.X, e.Item.Bounds.Y + e.Item.Bounds.Height - 1, e.Item.Bounds.Location.X + e.Item.Bounds.Width, e.Item.Bounds.Y + e.Item.Bounds.Height - 1);
+			pen.Dispose();
 			if ((e.State & ListViewItemStates.Focused) != 0)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(215, 232, 252)), rectangle);
+				using (SolidBrush fill = new SolidBrush(Color.FromArgb(215, 232, 252))) e.Graphics.FillRectangle(fill, rectangle);
 			}
 			if ((e.State & ListViewItemStates.Selected) != 0)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(215, 232, 252)), rectangle);
+				using (SolidBrush fill = new SolidBrush(Color.FromArgb(215, 232, 252))) e.Graphics.FillRectangle(fill, rectangle);
 			}
 			Hashtable hashtable = (Hashtable)e.Item.Tag;
 			if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] is List<string[]>)
@@ -53,12 +54,12 @@ namespace Exam
 				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 				else
 				{
 					color = Color.FromArgb(255, 0, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 			}
 			string text;
@@ -67,17 +68,17 @@ namespace Exam
 				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(4906)))
 				{
 					color = Color.FromArgb(255, 153, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 				else if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 				else
 				{
 					color = Color.FromArgb(255, 0, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 			}
 			DataTable dataTable;
@@ -86,19 +87,19 @@ namespace Exam
 				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 				else
 				{
 					color = Color.FromArgb(255, 0, 0);
-					e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(230, 255, 231)), rectangle);
+					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 			}
 			// The selection fill is painted after the state fills, so a selected card always shows
 			// the selection colour on top.
 			if (e.Item.Selected)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(215, 232, 252)), rectangle);
+				using (SolidBrush fill = new SolidBrush(Color.FromArgb(215, 232, 252))) e.Graphics.FillRectangle(fill, rectangle);
 			}
 			if (((ListView)sender).View != View.Details)
 			{
@@ -112,6 +113,7 @@ namespace Exam
 				e.Graphics.DrawString(e.Item.Text, font, brush, new RectangleF((float)rectangle.Left, (float)(rectangle.Top + 10), (float)rectangle.Width, (float)rectangle.Height), format);
 				font.Dispose();
 				brush.Dispose();
+				format.Dispose();
 			}
 		}
 
@@ -379,13 +381,17 @@ namespace Exam
 			decimal d2 = 0m;
 			decimal d3 = 0m;
 			decimal d4 = 0m;
+			// The score and count of the excluded cards (num3, d4) that were answered correctly.
+			decimal d5 = 0m;
+			int num7 = 0;
 			for (int i = 0; i < count; i++)
 			{
 				Hashtable hashtable = (Hashtable)this.LVTitleCard.Items[i].Tag;
 				DataRow dataRow = (DataRow)hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9520)];
 				d3 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
 				string a = dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(9546)].ToString();
-				if (a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9584)) || a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9590)))
+				bool excluded = a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9584)) || a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9590));
+				if (excluded)
 				{
 					d4 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
 					num3++;
@@ -397,6 +403,11 @@ namespace Exam
 				{
 					d += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
 					num++;
+					if (excluded)
+					{
+						d5 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+						num7++;
+					}
 				}
 				else
 				{
@@ -422,14 +433,15 @@ namespace Exam
 				num6
 			});
 			// The second block leaves out the cards whose type matched the check above (num3),
-			// both from the scores and from the count used for the percentages.
+			// both from the scores and from the count used for the percentages: the correct ones
+			// (d5, num7) from the correct totals, the others from the wrong ones.
 			stringBuilder.AppendFormat(KYJngMCOCJNSf8T7gH.Ushn1vyok(12348), new object[]
 			{
 				d3 - d4,
-				d - d4,
-				d2,
-				(double)(num - num3) / (double)(count - num3) * 100.0,
-				(double)num2 / (double)(count - num3) * 100.0
+				d - d5,
+				d2 - (d4 - d5),
+				(double)(num - num7) / (double)(count - num3) * 100.0,
+				(double)(num2 - (num3 - num7)) / (double)(count - num3) * 100.0
 			});
 			new MessageFrm(KYJngMCOCJNSf8T7gH.Ushn1vyok(4866), stringBuilder.ToString(), KYJngMCOCJNSf8T7gH.Ushn1vyok(5106), KYJngMCOCJNSf8T7gH.Ushn1vyok(4912), KYJngMCOCJNSf8T7gH.Ushn1vyok(4920), false).ShowDialog(this);
 		}

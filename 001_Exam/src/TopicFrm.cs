@@ -186,10 +186,10 @@ namespace Exam
             // index.
             this.scrollbar.Maximum = this.LVTitleCard.Items.Count - 1;//最大值设置，移动滚动块就知道选择了第几题
             this.scrollbar.Value = 0;
-            // Integer division runs before the multiply. For example, Maximum 399 and Height 200
-            // give 399 / 200 = 1, then 1 * 35 = 35.
-            this.scrollbar.SmallChange = this.scrollbar.Maximum / this.scrollbar.Height * 35;//35项为每一行的宽度
-            this.scrollbar.LargeChange = this.scrollbar.Maximum / this.scrollbar.Height * 50;//滚动条快速滚动一次的大约距离
+            // The multiply runs before the integer division, so fewer cards than the bar is high
+            // still give a step. For example, Maximum 7 and Height 120 give 7 * 35 / 120 = 2.
+            this.scrollbar.SmallChange = this.scrollbar.Maximum * 35 / this.scrollbar.Height;//35项为每一行的宽度
+            this.scrollbar.LargeChange = this.scrollbar.Maximum * 50 / this.scrollbar.Height;//滚动条快速滚动一次的大约距离
             this.scrollbar.Scroll += new EventHandler(scrollbar_Scroll);//滚动事件
             this.LVTitleCard.MouseWheel += new MouseEventHandler(LVTitleCard_MouseWheel);//题号ListView滚轮事件
             this.LVTitleCard.MultiSelect = false;//不允许多选

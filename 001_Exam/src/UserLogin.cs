@@ -62,7 +62,7 @@ namespace Exam
             // 登录用户的配置文件
             ls = PublicFunction.GetAppConfigs("UserLogin", "UserName", "PassWord", "LoginTime", "AutoLogin", "Remember");
 
-            this.ls = ls.OrderByDescending(p => p[2]).ToList();
+            this.ls = ls.OrderByDescending(LoginTime).ToList();
             for (int i = 0; i < ls.Count; i++) this.cbUserName.Items.Add(ls[i][0]);
             // 取最近登录的用户
             this.cbUserName.Text = this.cbUserName.Items.Count > 0 ? this.cbUserName.Items[0].ToString() : "";
@@ -77,6 +77,15 @@ namespace Exam
             this.FormClosing += UserLogin_FormClosing;
             LoginFlag = false;
         }
+        /// <summary>
+        /// 保存的登录时间 (按时间排序，不按文本：早先保存的是本机格式的时间，如 2025/1/9 8:00:00)
+        /// </summary>
+        private static DateTime LoginTime(string[] user)
+        {
+            DateTime time;
+            DateTime.TryParse(user[2], out time);
+            return time;
+        }
         void t_Tick(object sender, EventArgs e)
         {
             t.Enabled = false;
@@ -85,7 +94,7 @@ namespace Exam
             // 自动登录
             if (ls.Count > 0 && !IsDisposed)// 版本检查关闭了窗体时不再登录
             {
-                this.ls = ls.OrderByDescending(p => p[2]).ToList();
+                this.ls = ls.OrderByDescending(LoginTime).ToList();
                 if (ls[0][3].Equals("True"))
                 {
                     btnLogin_Click(sender, e);
@@ -151,7 +160,7 @@ namespace Exam
                 PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "PassWord", UserRemember == "True" ? strPassWord + ";*" : "");
                 PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "AutoLogin", UserAutoLogin);
                 PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "Remember", UserRemember);
-                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "LoginTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));// 按文本排序即按时间排序
+                PublicFunction.SetAppConfig("UserLogin", "UserName", UserName, "LoginTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
                 OAuthUserInfo.UserInfo = JsonConvert.DeserializeObject<DataTable>(strRet);
                 LoginFlag = true;
                 if (!Flag)// 如果是本地的话，关闭线程
@@ -226,6 +235,7 @@ namespace Exam
         /// </summary>
         private void btnLogin_Click(object sender, EventArgs e)
         {
+            if (!btnLogin.Enabled) return;// 登录进行中 (等待时处理的回车键也走到这里)
             // 开启一个线程（带参数的线程调用委托进行多值传递）
             Hashtable ht = new Hashtable();
             ht.Add("PassWord", this.txtPassword.Text);

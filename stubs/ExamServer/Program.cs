@@ -170,7 +170,7 @@ namespace ExamServer
                 { { "AnswerSubject", o }, { "RightAnswer", q.Right.Contains((char)('A' + i)) ? "true" : "false" } }));
             return new Dictionary<string, string> { { "ObjCode", q.ID }, { "Guid", q.ID }, { "ID", q.ID }, { "PaperID", q.PaperID }, { "Judges", q.Judges },
                 { "SubjectFromWhere", q.SubjectFromWhere }, { "SubjectType", q.SubjectType }, { "SubjectJudgement", q.SubjectJudgement }, { "Resolve", q.Resolve },
-                { "JudgeSelect", judge }, { "SubjectAnswer", q.SubjectAnswer }, { "userId", q.userId }, { "certnumber", q.ID } };
+                { "JudgeSelect", judge }, { "SubjectAnswer", q.SubjectAnswer }, { "userId", q.userId }, { "certnumber", "" } };
         }
 
         // Paper list rows (API.md §5): the papers holding the given topics, with how many each holds.

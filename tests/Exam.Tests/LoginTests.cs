@@ -64,11 +64,19 @@ namespace Exam.Tests
             return new Encrypt().GetEncryptPassword(password);
         }
 
+        // Enter pressed in the password box while the login runs starts no second login.
         [Fact]
         public void LoginOpensTheMainWindowAndSavesTheAccount()
         {
             UserLogin login = Open();
             Field<CheckBox>(login, "cbRemember").Checked = true;
+            var enter = new System.Windows.Forms.Timer { Interval = 1 };
+            enter.Tick += (s, e) =>
+            {
+                enter.Dispose();
+                typeof(UserLogin).GetMethod("txtPassword_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, new object[] { null, new KeyEventArgs(Keys.Return) });
+            };
+            enter.Start();
             LogIn(login, "student1", "123456");
             Assert.False(login.Visible);
             Assert.Single(Application.OpenForms.OfType<Mainfrm>());
@@ -94,12 +102,13 @@ namespace Exam.Tests
             Assert.Empty(Application.OpenForms.OfType<Mainfrm>());
         }
 
+        // The times as a Chinese locale writes them: the 10th is newer than the 9th.
         [Fact]
         public void NewestSavedAccountLogsInByItself()
         {
             PublicFunction.AddAppConfig("UserLogin", new List<Hashtable> {
-                new Hashtable { { "UserName", "student2" }, { "PassWord", Encrypted("654321") + ";*" }, { "LoginTime", "2025-01-09 08:00:00.000" }, { "AutoLogin", "False" }, { "Remember", "True" } },
-                new Hashtable { { "UserName", "student1" }, { "PassWord", Encrypted("123456") + ";*" }, { "LoginTime", "2025-01-10 08:00:00.000" }, { "AutoLogin", "True" }, { "Remember", "True" } } });
+                new Hashtable { { "UserName", "student2" }, { "PassWord", Encrypted("654321") + ";*" }, { "LoginTime", "2025/1/9 8:00:00" }, { "AutoLogin", "False" }, { "Remember", "True" } },
+                new Hashtable { { "UserName", "student1" }, { "PassWord", Encrypted("123456") + ";*" }, { "LoginTime", "2025/1/10 8:00:00" }, { "AutoLogin", "True" }, { "Remember", "True" } } });
             UserLogin login = Open();
             Assert.Equal(new object[] { "student1", "student2" }, Field<ComboBox>(login, "cbUserName").Items.Cast<object>());
             Assert.Equal("student1", OAuthUserInfo.UserInfo.Rows[0]["账号"]);
@@ -108,7 +117,8 @@ namespace Exam.Tests
         }
 
         // The server's version the same, newer, or the server not there: nothing, the update
-        // prompt, or the failure message; 取消 on either closes the window.
+        // prompt, or the failure message; 取消 on either closes the window, and the saved account
+        // then logs in by itself only when the window stayed.
         [Theory]
         [InlineData("1.0.0.0", null)]
         [InlineData("9.0.0.0", "检测到有最新的软件，请重启软件更新。")]
@@ -119,11 +129,14 @@ namespace Exam.Tests
             string url = PublicFunction.URL;
             Process server = serverVersion == null ? null : ExamServerFixture.StartServer(port, serverVersion);
             PublicFunction.URL = "http://127.0.0.1:" + port;
+            PublicFunction.AddAppConfig("UserLogin", new List<Hashtable> {
+                new Hashtable { { "UserName", "student1" }, { "PassWord", Encrypted("123456") + ";*" }, { "LoginTime", "2025-01-10 08:00:00.000" }, { "AutoLogin", "True" }, { "Remember", "True" } } });
             try
             {
                 UserLogin login = Open();
                 Assert.Equal(message == null ? new string[0] : new[] { message }, closer.Messages);
                 Assert.Equal(message != null, login.IsDisposed);
+                Assert.Equal(message == null, Application.OpenForms.OfType<Mainfrm>().Any());
             }
             finally
             {

@@ -134,11 +134,13 @@ namespace Exam.Tests
 
         // 新增题库: the subject tree nests its second level; a click on a subject lists its own papers
         // as icons (确定) or as a tree (单页展现); a double click on a paper with saved progress asks to
-        // continue and opens it there.
+        // continue and opens it there, and 取消 on that question, in either view, leaves the progress
+        // and opens nothing.
         [Fact]
         public void SubjectTreeNestsListsPapersAndOpensOne()
         {
             Open("student1", "123456");
+            string progress = Progress("p1");
             Tab("新增题库");
             TreeView subjects = Get<TreeView>("tvSelect");
             Assert.Equal(new[] { "计算机等级考试/二级C语言", "会计资格考试/会计基础" },
@@ -150,6 +152,9 @@ namespace Exam.Tests
             TreeView tree = Field<TreeView>(frm, "tvZx");
             Assert.True(tree.Visible);
             Assert.Equal("p3", tree.Nodes.Cast<TreeNode>().Single(n => n.Tag.ToString() == "p2").Nodes[0].Tag);
+            answers.Enqueue("取消");
+            typeof(Mainfrm).GetMethod("tvZx_NodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm,
+                new object[] { tree, new TreeNodeMouseClickEventArgs(tree.Nodes.Cast<TreeNode>().Single(n => n.Tag.ToString() == "p1"), MouseButtons.Left, 2, 0, 0) });
 
             Mouse(subjects, "OnMouseClick", 30, subject.Bounds.Y + 5);
             ListView papers = Get<ListView>("listViewExShow");
@@ -157,9 +162,23 @@ namespace Exam.Tests
             Assert.Equal(new[] { "p1", "p2", "p3" }, papers.Items.Cast<ListViewItem>().Select(i => i.Name).OrderBy(n => n));
 
             papers.Items["p1"].Selected = true;
+            answers.Enqueue("取消");
             Mouse(papers, "OnMouseDoubleClick", 5, 5, 2);
-            Assert.Equal(new[] { "该类试题一页展现", "该类试题一页展现", "您之前做了一些题目，要继续上次进度吗？" }, boxes.Messages);
-            Assert.Equal(Progress("p1"), Field<string>(Opened("p1", OpenShowType.MainWindow, ClassType.Paper), "ProgressID"));
+            Assert.Empty(Application.OpenForms.OfType<TopicFrm>());
+            Assert.Equal(progress, Progress("p1"));
+            Mouse(papers, "OnMouseDoubleClick", 5, 5, 2);
+            string ask = "您之前做了一些题目，要继续上次进度吗？";
+            Assert.Equal(new[] { "该类试题一页展现", ask, "该类试题一页展现", ask, ask }, boxes.Messages);
+            Assert.Equal(progress, Field<string>(Opened("p1", OpenShowType.MainWindow, ClassType.Paper), "ProgressID"));
+        }
+
+        // The papers' order in the tree (SortByChines): equal titles compare equal, both ways.
+        [Fact]
+        public void EqualPaperTitlesCompareEqual()
+        {
+            SortByChines first = PublicFunction.GetSort("二级C语言_第一章", "p1"), second = PublicFunction.GetSort("二级C语言_第一章", "p9");
+            Assert.Equal(0, first.CompareTo(second));
+            Assert.Equal(0, second.CompareTo(first));
         }
 
         // 错题强化 / 收藏重温 / 自我备忘 / 练习记录: a row's open link shows that paper's questions of the

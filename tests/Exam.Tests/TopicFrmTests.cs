@@ -156,10 +156,11 @@ namespace Exam.Tests
         [Fact]
         public void TrueFalseRightAndWrong()
         {
-            // The key of card 3 is "True": 对 is right.
+            // The key of card 3 is "True": 对 is right, with 学生已完成作答 (auto-next) off too.
             foreach (string pick in new[] { "对", "错" })
                 Practise(frm =>
                 {
+                    Field<GMCheckBox>(frm, "cbAutoNext").Checked = false;
                     List<GMRadioButton> radios = Show<GMRadioButton>(frm, 3);
                     radios.Single(r => r.Text == pick).PerformClick();
                     Assert.Equal(pick == "对" ? "1" : "0", Stored(frm, 3, out string answer));
@@ -197,6 +198,17 @@ namespace Exam.Tests
                 Assert.Equal("1", Stored(frm, card, out string answer));
                 Assert.Equal("先判断后执行/先执行后判断", answer);
                 Assert.False(Show<GMButton>(frm, card).Single(b => b.Text == "验证答案").Enabled);
+            });
+        }
+
+        /// <summary>The card bar steps through p1's 8 cards, fewer than the bar is high.</summary>
+        [Fact]
+        public void CardScrollBarHasSteps()
+        {
+            Practise(frm =>
+            {
+                GMVScrollBar bar = Field<GMVScrollBar>(frm, "scrollbar");
+                Assert.True(bar.SmallChange > 0 && bar.LargeChange > 0);
             });
         }
 

@@ -100,7 +100,7 @@ namespace Exam.App_Code
             }
             catch (Exception)
             {
-                // 空回复 (网络失败)、非 JSON 回复或版本格式不对
+                // 无回复 (网络失败)、非 JSON 回复或版本格式不对
                 return 1;
             }
         }

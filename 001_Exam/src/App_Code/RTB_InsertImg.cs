@@ -129,16 +129,32 @@ namespace Exam.App_Code
             // position may equal Text.Length, which appends at the end.
             if (position < 0 || position > rtb.Text.Length)
                 throw new ArgumentOutOfRangeException(Resource.StringResource.ArgumentOutOf);
+            // Inserted at position: no existing text is replaced.
             rtb.SelectionStart = position;
-            rtb.SelectionLength = text.Length;
+            rtb.SelectionLength = 0;
             // The hyperlink is written hidden (\v ... \v0) after a '#', so only text shows.
-            rtb.SelectedRtf = @"{\rtf1\ansi " + text + @"\v #" + hyperlink + @"\v0}";
+            rtb.SelectedRtf = @"{\rtf1\ansi " + RtfText(text) + @"\v #" + RtfText(hyperlink) + @"\v0}";
             //makes the link, selection and hyperLink
             rtb.Select(position, text.Length + hyperlink.Length + 1);
             //sets the style of the link
             SetSelectionLink(true, rtb);
             //reset the caret
             rtb.Select(position + text.Length + hyperlink.Length + 1, 0);
+        }
+
+        /// <summary>
+        /// Text as RTF: backslashes and braces escaped, other than ASCII as \uN?.
+        /// </summary>
+        private static string RtfText(string text)
+        {
+            StringBuilder rtf = new StringBuilder();
+            foreach (char c in text)
+            {
+                if (c == '\\' || c == '{' || c == '}') rtf.Append('\\').Append(c);
+                else if (c > 127) rtf.Append(@"\u").Append((short)c).Append('?');
+                else rtf.Append(c);
+            }
+            return rtf.ToString();
         }
 
         public static void SetSelectionLink(bool link, RichTextBox rtb)
@@ -184,22 +200,23 @@ namespace Exam.App_Code
                 graphicsDpiX = g.DpiX;
                 graphicsDpiY = g.DpiY;
             }
-            // Width is capped at the control width less 20 pixels; height is taken from the image
-            // as is.
+            // Width is capped at the control width less 20 pixels; height is scaled with it, so
+            // the picture keeps its shape.
             int neededWidth=rtb.Width-20;
             if( _image.Width > rtb.Width-20)
                 neededWidth=rtb.Width-20;
             else
                 neededWidth=_image.Width;
+            int neededHeight = _image.Height * neededWidth / _image.Width;
 
             StringBuilder rtf = new StringBuilder();
             // \picw and \pich are in hundredths of a millimetre (2540 per inch), \picwgoal and
             // \pichgoal in twips (1440 per inch). Example: 192 pixels at 96 dpi is 2 inches,
             // giving 5080 and 2880.
             int scaleX = (int)Math.Round((neededWidth / graphicsDpiX) * 2540);
-            int scaleY = (int)Math.Round((_image.Height / graphicsDpiY) * 2540);
+            int scaleY = (int)Math.Round((neededHeight / graphicsDpiY) * 2540);
             int sizeX = (int)Math.Round((neededWidth / graphicsDpiX) * 1440);
-            int sizeY = (int)Math.Round((_image.Height / graphicsDpiY) * 1440);
+            int sizeY = (int)Math.Round((neededHeight / graphicsDpiY) * 1440);
             rtf.Append(@"{\pict\wmetafile8");
             rtf.Append(@"\picw");
             rtf.Append(scaleX);

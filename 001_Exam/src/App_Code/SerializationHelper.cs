@@ -22,7 +22,8 @@ namespace Exam.App_Code
             XmlSerializer serializer = new XmlSerializer(o.GetType());
 
             MemoryStream ms = new MemoryStream();
-            XmlTextWriter writer = new XmlTextWriter(ms, System.Text.Encoding.UTF8);
+            // UTF-8 without a byte order mark, so the text reads back through XmlDeserialize.
+            XmlTextWriter writer = new XmlTextWriter(ms, new UTF8Encoding(false));
 
             XmlSerializerNamespaces nameSpace = new XmlSerializerNamespaces();
             // An empty prefix and namespace stop the xsi/xsd declarations from appearing on the
@@ -35,8 +36,6 @@ namespace Exam.App_Code
 
 
 
-            // The text still begins with the UTF-8 byte order mark the writer emitted, which can
-            // upset strict parsers downstream.
             return System.Text.Encoding.UTF8.GetString(ms.ToArray());
         }
 

@@ -130,11 +130,14 @@ namespace Exam.App_Code
             }
 
 
-            // When the shared prefix ties, the shorter name sorts first.
+            // When the shared prefix ties, the shorter name sorts first; names that tie whole
+            // are equal.
             if (other.Name.Length > Name.Length)
                 return -_SortNumber;
-            else
+            else if (other.Name.Length < Name.Length)
                 return _SortNumber;
+            else
+                return 0;
         }
     }
 } 

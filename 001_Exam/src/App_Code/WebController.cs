@@ -78,7 +78,7 @@ namespace Exam.App_Code
                 catch (WebException e)
                 {
                     // With no server response (timeout, DNS failure) e.Response is null, the next
-                    // read throws, and the outer catch yields an empty string.
+                    // read throws, and the outer catch yields null.
                     wResp = (HttpWebResponse)e.Response;
                 }
 
@@ -86,20 +86,24 @@ namespace Exam.App_Code
 
 
                 //创建读取流
-                StreamReader sr = new StreamReader(wResp.GetResponseStream(), responseEn);
-                //读取返回结果--成功与否
-                result = sr.ReadToEnd();
+                using (wResp)
+                using (StreamReader sr = new StreamReader(wResp.GetResponseStream(), responseEn))
+                {
+                    //读取返回结果--成功与否
+                    result = sr.ReadToEnd();
 
-                //关闭连接和流
-                sr.Close();
-                wResp.Close();
+                    //关闭连接和流
+                    sr.Close();
+                    wResp.Close();
+                }
             }
             catch (Exception)
             {
+                return null;
             }
 
 
-            // Callers cannot tell a failure from an empty body: both give string.Empty.
+            // A failure gives null, an empty body string.Empty.
             return result;
         }
 
@@ -185,16 +189,21 @@ namespace Exam.App_Code
 
 
                 //创建读取流
-                StreamReader sr = new StreamReader(wResp.GetResponseStream(), responseEn);
-                //读取返回结果--成功与否
-                result = sr.ReadToEnd();
+                using (wResp)
+                using (StreamReader sr = new StreamReader(wResp.GetResponseStream(), responseEn))
+                {
+                    //读取返回结果--成功与否
+                    result = sr.ReadToEnd();
 
-                //关闭连接和流
-                sr.Close();
-                wResp.Close();
+                    //关闭连接和流
+                    sr.Close();
+                    wResp.Close();
+                }
             }
             catch (Exception ex)
             {
+                // A failure gives null, an empty body string.Empty.
+                return null;
             }
 
 
@@ -213,8 +222,8 @@ namespace Exam.App_Code
         /// <returns></returns>
         public string[] GetImages(string[] imgs)
         {
-            //创建WebClient实例myWebClient   
-            WebClient myWebClient = new WebClient();
+            //创建WebClient实例myWebClient (returned or not, it is released with the call)
+            using WebClient myWebClient = new WebClient();
             // Result slots match the input order; imgs is also rewritten in place with forward
             // slashes.
             string[] getUrl = new string[imgs.Length];
@@ -248,8 +257,6 @@ namespace Exam.App_Code
                     FileStream imageFile = null;
                     try
                     {
-                        // A write failure is swallowed, so the path is still returned though the
-                        // file may be missing or partial.
                         imageFile = new FileStream(myfile, FileMode.Create, FileAccess.Write);
                         // 把Byte[]类型的数据写入文件中   
                         imageFile.Write(imageBytes, 0, imageBytes.Length);
@@ -258,7 +265,8 @@ namespace Exam.App_Code
                     }
                     catch (Exception)
                     {
-
+                        // A file that could not be written fails the batch like a download error.
+                        return null;
                     }
                     finally {
                         if (imageFile != null)

@@ -123,8 +123,9 @@ namespace Exam.Controls
         protected override void WndProc(ref Message m)
         {
             // 0x0083 is WM_NCCALCSIZE; the list view can turn its own vertical bar back on as
-            // items change, so the style is checked again before each non-client layout pass.
-            if (m.Msg == 0x0083)
+            // items change, so the style is checked again before each non-client layout pass,
+            // unless VerticalScrollbar asks for the native bar.
+            if (m.Msg == 0x0083 && !this.verticalScrollbar)
             {
                 // -16 is GWL_STYLE; the scrollbar bit is cleared only when it is set, so the style
                 // is not rewritten on every message.
@@ -178,7 +179,7 @@ namespace Exam.Controls
         private Color _pageColor;
 
         [Category("自定义属性")]
-        [DefaultValue(typeof(Color), "102, 180, 228")]
+        [DefaultValue(typeof(Color), "White")]
         public Color BaseColor
         {
             get
@@ -193,12 +194,11 @@ namespace Exam.Controls
         }
 
         /// <summary>
-        /// The DefaultValue attributes in this region do not match the constructor values (White,
-        /// Transparent), so the designer treats those constructor values as changed and serialises
-        /// them.
+        /// The DefaultValue attributes in this region match the constructor values (White,
+        /// Transparent).
         /// </summary>
         [Category("自定义属性")]
-        [DefaultValue(typeof(Color), "234, 247, 254")]
+        [DefaultValue(typeof(Color), "Transparent")]
         public override Color BackColor
         {
             get
@@ -213,7 +213,7 @@ namespace Exam.Controls
         }
 
         [Category("自定义属性")]
-        [DefaultValue(typeof(Color), "102, 180, 228")]
+        [DefaultValue(typeof(Color), "White")]
         public Color BorderColor
         {
             get

@@ -45,7 +45,7 @@ namespace Exam.Controls
              imglist.Images.Add(global::Exam.Properties.Resources.视频讲解);
 
         }
-        [DefaultValue(typeof(Color), "102, 180, 228"), Category("自定义属性")]
+        [DefaultValue(typeof(Color), "White"), Category("自定义属性")]
         public Color BaseColor
         {
             get
@@ -58,7 +58,7 @@ namespace Exam.Controls
                 Invalidate(true);
             }
         }
-        [DefaultValue(typeof(Color), "234, 247, 254"), Category("自定义属性")]
+        [DefaultValue(typeof(Color), "Transparent"), Category("自定义属性")]
         public override Color BackColor
         {
             get
@@ -71,7 +71,7 @@ namespace Exam.Controls
                 Invalidate(true);
             }
         }
-        [DefaultValue(typeof(Color), "102, 180, 228"), Category("自定义属性")]
+        [DefaultValue(typeof(Color), "White"), Category("自定义属性")]
         public Color BorderColor
         {
             get
@@ -126,16 +126,18 @@ namespace Exam.Controls
                 // starts (82-48)/2 - 5 = 12 pixels below the tab's top edge whatever
                 // GetTabRect(i).Y is.
                 r.Y += (ItemSize.Height - r.Height) / 2 - (GetTabRect(i).Y + 5);//要显示的图片垂直位置
-                // Icons are indexed by tab position, so a tab index beyond the eight images added
-                // in the constructor makes this lookup fail; tab order must match image order.
-                e.Graphics.DrawImage(imglist.Images[i], r);
+                // Icons are indexed by tab position, so tab order must match image order; a tab
+                // beyond the images has no icon.
+                if (i < imglist.Images.Count)
+                    e.Graphics.DrawImage(imglist.Images[i], r);
 
             }
             // The logo is pinned 150 pixels from the right edge, so it overlaps tabs when the
             // control is narrow.
             System.Drawing.Point A = new Point(Width - 150 , 8);
             Rectangle r2 = new Rectangle(A, new Size(128, 64));
-            e.Graphics.DrawImage(global::Exam.Properties.Resources.Logo128x64b, r2);
+            using (Image logo = global::Exam.Properties.Resources.Logo128x64b)
+                e.Graphics.DrawImage(logo, r2);
         }
         protected override void OnTabIndexChanged(EventArgs e)
         {
@@ -250,11 +252,11 @@ namespace Exam.Controls
                         // though this runs on every paint.
                         mnuStrip.Closed -= new ToolStripDropDownClosedEventHandler(contextMenuStrip_Closed);
                         mnuStrip.Closed += new ToolStripDropDownClosedEventHandler(contextMenuStrip_Closed);
-                        // Menus that would end within 20 pixels of the primary screen's right edge
-                        // are pulled left, leaving a 50 pixel margin.
-                        if (point.X + mnuStrip.Width > Screen.PrimaryScreen.WorkingArea.Width - 20)
+                        // Menus that would end within 20 pixels of their screen's right edge are
+                        // pulled left, leaving a 50 pixel margin.
+                        if (point.X + mnuStrip.Width > Screen.FromPoint(point).WorkingArea.Right - 20)
                         {
-                            point.X = Screen.PrimaryScreen.WorkingArea.Width - mnuStrip.Width - 50;
+                            point.X = Screen.FromPoint(point).WorkingArea.Right - mnuStrip.Width - 50;
                         }
                         if (rect.Contains(mousePos))
                         {
@@ -305,6 +307,9 @@ namespace Exam.Controls
                 rect.X += 1;
 
                 TextRenderer.DrawText(g, tp.Text, tp.Font, rect, Color.White);
+                // Each Resources image read above is a new bitmap.
+                if (selectedImage != null) selectedImage.Dispose();
+                if (arrowImage != null) arrowImage.Dispose();
             }
         }
     }

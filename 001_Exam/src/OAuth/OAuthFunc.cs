@@ -84,7 +84,8 @@ namespace Exam.OAuth
             }
             else
             {
-                DateTime? compareTime = DateTime.UtcNow.AddMilliseconds(Authorization.AccessTokenExpirationUtc.Value.Millisecond);
+                // A token without an expiry adds nothing here and is kept.
+                DateTime? compareTime = DateTime.UtcNow.AddMilliseconds(Authorization.AccessTokenExpirationUtc.GetValueOrDefault().Millisecond);
                 if (Authorization.AccessTokenExpirationUtc <= compareTime)
                 {
                     try
@@ -109,7 +110,8 @@ namespace Exam.OAuth
             {
                 try
                 {
-                    var client = new OAuthHttpClient(Authorization.AccessToken);
+                    // One client a call, released with its handler when the call returns.
+                    using var client = new OAuthHttpClient(Authorization.AccessToken);
                     // The two parts are joined with no separator added. Requests then use an empty
                     // relative URI, so they go to exactly this address.
                     client.BaseAddress = new Uri(Api_URL + API_URL);
