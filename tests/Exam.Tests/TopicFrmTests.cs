@@ -46,11 +46,11 @@ namespace Exam.Tests
         }
 
         /// <summary>Opens p1 as Mainfrm does (its first page), with p1's record cleared first, then runs the steps and closes it.</summary>
-        private static void Practise(Action<TopicFrm> steps, bool clear = true, string progress = null)
+        private static void Practise(Action<TopicFrm> steps, bool clear = true, string progress = null, string paper = Paper)
         {
-            if (clear) PublicFunction.ClearProgress(Paper);
-            string json = Api("GetPaperByTreeNodePaging", Paper, "0", "100", "0");
-            TopicFrm frm = new TopicFrm(json, Paper, "第一章", OpenShowType.MainWindow, ClassType.Paper, progress);
+            if (clear) PublicFunction.ClearProgress(paper);
+            string json = Api("GetPaperByTreeNodePaging", paper, "0", "100", "0");
+            TopicFrm frm = new TopicFrm(json, paper, "第一章", OpenShowType.MainWindow, ClassType.Paper, progress);
             frm.Show();
             try
             {
@@ -199,6 +199,17 @@ namespace Exam.Tests
                 Assert.Equal("先判断后执行/先执行后判断", answer);
                 Assert.False(Show<GMButton>(frm, card).Single(b => b.Text == "验证答案").Enabled);
             });
+        }
+
+        /// <summary>p4's card 3 has an option whose picture the server lacks: the card still shows all four options, that one with its letter alone.</summary>
+        [Fact]
+        public void OptionWhosePictureFailsShowsItsLetter()
+        {
+            Practise(frm =>
+            {
+                Assert.Equal(4, Show<GMCheckBox>(frm, 2).Count);
+                Assert.Empty(Field<Control>(frm, "scrollablePanel1").Controls.OfType<LinkLabel>());
+            }, paper: "p4");
         }
 
         /// <summary>The card bar steps through p1's 8 cards, fewer than the bar is high.</summary>
