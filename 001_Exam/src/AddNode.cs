@@ -177,9 +177,6 @@ namespace Exam
                 }
                 else
                 {
-                    // If Tag is not a Hashtable, this cast throws. If "RecordInfo" is missing or is not a
-                    // DataRow, dr is null.
-                    DataRow dr = ((System.Collections.Hashtable)itemTag.Tag)["RecordInfo"] as DataRow;
                     string certNumber = OAuthUserInfo.UserInfo.Rows[0]["certnumber"].ToString();
                     
                     Dictionary<string, string> dicParm = new Dictionary<string, string>() {

@@ -30,7 +30,7 @@ namespace Exam.Tests
         // The updater's download (HttpDownload): a reply cut short stays as the unfinished file,
         // and the next download asks for the rest and finishes the file.
         [Fact]
-        public void ShortDownloadIsResumedWhereItStopped()
+        public async Task ShortDownloadIsResumedWhereItStopped()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -58,7 +58,7 @@ namespace Exam.Tests
                     });
                     var download = new HttpDownload();
                     download.DownLoad(url, Path.Combine(dir, "pkg.zip"));
-                    Assert.True(served.Wait(10000));
+                    Assert.Same(served, await Task.WhenAny(served, Task.Delay(10000)));
                     Assert.True(ClientTestHelpers.Field<Thread>(download, "th").Join(10000));
                 }
                 Assert.Equal(new[] { "bytes=0-", "bytes=5-" }, ranges);

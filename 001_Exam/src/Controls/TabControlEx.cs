@@ -9,6 +9,10 @@ namespace Exam.Controls
     {
         public System.Windows.Forms.ImageList imglist;
         private Image _titleBackground = global::Exam.Properties.Resources.toolbar_normal;
+        // Each Resources read makes a new bitmap, so the skins painted on every mouse move are read once.
+        private Image _pushedImage = global::Exam.Properties.Resources.toolbar_pushed;
+        private Image _hoverImage = global::Exam.Properties.Resources.toolbar_hover;
+        private Image _logo = global::Exam.Properties.Resources.Logo128x64b;
         private System.Drawing.Color _baseColor = Color.White;
         private System.Drawing.Color _backColor = Color.Transparent;
         private System.Drawing.Color _borderColor = Color.White;
@@ -136,8 +140,7 @@ namespace Exam.Controls
             // control is narrow.
             System.Drawing.Point A = new Point(Width - 150 , 8);
             Rectangle r2 = new Rectangle(A, new Size(128, 64));
-            using (Image logo = global::Exam.Properties.Resources.Logo128x64b)
-                e.Graphics.DrawImage(logo, r2);
+            e.Graphics.DrawImage(_logo, r2);
         }
         protected override void OnTabIndexChanged(EventArgs e)
         {
@@ -240,7 +243,7 @@ namespace Exam.Controls
                 Image arrowImage = null;
                 if (SelectedIndex == i)
                 {
-                    selectedImage = global::Exam.Properties.Resources.toolbar_pushed;
+                    selectedImage = _pushedImage;
                     // The menu anchor uses the arrow rectangle from the previous paint, because
                     // _btnArrowRect is only recomputed further down when the mouse is over the
                     // selected tab.
@@ -262,28 +265,28 @@ namespace Exam.Controls
                         {
                             if (_isFocus)
                             {
-                                arrowImage = global::Exam.Properties.Resources.toolbar_pushed;
+                                arrowImage = _pushedImage;
                                 // The menu is opened from inside painting while _isFocus is set;
                                 // _isFocus is only cleared when the menu closes, which stops every
                                 // later repaint from reopening it.
                                 mnuStrip.Show(point);
                             }
                             else
-                            { arrowImage = global::Exam.Properties.Resources.toolbar_hover; }
+                            { arrowImage = _hoverImage; }
                             // The arrow hot zone sits in the tab's top right corner and takes the
                             // size of the skin image.
                             _btnArrowRect = new Rectangle(rect.X + rect.Width - arrowImage.Width, rect.Y, arrowImage.Width, arrowImage.Height);
                         }
                         else if (_isFocus)
                         {
-                            arrowImage = global::Exam.Properties.Resources.toolbar_pushed;
+                            arrowImage = _pushedImage;
                             mnuStrip.Show(point);
                         }
                     }
                 }
                 else if (rect.Contains(mousePos))
                 {
-                    selectedImage = global::Exam.Properties.Resources.toolbar_hover;
+                    selectedImage = _hoverImage;
                 }
                 if (selectedImage != null)
                 {
@@ -307,9 +310,6 @@ namespace Exam.Controls
                 rect.X += 1;
 
                 TextRenderer.DrawText(g, tp.Text, tp.Font, rect, Color.White);
-                // Each Resources image read above is a new bitmap.
-                if (selectedImage != null) selectedImage.Dispose();
-                if (arrowImage != null) arrowImage.Dispose();
             }
         }
     }
