@@ -11,13 +11,13 @@ namespace UpdateFunc
 {
     public class PublicFunction
     {
-        private static readonly System.Text.Encoding defualtEncode;
+        private static readonly System.Text.Encoding defaultEncode;
         private static System.Text.Encoding responseEncode;
         public delegate void DelegateHandler(object obj);
         static PublicFunction()
         {
             RuntimeInitializer.fhhPpi5zsEsLQ();
-            defualtEncode = System.Text.Encoding.GetEncoding(StringTable.Ushn1vyok(822));
+            defaultEncode = System.Text.Encoding.GetEncoding(StringTable.Ushn1vyok(822));
             responseEncode = System.Text.Encoding.GetEncoding(StringTable.Ushn1vyok(822));
         }
         public PublicFunction()
@@ -26,104 +26,104 @@ namespace UpdateFunc
         }
         public static string WebRequestGet(string postUrl, string cookies, string _strReferer)
         {
-            string result3 = string.Empty;
+            string result = string.Empty;
             try
             {
-                WebRequest webRequest3 = WebRequest.Create(postUrl);
-                webRequest3.Method = StringTable.Ushn1vyok(0);
-                webRequest3.ContentType = StringTable.Ushn1vyok(10);
+                WebRequest webRequest = WebRequest.Create(postUrl);
+                webRequest.Method = StringTable.Ushn1vyok(0);
+                webRequest.ContentType = StringTable.Ushn1vyok(10);
                 // 30000 ms, i.e. 30 seconds.
-                webRequest3.Timeout = 30000;
+                webRequest.Timeout = 30000;
                 if (!string.IsNullOrEmpty(cookies))
-                    ((HttpWebRequest)webRequest3).Headers.Add(HttpRequestHeader.Cookie, cookies);
+                    webRequest.Headers.Add(HttpRequestHeader.Cookie, cookies);
                 if (!string.IsNullOrEmpty(_strReferer))
-                    ((HttpWebRequest)webRequest3).Referer = _strReferer;
-                HttpWebResponse httpWebResponse3;
+                    ((HttpWebRequest)webRequest).Referer = _strReferer;
+                HttpWebResponse httpWebResponse;
                 try
                 {
                     // A WebException with no response, such as a timeout, leaves ex.Response null;
                     // the next line then throws and the outer catch returns "".
-                    httpWebResponse3 = (HttpWebResponse)webRequest3.GetResponse();
+                    httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
                 }
                 catch (WebException ex)
                 {
                     // Error statuses still carry a body, which is returned like a normal reply, so
                     // callers cannot tell success from failure.
-                    httpWebResponse3 = (HttpWebResponse) ex.Response;
+                    httpWebResponse = (HttpWebResponse) ex.Response;
                 }
-                StreamReader streamReader3 = new StreamReader(httpWebResponse3.GetResponseStream(), responseEncode);
-                result3 = streamReader3.ReadToEnd();
-                streamReader3.Close();
-                httpWebResponse3.Close();
+                StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), responseEncode);
+                result = streamReader.ReadToEnd();
+                streamReader.Close();
+                httpWebResponse.Close();
             }
             catch (Exception)
             {
 
             }
-            return result3;
+            return result;
         }
-        public string WebRequestPost(string postUrl, string postData, string _strReferer, System.Text.Encoding resquestEn, System.Text.Encoding responseEn, string cookies)
+        public string WebRequestPost(string postUrl, string postData, string _strReferer, System.Text.Encoding requestEn, System.Text.Encoding responseEn, string cookies)
         {
 			// Posts on one instance run one at a time; separate instances do not block each other.
 			lock (this)
 			{
-				string result3 = string.Empty;
+				string result = string.Empty;
 				try
 				{
-					if (resquestEn == null)
+					if (requestEn == null)
 					{
-						resquestEn = defualtEncode;
+						requestEn = defaultEncode;
 					}
-					byte[] bytes = resquestEn.GetBytes(postData);
-					WebRequest webRequest3 = WebRequest.Create(postUrl);
-					webRequest3.Method = StringTable.Ushn1vyok(32);
-					webRequest3.ContentType = StringTable.Ushn1vyok(44);
+					byte[] bytes = requestEn.GetBytes(postData);
+					WebRequest webRequest = WebRequest.Create(postUrl);
+					webRequest.Method = StringTable.Ushn1vyok(32);
+					webRequest.ContentType = StringTable.Ushn1vyok(44);
 					// The length must match the bytes written below, or the request fails and ""
 					// is returned.
-					webRequest3.ContentLength = (long)bytes.Length;
-					webRequest3.Timeout = 30000;
-					HttpWebRequest httpWebRequest3 = (HttpWebRequest)webRequest3;
+					webRequest.ContentLength = bytes.Length;
+					webRequest.Timeout = 30000;
+					HttpWebRequest httpWebRequest = (HttpWebRequest)webRequest;
 					// The body is sent at once instead of waiting for a 100 Continue reply.
-					httpWebRequest3.ServicePoint.Expect100Continue = false;
+					httpWebRequest.ServicePoint.Expect100Continue = false;
 					// Redirect responses are read as they are rather than followed.
-					httpWebRequest3.AllowAutoRedirect = false;
-					httpWebRequest3.Accept = StringTable.Ushn1vyok(114);
-					httpWebRequest3.Headers.Add(StringTable.Ushn1vyok(124), StringTable.Ushn1vyok(158));
-					httpWebRequest3.Headers.Add(StringTable.Ushn1vyok(172), StringTable.Ushn1vyok(208));
+					httpWebRequest.AllowAutoRedirect = false;
+					httpWebRequest.Accept = StringTable.Ushn1vyok(114);
+					httpWebRequest.Headers.Add(StringTable.Ushn1vyok(124), StringTable.Ushn1vyok(158));
+					httpWebRequest.Headers.Add(StringTable.Ushn1vyok(172), StringTable.Ushn1vyok(208));
 
-					httpWebRequest3.KeepAlive = true;
-					httpWebRequest3.Headers.Add(StringTable.Ushn1vyok(770), StringTable.Ushn1vyok(802));
+					httpWebRequest.KeepAlive = true;
+					httpWebRequest.Headers.Add(StringTable.Ushn1vyok(770), StringTable.Ushn1vyok(802));
 					if (!string.IsNullOrEmpty(cookies))
 					{
-						httpWebRequest3.Headers.Add(HttpRequestHeader.Cookie, cookies);
+						httpWebRequest.Headers.Add(HttpRequestHeader.Cookie, cookies);
 					}
 					if (!string.IsNullOrEmpty(_strReferer))
 					{
-						httpWebRequest3.Referer = _strReferer;
+						httpWebRequest.Referer = _strReferer;
 					}
-					Stream requestStream = webRequest3.GetRequestStream();
+					Stream requestStream = webRequest.GetRequestStream();
 					requestStream.Write(bytes, 0, bytes.Length);
 					requestStream.Flush();
 					requestStream.Close();
-					HttpWebResponse httpWebResponse3;
+					HttpWebResponse httpWebResponse;
 					try
 					{
-						httpWebResponse3 = (HttpWebResponse)webRequest3.GetResponse();
+						httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
 					}
 					catch (WebException ex)
 					{
-						httpWebResponse3 = (HttpWebResponse)ex.Response;
+						httpWebResponse = (HttpWebResponse)ex.Response;
 					}
 					// A null response encoding falls back to the shared default.
-					StreamReader streamReader3 = new StreamReader(httpWebResponse3.GetResponseStream(), responseEn ?? responseEncode);
-					result3 = streamReader3.ReadToEnd();
-					streamReader3.Close();
-					httpWebResponse3.Close();
+					StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), responseEn ?? responseEncode);
+					result = streamReader.ReadToEnd();
+					streamReader.Close();
+					httpWebResponse.Close();
 				}
 				catch (Exception)
 				{
 				}
-				return result3;
+				return result;
 			}
         }
     }
@@ -183,34 +183,31 @@ namespace ModuleBinding
     internal class DelegateBinder
     {
         internal static System.Reflection.Module ManifestModule;
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static DelegateBinder()
         {
             RuntimeInitializer.fhhPpi5zsEsLQ();
             DelegateBinder.ManifestModule = typeof(DelegateBinder).Assembly.ManifestModule;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DelegateBinder()
         {
             RuntimeInitializer.fhhPpi5zsEsLQ();
         }
         internal delegate void DelegateCallback(object o);
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void BindFieldDelegates(int typemdt)
+        internal static void BindFieldDelegates(int typeRow)
         {
             // Adding 33554432 (0x02000000, the TypeDef table tag) turns the row number into a type
             // token, e.g. row 5 gives 0x02000005.
-            Type type3 = ManifestModule.ResolveType(33554432 + typemdt);
-            System.Reflection.FieldInfo[] fields = type3.GetFields();
+            Type type = ManifestModule.ResolveType(33554432 + typeRow);
+            System.Reflection.FieldInfo[] fields = type.GetFields();
             foreach (System.Reflection.FieldInfo fieldInfo in fields)
             {
                 // A field token carries tag 0x04; adding 100663296 (0x06000000) moves it to tag
                 // 0x0A with the same row number, so each field resolves to the method token
                 // derived from its own row.
-                System.Reflection.MethodInfo method3 = (System.Reflection.MethodInfo)ManifestModule.ResolveMethod(fieldInfo.MetadataToken + 100663296);
+                System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)ManifestModule.ResolveMethod(fieldInfo.MetadataToken + 100663296);
                 // Each delegate is created with the resolved type as its delegate type, so every
                 // field of that type must be static and assignable from it.
-                fieldInfo.SetValue(null, Delegate.CreateDelegate(type3, method3));
+                fieldInfo.SetValue(null, Delegate.CreateDelegate(type, method));
             }
         }
     }
