@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.IO;
 using System.Threading;
-using System.Runtime.CompilerServices;
 using Strings;
 
 namespace GallaNo
@@ -25,20 +24,16 @@ namespace GallaNo
 
         public RequestState RequestState
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return requestState; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { requestState = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpDownload()
         {
             this.allDone = new ManualResetEvent(false);
         }
 
         //关闭连接
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Close()
         {
             if (RequestState != null)
@@ -48,7 +43,6 @@ namespace GallaNo
         }
 
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DownLoad(string url, string filePath)
         {
             // 使用线程中下载文件，不然会卡死程序
@@ -113,7 +107,6 @@ namespace GallaNo
 
         #region webrequest 回调函数
         //WebRequest超时回调
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void TimeoutCallback(Object state, Boolean timedOut)
         {
             if (timedOut)
@@ -128,7 +121,6 @@ namespace GallaNo
         }
 
         //WebRequest  Response数据回调
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RespCallback(IAsyncResult asynchronousResult)
         {
             try
@@ -143,7 +135,7 @@ namespace GallaNo
                 //开始读取数据
                 Stream responseStream = requestState.Response.GetResponseStream();
                 requestState.StreamResponse = responseStream;
-                IAsyncResult asynchronousInputRead = responseStream.BeginRead(requestState.BufferRead, 0, 1024,new AsyncCallback(ReadCallBack), requestState);
+                responseStream.BeginRead(requestState.BufferRead, 0, 1024,new AsyncCallback(ReadCallBack), requestState);
                 //完成连接事件
                 if (OnConnectServerSuccess != null)
                 {
@@ -160,7 +152,6 @@ namespace GallaNo
         }
         //异步读取数据
         //WebRequest  Response响应数据
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadCallBack(IAsyncResult asyncResult)
         {
             try
@@ -186,7 +177,7 @@ namespace GallaNo
                     {
                         this.OnRead(requestState);
                     }     
-                    IAsyncResult asynchronousResult = responseStream.BeginRead(requestState.BufferRead, 0, 1024, new AsyncCallback(ReadCallBack), requestState);
+                    responseStream.BeginRead(requestState.BufferRead, 0, 1024, new AsyncCallback(ReadCallBack), requestState);
                     return;
                 }
                 else
@@ -233,7 +224,6 @@ namespace GallaNo
         /// </summary>
         /// <param name="url">URL地址</param>
         /// <param name="filePath">文件保存位置 C:/abc/dog.avi</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DownLoad(string url, string filePath,string partNum)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
@@ -256,8 +246,7 @@ namespace GallaNo
             //开始下载
             foreach (PartModule item in requestState.Parts)
             {
-                PartModule pItem = item;
-                DownLoadPart(pItem);
+                DownLoadPart(item);
             }
             //判断是否连接断开
             if(requestState.IsCancel)
@@ -265,8 +254,7 @@ namespace GallaNo
             //判断是否全部下载成功
             foreach (PartModule item in requestState.Parts)
             {
-                PartModule pItem = item;
-                if (!pItem.OkFlag)
+                if (!item.OkFlag)
                 {
                     return;
                 }
@@ -297,7 +285,6 @@ namespace GallaNo
             File.Move(filePath+StringDecoder.Decode(530),filePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DownLoadPart(PartModule partModule)
         {
             HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(partModule.RequestState.Url);
@@ -320,7 +307,6 @@ namespace GallaNo
         /// 下载回调函数
         /// </summary>
         /// <param name="asyncResult"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DownloadCallBack(IAsyncResult asyncResult)
         {
             PartModule partModule = (PartModule)asyncResult.AsyncState;
@@ -355,7 +341,7 @@ namespace GallaNo
                     {
                         this.OnRead(partModule.RequestState);
                     }     
-                    IAsyncResult asynchronousResult = responseStream.BeginRead(partModule.BufferRead, 0, partModule.BUFFER_SIZE, new AsyncCallback(DownloadCallBack), partModule);
+                    responseStream.BeginRead(partModule.BufferRead, 0, partModule.BUFFER_SIZE, new AsyncCallback(DownloadCallBack), partModule);
                     return;
                 }
                 else
@@ -382,17 +368,16 @@ namespace GallaNo
         /// 取得响应回调函数
         /// </summary>
         /// <param name="asynchronousResult"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HttpResponseCallback(IAsyncResult asynchronousResult)
         {
             PartModule partModule = (PartModule)asynchronousResult.AsyncState;
             try
             {
-                HttpWebRequest myHttpWebRequest0 = partModule.Request;
-                partModule.Response = (HttpWebResponse)myHttpWebRequest0.EndGetResponse(asynchronousResult);
+                HttpWebRequest myHttpWebRequest = partModule.Request;
+                partModule.Response = (HttpWebResponse)myHttpWebRequest.EndGetResponse(asynchronousResult);
                 Stream responseStream = partModule.Response.GetResponseStream();
                 partModule.StreamResponse = responseStream;
-                IAsyncResult asynchronousInputRead = responseStream.BeginRead(partModule.BufferRead, 0, partModule.BUFFER_SIZE,new AsyncCallback(DownloadCallBack), partModule);
+                responseStream.BeginRead(partModule.BufferRead, 0, partModule.BUFFER_SIZE,new AsyncCallback(DownloadCallBack), partModule);
 
             }
             catch (WebException ex)

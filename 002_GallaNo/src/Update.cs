@@ -6,7 +6,6 @@ using System.Text;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using GallaNo;
 using System.Diagnostics;
 using Ionic.Zip;
 using UpdateFunc;
@@ -249,7 +248,7 @@ namespace GallaNo
                     leftTime += string.Format("   剩余时间: {0:D2}:{1:D2}", (leftM), (leftS));
                 }
                 else
-                    leftTime += string.Format("   剩余时间: +++");
+                    leftTime += "   剩余时间: +++";
                 ControlsThreadLable(leftTime + "    " + (data.Speed / 1024).ToString() + "KB/S");
             }
         }

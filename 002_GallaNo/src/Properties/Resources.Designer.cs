@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Globalization;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace GallaNo.Properties {
     /// <summary>
@@ -20,7 +19,6 @@ namespace GallaNo.Properties {
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources() {
         }
         
@@ -29,7 +27,6 @@ namespace GallaNo.Properties {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
-            [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GallaNo.Properties.Resources", typeof(Resources).Assembly);
@@ -45,11 +42,9 @@ namespace GallaNo.Properties {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
-            [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return resourceCulture;
             }
-            [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 resourceCulture = value;
             }
