@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Exam
@@ -16,23 +15,22 @@ namespace Exam
         /// 加载题目信息方法
         /// 只在控件上做涂抹操作，用来防止进行题目加载时，出现控件复现的现象
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ChangeData()
         {
             #region 声明变量
             Hashtable tagTable;
             DataRow objSubject;
             string strShowTitle;
-            string[] strCanAnswerURLsubject, strImgSrcIndex;
-            int deleteStr, end, lenSubject, lenAnswer, k;
-            string[] words;
+            string[] resolveImgUrls, titleImgUrls;
+            int titleTypeStart, titleTypeEnd, titleLineCount, resolveLineCount, k;
+            string[] titleImgFiles;
             Image img;
             DataTable dt;
             System.Windows.Forms.Control tmpControl;
             List<string[]> answer;
             int scrollHeight;
             List<string[]> subjectFillAnswer;
-            List<string[]> answerExplain;
+            List<string[]> savedJudgeAnswer;
             #endregion
 
             #region 题目加载操作
@@ -112,22 +110,22 @@ namespace Exam
             //设置特性
             rtxtResolve.SelectionFont = new System.Drawing.Font("微软雅黑", 11, System.Drawing.FontStyle.Bold);
             //获取当前解析的图片URL
-            strCanAnswerURLsubject = PublicFunction.GetWebImgs(strResolve);
+            resolveImgUrls = PublicFunction.GetWebImgs(strResolve);
 
             //for循环
-            for (int i = 0; i < strCanAnswerURLsubject.Length; i++)
+            for (int i = 0; i < resolveImgUrls.Length; i++)
             {
                 // Find the placeholder left for the (i+1)-th image, for example "[" + strImageSet
                 // + "1]" for the first one. The link is inserted at that position.
-                int tmpstr_index = rtxtResolve.Text.IndexOf("[" + strImageSet + (i + 1) + "]");
+                int placeholderIndex = rtxtResolve.Text.IndexOf("[" + strImageSet + (i + 1) + "]");
                 // Rebuild the link target from the URL as "此处有图,点击查看 http..." with a closing "]"
                 // added.
-                strCanAnswerURLsubject[i] = "此处有图,点击查看 http" + strCanAnswerURLsubject[i].Replace("http", "") + "]";
-                rtxtResolve.InsertLink("查看解析图片", strCanAnswerURLsubject[i], tmpstr_index);
+                resolveImgUrls[i] = "此处有图,点击查看 http" + resolveImgUrls[i].Replace("http", "") + "]";
+                rtxtResolve.InsertLink("查看解析图片", resolveImgUrls[i], placeholderIndex);
 
             }
             // Read image URLs from the title string before ReplaceImgTag changes it for display.
-            strImgSrcIndex = PublicFunction.GetWebImgs(strShowTitle);
+            titleImgUrls = PublicFunction.GetWebImgs(strShowTitle);
 
             //用时添加题干，像1.这样的编号
             txtLabSubject.Text = PublicFunction.ReplaceImgTag(strShowTitle);
@@ -137,24 +135,24 @@ namespace Exam
 
             // Colour the text from the last "(" onward red; this is the source and type part of
             // the title.
-            deleteStr = txtLabSubject.Text.LastIndexOf("(");
-            end = txtLabSubject.Text.LastIndexOf(")");
-            txtLabSubject.SelectionStart = deleteStr;
-            txtLabSubject.SelectionLength = end - deleteStr + 1;
+            titleTypeStart = txtLabSubject.Text.LastIndexOf("(");
+            titleTypeEnd = txtLabSubject.Text.LastIndexOf(")");
+            txtLabSubject.SelectionStart = titleTypeStart;
+            txtLabSubject.SelectionLength = titleTypeEnd - titleTypeStart + 1;
             txtLabSubject.SelectionColor = System.Drawing.Color.Red;
 
-            if (strImgSrcIndex.Length < 1)
+            if (titleImgUrls.Length < 1)
             {
                 // Widen line spacing only when the title has no pictures.
                 PublicFunction.SetLineSpace(txtLabSubject, 500);
             }
 
             //行数
-            lenSubject = txtLabSubject.GetLineFromCharIndex(txtLabSubject.Text.Length) + 1;
+            titleLineCount = txtLabSubject.GetLineFromCharIndex(txtLabSubject.Text.Length) + 1;
             // Count the lines in the explanation; its scrollbar depends on that count.
-            lenAnswer = rtxtResolve.GetLineFromCharIndex(rtxtResolve.Text.Length) + 1;
+            resolveLineCount = rtxtResolve.GetLineFromCharIndex(rtxtResolve.Text.Length) + 1;
             // More than 17 lines shows the explanation scrollbar.
-            if (lenAnswer > 17)
+            if (resolveLineCount > 17)
             {
                 ResolveScrollBar.Visible = true;
             }
@@ -164,11 +162,11 @@ namespace Exam
             }
 
             //计算题干URL
-            words = wc.GetImages(strImgSrcIndex);
+            titleImgFiles = wc.GetImages(titleImgUrls);
 
             // A null result from GetImages means the download failed. In that case only the
             // message is shown and the whole answer area is left as it was.
-            if (words == null)
+            if (titleImgFiles == null)
             {
                 System.Windows.Forms.MessageBox.Show("请求超时,请检查您的网络连接状况");
             }
@@ -176,10 +174,10 @@ namespace Exam
             {
 
                 //for循环，循环添加题干图片
-                for (int i = 0; i < words.Length; i++)
+                for (int i = 0; i < titleImgFiles.Length; i++)
                 {
                     //load图
-                    img = Image.FromFile(words[i]);
+                    img = Image.FromFile(titleImgFiles[i]);
                     // Insert the picture at its placeholder, which is selected first so that the
                     // picture takes its place (a rewritten Rtf would lose Chinese text under Mono).
                     //删除题干图片标志
@@ -191,7 +189,7 @@ namespace Exam
                 }
 
                 //此处用行数乘以一个数决定标题位置
-                txtLabSubject.Height = (lenSubject + 1) * 40 + imgHei;
+                txtLabSubject.Height = (titleLineCount + 1) * 40 + imgHei;
                 //系统文本框自适应标题滚动条
                 SetScrollSubject(rtxtResolve, ResolveScrollBar);
                 // Size the scrollbars only after the height is final, because they fit to the box
@@ -335,15 +333,15 @@ namespace Exam
                                 // must not exceed charStr's length.
                                 cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
                                 // An option that contains an image URL shows a link to the
                                 // downloaded picture instead of its text.
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
                                     // Only the first downloaded image of an option is shown.
-                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (optionImgFiles != null) ShowLinkLableImage(i, optionImgFiles[0], cbJudge);
                                 }
                                 else
                                 {
@@ -379,12 +377,12 @@ namespace Exam
                                     txtLabSubject.Height + (i + 1) * 38);//将CheckBox放到Subject的下方
                                 cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
-                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (optionImgFiles != null) ShowLinkLableImage(i, optionImgFiles[0], cbJudge);
                                 }
                                 else
                                 {
@@ -489,12 +487,12 @@ namespace Exam
                                     txtLabSubject.Height + (i + 1) * 38);//将CheckBox放到Subject的下方
                                 cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
                                     cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
-                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
+                                    if (optionImgFiles != null) ShowLinkLableImage(i, optionImgFiles[0], cbJudge);
                                 }
                                 else
                                 {
@@ -525,11 +523,11 @@ namespace Exam
                                     txtLabSubject.Height + (i + 1) * 38);//将CheckBox放到Subject的下方
                                 cbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
-                                    if (words1 != null) ShowLinkLableImage(i, words1[0], cbJudge);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
+                                    if (optionImgFiles != null) ShowLinkLableImage(i, optionImgFiles[0], cbJudge);
                                 }
                                 else
                                 {
@@ -624,11 +622,11 @@ namespace Exam
                                     txtLabSubject.Height + (i + 1) * 38);//将RadioButton放到Subject的下方
                                 rbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
-                                    if (words1 != null) ShowLinkLableImage(i, words1[0], rbJudge);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
+                                    if (optionImgFiles != null) ShowLinkLableImage(i, optionImgFiles[0], rbJudge);
                                 }
                                 else
                                 {
@@ -660,16 +658,16 @@ namespace Exam
                                     txtLabSubject.Height + (i + 1) * 38);//将RadioButton放到Subject的下方
                                 rbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
 
-                                string[] tempans = PublicFunction.GetWebImgs(answer[i][0]);
-                                if (tempans.Length > 0)//将图片链接下载到本地并返回其路径
+                                string[] optionImgUrls = PublicFunction.GetWebImgs(answer[i][0]);
+                                if (optionImgUrls.Length > 0)//将图片链接下载到本地并返回其路径
                                 {
-                                    string[] words1 = wc.GetImages(tempans);
+                                    string[] optionImgFiles = wc.GetImages(optionImgUrls);
                                     rbJudge.Text = PublicFunction.charStr[i] + ".";//输出A、B、C、D
                                     // If the picture for this option fails, only this message is
                                     // shown and the next options still load.
                                     try
                                     {
-                                        ShowLinkLableImage(i, words1[0], rbJudge);
+                                        ShowLinkLableImage(i, optionImgFiles[0], rbJudge);
                                     }
                                     catch (Exception) { System.Windows.Forms.MessageBox.Show("客户端出问题啦求各位解救（下载图片超时）"); }
                                 }
@@ -716,10 +714,10 @@ namespace Exam
                             {
                                 // Look up the saved entry for blank i+1. Index 1 is the text the
                                 // user typed, and index 2 reads "正确" when it was right.
-                                string[] tmpstr = PublicFunction.GetFullAnswer(i + 1, subjectFillAnswer);
+                                string[] savedBlank = PublicFunction.GetFullAnswer(i + 1, subjectFillAnswer);
                                 Paway.Windows.Forms.QQTextBoxEx txtFill = new Paway.Windows.Forms.QQTextBoxEx();
-                                txtFill.Text = tmpstr[1];
-                                if (tmpstr[2].Equals("正确"))
+                                txtFill.Text = savedBlank[1];
+                                if (savedBlank[2].Equals("正确"))
                                     txtFill.ForeColor = System.Drawing.Color.FromArgb(69, 154, 56);
                                 else
                                     txtFill.ForeColor = System.Drawing.Color.FromArgb(247, 71, 135);
@@ -805,16 +803,16 @@ namespace Exam
                         scrollablePanel1.Controls.Add(analysis);
                         break;
                     case "问答":
-                        Paway.Windows.Forms.QQTextBoxEx answer1 = new Paway.Windows.Forms.QQTextBoxEx();
+                        Paway.Windows.Forms.QQTextBoxEx essayBox = new Paway.Windows.Forms.QQTextBoxEx();
                         if (tagTable["SubjectAnswer"] is string && !string.IsNullOrEmpty(tagTable["SubjectAnswer"].ToString()))
                         {
-                            answer1.Text = tagTable["SubjectAnswer"].ToString();
+                            essayBox.Text = tagTable["SubjectAnswer"].ToString();
                         }
-                        answer1.Multiline = true;
-                        answer1.Size = new System.Drawing.Size(350, 120);
-                        answer1.Location = new System.Drawing.Point(txtLabSubject.Location.X + 10,
-                            txtLabSubject.Height + answer1.Height + 5);
-                        scrollablePanel1.Controls.Add(answer1);
+                        essayBox.Multiline = true;
+                        essayBox.Size = new System.Drawing.Size(350, 120);
+                        essayBox.Location = new System.Drawing.Point(txtLabSubject.Location.X + 10,
+                            txtLabSubject.Height + essayBox.Height + 5);
+                        scrollablePanel1.Controls.Add(essayBox);
 
                         Gdu.WinFormUI.GMButton showAnswer = new Gdu.WinFormUI.GMButton();
                         // Same once-only rule for the essay check button.
@@ -827,9 +825,9 @@ namespace Exam
                         showAnswer.AutoSize = true;
                         showAnswer.Size = new System.Drawing.Size(50, 50);
                         showAnswer.Location = new System.Drawing.Point(
-                            ((answer1.Location.X + answer1.Width)),
+                            ((essayBox.Location.X + essayBox.Width)),
                             (
-                            (answer1.Location.Y + (answer1.Height - 1) - showAnswer.Height))
+                            (essayBox.Location.Y + (essayBox.Height - 1) - showAnswer.Height))
                             );//放到Subject下方和右侧
                         showAnswer.Click += new System.EventHandler(btnAnswer_Click);
                         scrollablePanel1.Controls.Add(showAnswer);
@@ -838,7 +836,7 @@ namespace Exam
                         //如果已经回答了，就只显示之前答题结果
                         if (tagTable["SubjectAnswer"] is List<string[]>)
                         {
-                            answerExplain = (List<string[]>)tagTable["SubjectAnswer"];
+                            savedJudgeAnswer = (List<string[]>)tagTable["SubjectAnswer"];
 
                             //选项
                             for (int i = 0; i < 2; i++)
@@ -862,9 +860,9 @@ namespace Exam
                                     // Exactly one saved row is expected whose index 2 is "对".
                                     // Index 1 of that row reads "正确" when the user picked this
                                     // choice.
-                                    var sinAnswer = answerExplain.SingleOrDefault(x => x[2] == "对");
+                                    var trueRow = savedJudgeAnswer.SingleOrDefault(x => x[2] == "对");
 
-                                    if (sinAnswer[1].Equals("正确"))
+                                    if (trueRow[1].Equals("正确"))
                                     {
                                         rbJudge.Checked = true;
                                         // The question's key is stored as the text "True" or
@@ -879,7 +877,7 @@ namespace Exam
                                             radioTheme.TextColor = System.Drawing.Color.FromArgb(247, 71, 135);
                                         }
                                     }
-                                    else if (sinAnswer[1].Equals("错误") && objSubject["SubjectAnswer"].ToString().Equals("True"))
+                                    else if (trueRow[1].Equals("错误") && objSubject["SubjectAnswer"].ToString().Equals("True"))
                                     {
                                         radioTheme.TextColor = System.Drawing.Color.FromArgb(69, 154, 56);
                                     }
@@ -893,9 +891,9 @@ namespace Exam
                                     rbJudge.Tag = objSubject["SubjectAnswer"].ToString();
 
                                     // Same lookup for the 错 row.
-                                    var nonAnswer = answerExplain.SingleOrDefault(x => x[2] == "错");
+                                    var falseRow = savedJudgeAnswer.SingleOrDefault(x => x[2] == "错");
 
-                                    if (nonAnswer[1].Equals("正确"))
+                                    if (falseRow[1].Equals("正确"))
                                     {
                                         rbJudge.Checked = true;
                                         if (objSubject["SubjectAnswer"].ToString().Equals("False"))
@@ -904,7 +902,7 @@ namespace Exam
                                         }
                                         else { radioTheme.TextColor = System.Drawing.Color.FromArgb(247, 71, 135); }
                                     }
-                                    else if (nonAnswer[1].Equals("错误") && objSubject["SubjectAnswer"].ToString().Equals("False"))
+                                    else if (falseRow[1].Equals("错误") && objSubject["SubjectAnswer"].ToString().Equals("False"))
                                     {
                                         radioTheme.TextColor = System.Drawing.Color.FromArgb(69, 154, 56);
                                     }
@@ -1017,12 +1015,12 @@ namespace Exam
                 CommentPageIndex = 1;
                 // Read the item name here on the UI thread; the worker thread below uses only this
                 // copy.
-                var tmpTopID = LVTitleCard.SelectedItems[0].Name;
+                var topicId = LVTitleCard.SelectedItems[0].Name;
                 ThreadLoadComment = new System.Threading.Thread(() =>
                 {
                     // Comments load off the UI thread, so a slow comment request does not hold up
                     // showing the question.
-                    cntComment.InitFiltrateComment(tmpTopID);
+                    cntComment.InitFiltrateComment(topicId);
                 });
                 // The thread is kept in ThreadLoadComment, so the next call can abort it before
                 // loading again.
