@@ -376,12 +376,12 @@ namespace Exam
                 if (ctrl is LinkLabel) lstLblControl.Add(ctrl);
             }
 
-            int result = 0;
+            int row = 0;
             Paway.Windows.Forms.QQTextBoxEx txtMulti = null;
             GMButton btnDrawImg = null;
             Label labCommon = null;
             // Each visited option takes one 38-pixel row below the subject text. For example, with
-            // the subject 100 high, the third positioned control (result 2) lands at Y = 100 + 3 *
+            // the subject 100 high, the third positioned control (row 2) lands at Y = 100 + 3 *
             // 38 = 214.
             for (int i = lstControl.Count - 1; i >= 0; i--)
             {
@@ -400,14 +400,14 @@ namespace Exam
                         btnDrawImg = lstControl[i] as GMButton;
                         continue;
                     }
-                    lstControl[i].Location = new Point(lstControl[i].Location.X, this.txtLabSubject.Height + (result + 1) * 38);
+                    lstControl[i].Location = new Point(lstControl[i].Location.X, this.txtLabSubject.Height + (row + 1) * 38);
                 }
 
                 // Each link label sits just right of its own control (its picture's Tag) on the
                 // same row.
                 lstLblControl.FindAll(l => ((PictureBox)l.Tag).Tag == lstControl[i]).ForEach(l =>
-                    l.Location = new Point(lstControl[i].Bounds.X + lstControl[i].Width, this.txtLabSubject.Height + (result + 1) * 38));
-                result += 1;
+                    l.Location = new Point(lstControl[i].Bounds.X + lstControl[i].Width, this.txtLabSubject.Height + (row + 1) * 38));
+                row += 1;
             }
 
             if (btnDrawImg != null && txtMulti != null)
