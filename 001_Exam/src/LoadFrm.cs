@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Exam.App_Code;
-using System.Runtime.CompilerServices;
 
 namespace Exam
 {
     public partial class LoadFrm : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LoadFrm(Size size, Point p)
         {
             InitializeComponent();
@@ -32,7 +30,6 @@ namespace Exam
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LoadFrm()
         {
             InitializeComponent();
@@ -45,7 +42,6 @@ namespace Exam
         }
 
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadFrm_Load(object sender, EventArgs e)
         {
             // Started on Load, so the bar animates once the form is shown.
@@ -54,7 +50,6 @@ namespace Exam
         }
 
        
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Start()
         {
         }

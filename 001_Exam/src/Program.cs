@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace Exam
 {
@@ -9,7 +8,6 @@ namespace Exam
         /// <summary>  
         /// 应用程序的主入口点。  
         /// </summary>  
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [STAThread]
         static void Main()
         {
