@@ -8,13 +8,11 @@ using Newtonsoft.Json;
 using Exam.OAuth;
 using Exam.App_Code;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Exam
 {
     public partial class FeedBackFrm : GMForm
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FeedBackFrm()
         {
             InitializeComponent();
@@ -54,7 +52,7 @@ namespace Exam
             this.labMessage.Text = "";
             // Centres the text box horizontally, 20 px under the caption. For example, (400 - 357)
             // / 2 = 21 for x, and 30 + 20 = 50 for y.
-            this.txtContent.Location = new Point((this.Width - this.txtContent.Width) / 2, (int)formTheme.CaptionHeight + 20);
+            this.txtContent.Location = new Point((this.Width - this.txtContent.Width) / 2, formTheme.CaptionHeight + 20);
             // Centres the button and keeps its designer Y. For example, (400 - 64) / 2 = 168.
             this.btnPOST.Location = new Point((this.Width - this.btnPOST.Width) / 2, this.btnPOST.Location.Y);
 
@@ -66,7 +64,6 @@ namespace Exam
         /// </summary>
         string info = "请写下意见反馈...";
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtContent_Leave(object sender, EventArgs e)
         {
             // Puts the placeholder back only when the box is left completely empty. Whitespace
@@ -75,14 +72,12 @@ namespace Exam
                 this.txtContent.Text = info;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtContent_Enter(object sender, EventArgs e)
         {
             if (this.txtContent.Text.Equals(info))
                 this.txtContent.Text = "";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnPOST_Click(object sender, EventArgs e)
         {
             // The grey placeholder is real text in the box, so a box showing it counts as empty.
@@ -126,7 +121,6 @@ namespace Exam
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FeedBackFrm_Load(object sender, EventArgs e)
         {
             this.txtContent.Text = info;
