@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Exam
@@ -25,7 +24,6 @@ namespace Exam
         private Controls.LMVScrollBar lmvScrollBar1;
         private QQButton btnOK;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -35,7 +33,6 @@ namespace Exam
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserSelectData));
@@ -117,7 +114,6 @@ namespace Exam
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public UserSelectData()
         {
             this.components = null;
@@ -145,12 +141,10 @@ namespace Exam
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tvSelectData_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void UserSelectData_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Every close path, including the title bar, reports OK only once a bind has
@@ -161,7 +155,6 @@ namespace Exam
                 this.DialogResult = DialogResult.No;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void tvSelectData_AfterCollapse(object sender, TreeViewEventArgs e)
         {
             // Maximum counts visible rows, but only the direct children of the toggled node are
@@ -170,7 +163,6 @@ namespace Exam
             this.lmvScrollBar1.ThumbHeight = this.tvSelectData.Height / this.tvSelectData.NodeHeight;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void tvSelectData_AfterExpand(object sender, TreeViewEventArgs e)
         {
             this.lmvScrollBar1.Maximum += e.Node.Nodes.Count;
@@ -178,7 +170,6 @@ namespace Exam
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void tvSelectData_MouseWheel(object sender, MouseEventArgs e)
         {
             // Wheel input over the tree moves focus to the custom scroll bar. The owner-drawn tree
@@ -192,7 +183,6 @@ namespace Exam
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void tvSelectData_AfterCheck(object sender, TreeViewEventArgs e)
         {
             // Setting Checked from code raises AfterCheck with Action Unknown. Skipping those
@@ -229,7 +219,6 @@ namespace Exam
         /// </summary>
         /// <param name="treeNode"></param>
         /// <param name="nodeChecked"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CheckAllChildNodes(TreeNode treeNode, bool nodeChecked)
         {
             foreach (TreeNode node in treeNode.Nodes)
@@ -242,7 +231,6 @@ namespace Exam
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void tvSelectData_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             // The hit area starts at the label's left edge and spans the full tree width. Clicks
@@ -283,33 +271,31 @@ namespace Exam
         /// Adds one level of children: rows whose parentId text equals WhereID. Each child's Tag
         /// keeps the raw id value. Duplicate rows produce duplicate nodes.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void dg(TreeNode node, string WhereID, IEnumerable<DataRow> dr)
         {
-            var sn = from p in dr
+            var childRows = from p in dr
                      where p["parentId"].ToString() == WhereID
                      select p;
 
-            foreach (DataRow drn in sn)
+            foreach (DataRow row in childRows)
             {
-                TreeNode n = new TreeNode(drn["name"].ToString());
+                TreeNode n = new TreeNode(row["name"].ToString());
                 n.ForeColor = Color.FromArgb(51, 51, 51);
 
-                n.Tag = drn["id"];
+                n.Tag = row["id"];
                 n.SelectedImageIndex = 1;
                 node.Nodes.Add(n);
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UserSelectData_Load(object sender, EventArgs e)
         {
             string jsonResult = OAuthFunc.GetApiResult("userpermission/list", "get", null);
             DataTable dtinfolist = JsonConvert.DeserializeObject<DataTable>(jsonResult);
             // Top-level groups are rows whose parentId renders as the string "1".
-            var result0 = dtinfolist.AsEnumerable().Where(p => p["parentId"].ToString() == "1").Select(p => p);
+            var groupRows = dtinfolist.AsEnumerable().Where(p => p["parentId"].ToString() == "1").Select(p => p);
             tvSelectData.CheckBoxes = true;
-            foreach (DataRow dr in result0)
+            foreach (DataRow dr in groupRows)
             {
                 TreeNode node = new TreeNode(dr["name"].ToString());
                 node.Tag = dr["id"];
@@ -327,7 +313,6 @@ namespace Exam
             // group's child count, e.g. 3 groups with 4 classes each gives 3 + 12 = 15.
             lmvScrollBar1.Maximum = tvSelectData.Nodes.Count;
             lmvScrollBar1.ThumbHeight = this.tvSelectData.Height / this.tvSelectData.NodeHeight;
-            Controls.LMVScrollBar lmvb = new Controls.LMVScrollBar();
             tvSelectData.MouseWheel += tvSelectData_MouseWheel;
             tvSelectData.AfterExpand += tvSelectData_AfterExpand;
             tvSelectData.AfterCollapse += tvSelectData_AfterCollapse;
@@ -340,7 +325,6 @@ namespace Exam
             tvSelectData.ExpandAll();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeNode GetClassID()
         {
             // Uses the first checked top-level node. The checking rules keep at most one group
@@ -355,7 +339,6 @@ namespace Exam
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeNode dgID(TreeNode node)
         {
             for (int i = 0; i < node.Nodes.Count; i++)
@@ -371,7 +354,6 @@ namespace Exam
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnOK_Click(object sender, EventArgs e)
         {
             TreeNode node = GetClassID();
@@ -390,17 +372,17 @@ namespace Exam
                 }
                 else
                 {
-                    Dictionary<string, string> p = new Dictionary<string, string>();
+                    Dictionary<string, string> parameters = new Dictionary<string, string>();
                     // classId comes from the row id stored in the node's Tag. UserId comes from
                     // the first row of the user info table.
-                    p.Add("classId", node.Tag.ToString());
-                    p.Add("UserId", OAuthUserInfo.UserInfo.Rows[0]["id"].ToString());
-                    string jsonResult = OAuthFunc.GetApiResult("UserClass/bind", OAuthConfig.APP_METHOD_POST, p);
+                    parameters.Add("classId", node.Tag.ToString());
+                    parameters.Add("UserId", OAuthUserInfo.UserInfo.Rows[0]["id"].ToString());
+                    string jsonResult = OAuthFunc.GetApiResult("UserClass/bind", OAuthConfig.APP_METHOD_POST, parameters);
 
-                    ShowMessage cm = JsonConvert.DeserializeObject<ShowMessage>(jsonResult);
+                    ShowMessage reply = JsonConvert.DeserializeObject<ShowMessage>(jsonResult);
                     // Success is recognised only by this exact server message. Any other text
                     // reports failure and keeps the dialog open.
-                    if (cm.Message.Equals("绑定成功！"))
+                    if (reply.Message.Equals("绑定成功！"))
                     {
                         new MessageFrm("提示", "班级授权成功！", "确定", "放弃", "取消", false).ShowDialog(this);
                         // Set before Close so that FormClosing returns OK.
