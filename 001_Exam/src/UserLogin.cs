@@ -39,16 +39,16 @@ namespace Exam
             theme.BorderWidth = 10;
             XTheme = theme;
             ShowIcon = false;
-            GMButtonThemeBase t = new GMButtonThemeBase();
-            t.RoundedStyle = MyGraphics.RoundStyle.None;
-            ButtonColorTable c = new ButtonColorTable();
-            c.BackColorDisabled = Color.FromArgb(251, 121, 18);
-            c.ForeColorNormal = Color.White;
-            c.ForeColorHover = Color.White;
-            c.ForeColorPressed = Color.FromArgb(119, 119, 119);
-            t.ColorTable = c;
+            GMButtonThemeBase buttonTheme = new GMButtonThemeBase();
+            buttonTheme.RoundedStyle = MyGraphics.RoundStyle.None;
+            ButtonColorTable colorTable = new ButtonColorTable();
+            colorTable.BackColorDisabled = Color.FromArgb(251, 121, 18);
+            colorTable.ForeColorNormal = Color.White;
+            colorTable.ForeColorHover = Color.White;
+            colorTable.ForeColorPressed = Color.FromArgb(119, 119, 119);
+            buttonTheme.ColorTable = colorTable;
             btnLogin.BackColor = Color.FromArgb(251, 121, 18);
-            btnLogin.SetNewTheme(t);
+            btnLogin.SetNewTheme(buttonTheme);
             this.txtPassword.Text = "";
             gmRollingBar1.XTheme = new ThemeRollingBarCircleDots();
             gmRollingBar1.Visible = false;
@@ -142,8 +142,8 @@ namespace Exam
             string strRet = OAuthFunc.GetApiResult("API/EntryServer/DoLogin", "GET", dic);
             if (strRet.IndexOf("rror") < 0 && !strRet.Replace("false", "").Equals(""))
             {
-                List<string[]> ls = PublicFunction.GetAppConfigs("UserLogin", "UserName", "PassWord", "LoginTime", "AutoLogin", "Remember");
-                int Count = ls.Where(dr => dr[0] == UserName).Count();
+                List<string[]> savedLogins = PublicFunction.GetAppConfigs("UserLogin", "UserName", "PassWord", "LoginTime", "AutoLogin", "Remember");
+                int Count = savedLogins.Where(dr => dr[0] == UserName).Count();
                 if (Count < 1)
                 {
                     if (cbRemember.Checked)
@@ -175,7 +175,6 @@ namespace Exam
             }
             else if (strRet.IndexOf("由于当前登录用户没有指定科目或项目，所以未能成功登录") > -1)
             {
-                Point p = new Point((Width - labMessage.Width) / 2, labMessage.Location.Y);
                 Hashtable htLableColor = new Hashtable();
                 htLableColor.Add("form", this);
                 htLableColor.Add("gmRollingBar", gmRollingBar1);
@@ -210,8 +209,8 @@ namespace Exam
                 DialogResult dr = new MessageFrm("温馨提示", "检测到有最新的软件，请重启软件更新。", "确认", "", "取消", false).ShowDialog(this);
                 if (dr == System.Windows.Forms.DialogResult.OK)
                 {
-                    string Tmpfile = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                    PublicFunction.RunExec(Application.StartupPath + @"\自动更新.exe", Tmpfile + " " + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+                    string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                    PublicFunction.RunExec(Application.StartupPath + @"\自动更新.exe", version + " " + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
                 }
                 else
                 {
@@ -223,8 +222,6 @@ namespace Exam
                 DialogResult dr = new MessageFrm("温馨提示", "网络资源获取失败，请重新获取，或联系管理员!", "确认", "", "取消", false).ShowDialog(this);
                 if (dr == System.Windows.Forms.DialogResult.OK)
                 {
-                    ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();
-                    info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                     Process.Start(PublicFunction.UpdateFailPage);
                 }
                 this.Close();
