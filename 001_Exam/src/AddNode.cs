@@ -168,8 +168,8 @@ namespace Exam
             {
                 // The limit counts UTF-8 bytes, not characters. ASCII letters take 1 byte each, so
                 // 500 of them pass and 501 fail; each Chinese character usually takes 3 bytes.
-                byte[] k = Encoding.UTF8.GetBytes(txtNodes.Text);
-                if (k.Length>500)
+                byte[] bytes = Encoding.UTF8.GetBytes(txtNodes.Text);
+                if (bytes.Length>500)
                 {
                     labMessage.Text = "最大支持250汉字";
                     labMessage.ForeColor = System.Drawing.Color.Red;
@@ -187,17 +187,17 @@ namespace Exam
                     { "certNumber",certNumber},
                     { "specialtype",txtNodes.Text },
                 };
-                    string t = OAuthFunc.GetApiResult(OAuthConfig.PostProblem, OAuthConfig.APP_METHOD_POST, dicParm);
-                    var m = JsonConvert.DeserializeObject<ShowMessage>(t);
+                    string reply = OAuthFunc.GetApiResult(OAuthConfig.PostProblem, OAuthConfig.APP_METHOD_POST, dicParm);
+                    var message = JsonConvert.DeserializeObject<ShowMessage>(reply);
                     // The reply's Message decides the outcome. "NO" means the note was already
                     // submitted, "TOTYPE" shows success and closes the dialog, and any other value
                     // shows success and keeps the dialog open.
-                    if (m.Message.Equals("NO"))
+                    if (message.Message.Equals("NO"))
                     {
                         labMessage.ForeColor = System.Drawing.Color.Red;
                         labMessage.Text = "该题目已经提交过啦！";
                     }
-                    else if (m.Message.Equals("TOTYPE"))
+                    else if (message.Message.Equals("TOTYPE"))
                     {
                         labMessage.ForeColor = System.Drawing.Color.Green;
                         labMessage.Text = "提交成功";
@@ -251,18 +251,18 @@ namespace Exam
                     { "subjectclassid",itemTag.Name},
                     { "certNumber",OAuthUserInfo.UserInfo.Rows[0]["certnumber"].ToString()},
                  };
-            string s = OAuthFunc.GetApiResult(OAuthConfig.GETProblem, OAuthConfig.APP_METHOD_POST, dicParm);
+            string reply = OAuthFunc.GetApiResult(OAuthConfig.GETProblem, OAuthConfig.APP_METHOD_POST, dicParm);
             // The reply is parsed as a JSON string holding any earlier note. An empty string means
             // there is none, and a null value would throw on Equals.
-            var m = JsonConvert.DeserializeObject<string>(s);
-            if (m.Equals(""))
+            var note = JsonConvert.DeserializeObject<string>(reply);
+            if (note.Equals(""))
             {
                 txtNodes.Text = info;
                 txtNodes.ForeColor = System.Drawing.Color.FromArgb(182, 182, 182);
             }
             else
             {
-                txtNodes.Text = m;
+                txtNodes.Text = note;
             }
         }
     }
