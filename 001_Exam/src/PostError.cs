@@ -190,16 +190,16 @@ namespace Exam
             };
             this.MaximizeBox = false;
             (this.XTheme as ThemeShadow).BorderWidth = 10;
-            GMButtonThemeBase theme2 = new GMButtonThemeBase();
-            theme2.RoundedStyle = MyGraphics.RoundStyle.None;
-            ButtonColorTable ct1 = new ButtonColorTable();
-            ct1.BackColorDisabled=Color.FromArgb(251, 121,18);
-            ct1.ForeColorNormal = Color.White;
-            ct1.ForeColorHover = Color.White;
-            ct1.ForeColorPressed = Color.FromArgb(119, 119, 119);
-            theme2.ColorTable = ct1;
+            GMButtonThemeBase buttonTheme = new GMButtonThemeBase();
+            buttonTheme.RoundedStyle = MyGraphics.RoundStyle.None;
+            ButtonColorTable colorTable = new ButtonColorTable();
+            colorTable.BackColorDisabled=Color.FromArgb(251, 121,18);
+            colorTable.ForeColorNormal = Color.White;
+            colorTable.ForeColorHover = Color.White;
+            colorTable.ForeColorPressed = Color.FromArgb(119, 119, 119);
+            buttonTheme.ColorTable = colorTable;
             this.BtnPostError.BackColor = Color.FromArgb(251, 121, 18);
-            this.BtnPostError.SetNewTheme(theme2);
+            this.BtnPostError.SetNewTheme(buttonTheme);
             // Clears the designer's "label1" until there is something to report.
             this.labMessage.Text = "";
             // Centres the text box using the form width set above.
@@ -261,8 +261,8 @@ namespace Exam
             {
                 // The limit counts UTF-8 bytes, not characters. A Chinese character takes 3 bytes,
                 // so 166 of them (498 bytes) pass and 167 (501 bytes) are rejected.
-                byte[] by = Encoding.UTF8.GetBytes(txtErrorContent.Text);
-                if (by.Length > 500)
+                byte[] bytes = Encoding.UTF8.GetBytes(txtErrorContent.Text);
+                if (bytes.Length > 500)
                 {
                     labMessage.Text = "输入的字符过多。";
                     labMessage.ForeColor = Color.Red;
@@ -301,8 +301,8 @@ namespace Exam
                 dic.Add("tipType", errorType);
                 // 举报内容
                 dic.Add("tipText", this.txtErrorContent.Text);
-                string del = OAuthFunc.GetApiResult("/tool/team/add", OAuthConfig.APP_METHOD_POST, dic);
-                var oAuthResult = JsonConvert.DeserializeObject<ShowMessage>(del);
+                string reply = OAuthFunc.GetApiResult("/tool/team/add", OAuthConfig.APP_METHOD_POST, dic);
+                var oAuthResult = JsonConvert.DeserializeObject<ShowMessage>(reply);
                 // Only a Message of "FAIL" counts as failure; any other value is shown as success.
                 if (oAuthResult.Message.Equals("FAIL"))
                 {
