@@ -139,8 +139,6 @@ namespace Exam
                     DialogResult r= new MessageFrm("提示", "该程序为测试版本，请访问作者官方网站获取最新程序版本，马上访问吗？", "确定", "放弃", "取消", false).ShowDialog(this);
                      if (r == DialogResult.OK)//直接退出
                      {
-                         ProcessStartInfo info = new ProcessStartInfo();
-                         info.WindowStyle = ProcessWindowStyle.Normal;
                          Process.Start("http://www.examsite.example");
                      }
                      // A test build always exits, whether or not the site was opened.
@@ -361,15 +359,15 @@ namespace Exam
                 //重载此项
                 OAuthUserInfo.IsLoadClass = true;
             dt = JsonConvert.DeserializeObject<DataTable>(res);
-            var v = dt.AsEnumerable().Select(p => p);
+            var rows = dt.AsEnumerable().Select(p => p);
             TreeNode nd;
             int count;
-            foreach (var item in v)//一级分类
+            foreach (var item in rows)//一级分类
             {
                 // A row counts as top level when its Parent_ID matches no ID in the table, so
                 // orphans become roots too. Each row scans the whole table, so the cost grows with
                 // the square of the row count.
-                count = v.Where(p => p["ID"].ToString() == item["Parent_ID"].ToString()).Count();
+                count = rows.Where(p => p["ID"].ToString() == item["Parent_ID"].ToString()).Count();
                 if (count == 0)
                 {
                     nd = new TreeNode();
@@ -379,9 +377,9 @@ namespace Exam
                     tvSelect.Nodes.Add(nd);
                 }
             }
-            foreach (var item in v)//二级分类
+            foreach (var item in rows)//二级分类
             {
-                count = v.Where(p => p["ID"].ToString() == item["Parent_ID"].ToString()).Count();
+                count = rows.Where(p => p["ID"].ToString() == item["Parent_ID"].ToString()).Count();
                 if (count != 0)
                 { 
                     //父节点选择
@@ -429,10 +427,10 @@ namespace Exam
             RightProgress.XTheme = new ThemeProgressBarSoftGreen();
             // This is the completion percentage, truncated. For example, 30 of 120 gives 25. A
             // zero TopicCount shows 0 instead of dividing by zero.
-            this.ExamProgress.Percentage = uc.TopicCount > 0 ? (int)(((double)uc.FinishCount / (double)uc.TopicCount) * 100) : 0;//进度
+            this.ExamProgress.Percentage = uc.TopicCount > 0 ? (int)(((double)uc.FinishCount / uc.TopicCount) * 100) : 0;//进度
             // The accuracy ratio divides RightCount by the answered count, and is 0 when nothing
             // is answered yet.
-            this.RightProgress.Percentage = uc.FinishCount > 0 ? (int)(((double)uc.RightCount / (double)uc.FinishCount) * 100) : 0;//正确率
+            this.RightProgress.Percentage = uc.FinishCount > 0 ? (int)(((double)uc.RightCount / uc.FinishCount) * 100) : 0;//正确率
             SetLabColor();
             this.tvMainLeft.NodeHeight = 50;
             PublicFunction.GetSevenDayProgess(this.tvMainLeft);
@@ -480,11 +478,11 @@ namespace Exam
                 Control con = splitContainerEx1.Panel1.Controls[i];
                 if (con is Label)
                 {
-                    Label lab = (con as Label);
+                    Label label = (con as Label);
                     // Only labInfo gets the bold green heading style. Every other label is grey.
-                    if (lab.Name.Equals("labInfo")) { lab.ForeColor = Color.FromArgb(0, 153, 0); lab.Font = new Font("黑体", 12, FontStyle.Bold); }
+                    if (label.Name.Equals("labInfo")) { label.ForeColor = Color.FromArgb(0, 153, 0); label.Font = new Font("黑体", 12, FontStyle.Bold); }
                     else
-                        lab.ForeColor = Color.FromArgb(122, 122, 122);
+                        label.ForeColor = Color.FromArgb(122, 122, 122);
                 }
                 con.Anchor = AnchorStyles.Top;
             }
@@ -494,16 +492,16 @@ namespace Exam
         }
         void LabHeadInfo_Paint(object sender, PaintEventArgs e)
         {
-            Label lab = (Label)sender;
+            Label label = (Label)sender;
             string str = "现在开始专业化考试准备吧！";
             // The text is split at the full-width "！". The first part is drawn large, and the
             // rest, starting with "！", is drawn 36 pixels lower in grey.
             string content = str.Substring(0, str.IndexOf("！"));
             string info = str.Substring(str.IndexOf("！"));
-            Point p = new Point(lab.Padding.Left, lab.Padding.Top);
+            Point p = new Point(label.Padding.Left, label.Padding.Top);
             using (Font big = new Font("黑体", 18, FontStyle.Bold)) TextRenderer.DrawText(e.Graphics, content, big,p, Color.Black);
             p.Y += 36;
-            TextRenderer.DrawText(e.Graphics, info, lab.Font,p, Color.FromArgb(122, 122, 122));
+            TextRenderer.DrawText(e.Graphics, info, label.Font,p, Color.FromArgb(122, 122, 122));
         }
 
         #endregion
@@ -749,8 +747,8 @@ namespace Exam
         public void dg(TreeNode node, string WhereID, IEnumerable<DataRow> dr)
         {
             //定义一个新的DataRow集
-           var v0 = dr.Where(p => p["Parent_ID"].ToString() == WhereID).Select(p => p);
-            foreach (var item in v0)
+           var children = dr.Where(p => p["Parent_ID"].ToString() == WhereID).Select(p => p);
+            foreach (var item in children)
             {
                 TreeNode node1 = new TreeNode(item["Name"].ToString());
                 node1.Tag = item["ID"];
@@ -818,10 +816,10 @@ namespace Exam
         public void dgNode(TreeNode node, string WhereID, List<ExamPaper> dr)
         {
             // This recurses once per child, so a Parent_ID cycle in the data would never end.
-            var v0 = dr.Where(p => p.Parent_ID == WhereID).OrderBy(p => p.PaperTitle).Select(p => p).ToList();
+            var children = dr.Where(p => p.Parent_ID == WhereID).OrderBy(p => p.PaperTitle).Select(p => p).ToList();
             //从小到大排序
             List<SortByChines> sbcs = new List<SortByChines>();
-            foreach (var item in v0)
+            foreach (var item in children)
             {
                 sbcs.Add(PublicFunction.GetSort(item.PaperTitle, item.ID));
             }
@@ -882,9 +880,9 @@ namespace Exam
                         scrollBarZx.Visible = true;//显示滚动条
 
                         //从小到大排序
-                        List<ExamPaper> v0 = exampaperlist.Where(p => p.Parent_ID == "0").OrderBy(p => p.PaperTitle).ToList();
+                        List<ExamPaper> roots = exampaperlist.Where(p => p.Parent_ID == "0").OrderBy(p => p.PaperTitle).ToList();
                         List<SortByChines> sbcs = new List<SortByChines>();
-                        foreach (var item in v0)
+                        foreach (var item in roots)
                         {
                             sbcs.Add(PublicFunction.GetSort(item.PaperTitle, item.ID));
                         }
@@ -922,25 +920,25 @@ namespace Exam
                         this.ListViewScrollBar.Visible = true;
                         this.listViewExShow.Visible = true;
                         this.scrollBarZx.Visible = false;//影藏最近看一天滚动条  
-                        var v = exampaperlist.OrderByDescending(p => p.PaperTitle);
-                        foreach (var item in v)
+                        var papers = exampaperlist.OrderByDescending(p => p.PaperTitle);
+                        foreach (var item in papers)
                         {
-                            string temp = "";
+                            string label = "";
                             // The category, the parent name, underscores and "题目" are stripped
                             // from the title, so only the distinguishing part is shown.
-                            string a = item.PaperTitle.Replace(node.Text, "").Replace(node.Parent.Text, "").Replace("_", "").Replace("题目", "");
+                            string title = item.PaperTitle.Replace(node.Text, "").Replace(node.Parent.Text, "").Replace("_", "").Replace("题目", "");
                             // Labels longer than 12 characters are cut to 12 plus "...". The full
                             // title stays in the tooltip.
-                            if (a.Length > 12) temp = a.Substring(0, 12) + "..."; else temp = a;
-                            ListViewItem items = new ListViewItem()
+                            if (title.Length > 12) label = title.Substring(0, 12) + "..."; else label = title;
+                            ListViewItem listItem = new ListViewItem()
                             {
                                 Name = item.ID,
-                                Text = temp,
+                                Text = label,
                                 Tag = item,
                                 ImageIndex = 2
                             };
-                            items.ToolTipText = item.PaperTitle;
-                            this.listViewExShow.Items.Add(items);
+                            listItem.ToolTipText = item.PaperTitle;
+                            this.listViewExShow.Items.Add(listItem);
                         }
                     }
                     // Maximum is the last item index. An empty list gives -1, which the scroll
