@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace Exam.App_Code
 {
     /// <summary>
@@ -9,16 +7,13 @@ namespace Exam.App_Code
     public class ShowMessage
     {
         private string _msg;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ShowMessage(string msg)
         {
             this.Message = msg;
         }
         public string Message
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _msg; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _msg = value; }
         }
     }

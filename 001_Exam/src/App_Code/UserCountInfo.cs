@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace Exam.App_Code
 {
     /// <summary>
@@ -22,45 +20,33 @@ namespace Exam.App_Code
 
         public int FavCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _FavCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _FavCount = value; }
         }
         public int ErrorCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _ErrorCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _ErrorCount = value; }
         }
         public int FinishCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _FinishCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _FinishCount = value; }
         }
         public int TopicCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _TopicCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _TopicCount = value; }
         }
         public int RightCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _RightCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _RightCount = value; }
         }
 
         public int NoAnswerCount
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _NoAnswerCount; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _NoAnswerCount = value; }
         }
     }

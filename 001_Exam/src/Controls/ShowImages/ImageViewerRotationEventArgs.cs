@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Exam.Controls.ShowImages
 {
@@ -11,11 +10,9 @@ namespace Exam.Controls.ShowImages
         private int rotation;
         public int Rotation
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return rotation; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageViewerRotationEventArgs(int rotation)
         {
             this.rotation = rotation;

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Exam.Controls.ShowImages
 {
@@ -9,17 +8,14 @@ namespace Exam.Controls.ShowImages
         private KpZoom inOut;
         public int Zoom
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return zoom; }
         }
 
         public KpZoom InOut
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return inOut; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageViewerZoomEventArgs(double zoom, KpZoom inOut)
         {
             // Converts a zoom factor to a whole percentage, e.g. 1.254 becomes 125. Math.Round

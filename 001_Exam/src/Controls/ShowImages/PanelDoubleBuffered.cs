@@ -1,11 +1,9 @@
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Exam.Controls.ShowImages
 {
     public class PanelDoubleBuffered : Panel
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PanelDoubleBuffered()
         {
             // Paints through an off-screen buffer to reduce flicker. UpdateStyles applies the
@@ -14,7 +12,6 @@ namespace Exam.Controls.ShowImages
             this.UpdateStyles(); 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
