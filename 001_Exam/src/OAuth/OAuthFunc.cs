@@ -14,7 +14,6 @@ namespace Exam.OAuth
         {
             private string _accessToken;
             public OAuthTokenHandler(string accessToken) { _accessToken = accessToken; InnerHandler = new System.Net.Http.HttpClientHandler(); }
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
             protected override System.Net.Http.HttpRequestMessage ProcessRequest(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
             {
@@ -23,7 +22,6 @@ namespace Exam.OAuth
                 request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue(q3uifC6dT931xg0UY6.KYJngMCOCJNSf8T7gH.Ushn1vyok(13880), _accessToken);
                 return request;
             }
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
             protected override System.Net.Http.HttpResponseMessage ProcessResponse(System.Net.Http.HttpResponseMessage response, System.Threading.CancellationToken cancellationToken)
             {
@@ -52,7 +50,6 @@ namespace Exam.OAuth
             Password = password;
             Authorization = null;
         }
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private static IAuthorizationState GetAccessToken()
         {
@@ -68,7 +65,6 @@ namespace Exam.OAuth
             Authorization = client.GetClientAccessToken();
             return Authorization;
         }
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private static bool RefreshToken()
         {
@@ -79,7 +75,7 @@ namespace Exam.OAuth
                     GetAccessToken();
                     return true;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 { return false; }
             }
             else
@@ -93,7 +89,7 @@ namespace Exam.OAuth
                         GetAccessToken();
                         return true;
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     { return false; }
                 }
                 else
@@ -102,7 +98,6 @@ namespace Exam.OAuth
                 }
             }
         }
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         public static string GetApiResult(string API_URL, string HttpMethod,Dictionary<string,string> PostDict)
         {
