@@ -200,7 +200,7 @@ namespace Exam.App_Code
                     wResp.Close();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // A failure gives null, an empty body string.Empty.
                 return null;
@@ -226,7 +226,7 @@ namespace Exam.App_Code
             using WebClient myWebClient = new WebClient();
             // Result slots match the input order; imgs is also rewritten in place with forward
             // slashes.
-            string[] getUrl = new string[imgs.Length];
+            string[] localPaths = new string[imgs.Length];
             for (int i = 0; i < imgs.Length; i++)
             {
                 try
@@ -235,14 +235,12 @@ namespace Exam.App_Code
                     // Names are relative paths appended straight to the base URL, so they should
                     // start with a slash.
                     byte[] imageBytes = myWebClient.DownloadData(PublicFunction.URL + imgs[i]);
-                    int index = imgs[i].LastIndexOf(@"/");
-                    string img = imgs[i].Substring(index);
-                    string ruan = Application.StartupPath;
+                    string startupPath = Application.StartupPath;
                     // The local file mirrors the server path under the startup folder, e.g.
                     // "/img/q/1.png" becomes StartupPath + "\img\q\1.png" (with the platform's separator).
-                    string myfile = ruan + imgs[i].Replace('/', Path.DirectorySeparatorChar);
+                    string myfile = startupPath + imgs[i].Replace('/', Path.DirectorySeparatorChar);
 
-                    string basePath = Path.GetFullPath(ruan);
+                    string basePath = Path.GetFullPath(startupPath);
                     if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         basePath += Path.DirectorySeparatorChar;
                     // A path that resolves outside the startup folder aborts the whole batch with
@@ -273,16 +271,16 @@ namespace Exam.App_Code
                             imageFile.Close();
                     }
 
-                    getUrl[i] = myfile;
+                    localPaths[i] = myfile;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     // Any download or path error also discards the whole batch rather than just
                     // that entry.
                     return null;
                 }
             }
-            return getUrl;
+            return localPaths;
         }
     }
 }
