@@ -56,8 +56,7 @@ namespace Exam.App_Code
                 doc.LoadXml(s);
                 XmlNodeReader reader = new XmlNodeReader(doc.DocumentElement);
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
-                object obj = xmlSerializer.Deserialize(reader);
-                return (T)obj;
+                return (T)xmlSerializer.Deserialize(reader);
             }
             catch
             {
@@ -72,8 +71,8 @@ namespace Exam.App_Code
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                DataContractJsonSerializer deserializze = new DataContractJsonSerializer(o.GetType());
-                deserializze.WriteObject(ms, o);
+                DataContractJsonSerializer serializer = new DataContractJsonSerializer(o.GetType());
+                serializer.WriteObject(ms, o);
                 return System.Text.Encoding.UTF8.GetString(ms.ToArray());
             }
         }
@@ -85,8 +84,8 @@ namespace Exam.App_Code
         {
             using (MemoryStream ms = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(s)))
             {
-                DataContractJsonSerializer deserializze = new DataContractJsonSerializer(typeof(T));
-                return (T)deserializze.ReadObject(ms);
+                DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
+                return (T)serializer.ReadObject(ms);
             }
         }
 
