@@ -78,7 +78,7 @@ namespace Exam.App_Code
                 // Dividing as double and rounding up counts a partial last page, so 45 items at 20
                 // per page gives 3 pages. A PageSize of zero yields infinity or NaN and no
                 // meaningful count.
-                double count = (double)TotalItemCount / (double)PageSize;
+                double count = (double)TotalItemCount / PageSize;
                 count = Math.Ceiling(count);
                 return (int)count;
             }

@@ -180,7 +180,7 @@ namespace Exam.App_Code
             IntPtr wpar = new IntPtr(RTB_ConstValues.SCF_SELECTION);
             IntPtr lpar = Marshal.AllocCoTaskMem(Marshal.SizeOf(cf));//Allocates a block of memory from the task memory allocator .
             Marshal.StructureToPtr(cf, lpar, false);
-            IntPtr res = SendMessage(rtb.Handle, RTB_ConstValues.EM_SETCHARFORMAT, wpar, lpar);
+            SendMessage(rtb.Handle, RTB_ConstValues.EM_SETCHARFORMAT, wpar, lpar);
             // SendMessage returns only after the control has handled the message, so the block can
             // be freed here.
             Marshal.FreeCoTaskMem(lpar);
@@ -261,7 +261,7 @@ namespace Exam.App_Code
                 IntPtr metafileHandle = metaFile.GetHenhmetafile();
                 uint bufferSize = GdipEmfToWmfBits(metafileHandle, 0, null, 8, EmfToWmfBitsFlagsDefault);
                 byte[] buffer = new byte[bufferSize];
-                uint convertedSize = GdipEmfToWmfBits(metafileHandle, bufferSize, buffer, 8, EmfToWmfBitsFlagsDefault);
+                GdipEmfToWmfBits(metafileHandle, bufferSize, buffer, 8, EmfToWmfBitsFlagsDefault);
                 // Each byte becomes two uppercase hex digits, as \pict data expects; byte 10
                 // becomes 0A.
                 for (int i = 0; i < buffer.Length; ++i)
