@@ -51,8 +51,8 @@ namespace Exam.App_Code
 
 
         //特殊字符替换
-        private string[] PChAh = new string[] { "壹", "贰", "叁", "肆", "伍", "陆", "柒", "捌", "玖", "拾" };
-        private string[] PChNu = new string[] { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
+        private string[] formalNumerals = new string[] { "壹", "贰", "叁", "肆", "伍", "陆", "柒", "捌", "玖", "拾" };
+        private string[] plainNumerals = new string[] { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
         private string _name;
         private object _tag;
 
@@ -61,11 +61,11 @@ namespace Exam.App_Code
             try
             {
                 Regex rex = new Regex(PublicConstant.FindInteger);
-                Match Ma = rex.Match(message);
+                Match match = rex.Match(message);
 
-                if (Ma.Success)
+                if (match.Success)
                 {
-                    result = System.Int32.Parse(Ma.Value);
+                    result = System.Int32.Parse(match.Value);
                     return true;
                 }
             }
@@ -81,37 +81,37 @@ namespace Exam.App_Code
             // follows.
             SortByChines other = obj as SortByChines;
 
-            string FromName = other.Name;
-            string ToName = Name;
+            string otherName = other.Name;
+            string thisName = Name;
 
 
             // Each formal numeral maps to one single-character plain numeral, so lengths and
             // character indices stay aligned with the original names.
-            for (int i = 0; i < PChAh.Length; ++i)
+            for (int i = 0; i < formalNumerals.Length; ++i)
             {
-                FromName = FromName.Replace(PChAh[i], PChNu[i]);
-                ToName = ToName.Replace(PChAh[i], PChNu[i]);
+                otherName = otherName.Replace(formalNumerals[i], plainNumerals[i]);
+                thisName = thisName.Replace(formalNumerals[i], plainNumerals[i]);
             }
 
 
             //先比较最短字符的
-            int MinLength = Math.Min(FromName.Length, ToName.Length);
-            int AIntResult = -2, AIntResult2 = -2;
+            int minLength = Math.Min(otherName.Length, thisName.Length);
+            int otherNumber = -2, thisNumber = -2;
 
-            for (int i = 0; i < MinLength; ++i)
+            for (int i = 0; i < minLength; ++i)
             {
-                bool flag1, flag2;
-                flag1 = isNumberic(FromName, out AIntResult);
-                flag2 = isNumberic(ToName, out AIntResult2);
+                bool otherHasNumber, thisHasNumber;
+                otherHasNumber = isNumberic(otherName, out otherNumber);
+                thisHasNumber = isNumberic(thisName, out thisNumber);
                 // Numbers found in the two whole names are compared before any characters. In
                 // ascending order the name with the smaller number comes first.
-                if (flag1 && flag2)
+                if (otherHasNumber && thisHasNumber)
                 {
-                    if (AIntResult > AIntResult2)
+                    if (otherNumber > thisNumber)
                     {
                         return -_SortNumber;
                     }
-                    else if (AIntResult2 > AIntResult)
+                    else if (thisNumber > otherNumber)
                     {
                         return _SortNumber;
                     }
@@ -119,11 +119,11 @@ namespace Exam.App_Code
 
                 // Without a numeric decision, characters at the same position are compared by
                 // their GetSpellByOneChar code.
-                int DividResult = PublicFunction.GetSpellByOneChar(FromName[i]);
-                int DividResult2 = PublicFunction.GetSpellByOneChar(ToName[i]);
-                if (DividResult > DividResult2)
+                int otherCode = PublicFunction.GetSpellByOneChar(otherName[i]);
+                int thisCode = PublicFunction.GetSpellByOneChar(thisName[i]);
+                if (otherCode > thisCode)
                     return -_SortNumber;
-                else if(DividResult2 > DividResult)
+                else if(thisCode > otherCode)
                 {
                     return _SortNumber;
                 }
