@@ -138,9 +138,9 @@ namespace Exam.Controls
             }
             // The logo is pinned 150 pixels from the right edge, so it overlaps tabs when the
             // control is narrow.
-            System.Drawing.Point A = new Point(Width - 150 , 8);
-            Rectangle r2 = new Rectangle(A, new Size(128, 64));
-            e.Graphics.DrawImage(_logo, r2);
+            System.Drawing.Point logoLocation = new Point(Width - 150 , 8);
+            Rectangle logoRect = new Rectangle(logoLocation, new Size(128, 64));
+            e.Graphics.DrawImage(_logo, logoRect);
         }
         protected override void OnTabIndexChanged(EventArgs e)
         {
@@ -194,10 +194,7 @@ namespace Exam.Controls
         }
         private void DrawBackground(Graphics g)
         {
-            int w = ClientRectangle.Width;
-            int h = ClientRectangle.Height - DisplayRectangle.Height;
-            Color c = Enabled ? _backColor : SystemColors.Control;
-            using (SolidBrush b = new SolidBrush(c))
+            using (SolidBrush b = new SolidBrush(Enabled ? _backColor : SystemColors.Control))
             {
                 g.FillRectangle(b, ClientRectangle);
             }
@@ -238,7 +235,6 @@ namespace Exam.Controls
             {
                 TabPage tp = TabPages[i];
                 rect = GetTabRect(i);
-                Color c = Color.Yellow;
                 Image selectedImage = null;
                 Image arrowImage = null;
                 if (SelectedIndex == i)
