@@ -34,7 +34,7 @@ namespace Exam.Controls
         /// Holds a reference to the bound scrollbar for other code to use; nothing in this class
         /// reads it.
         /// </summary>
-        private LMVScrollBar ef;
+        private LMVScrollBar alVScroll;
 
         /// <summary>
         /// 绑定滚动条
@@ -43,8 +43,8 @@ namespace Exam.Controls
         [Description("绑定的滚动条")]
         public LMVScrollBar AlVScroll
         {
-            get { return ef; }
-            set { ef = value; }
+            get { return alVScroll; }
+            set { alVScroll = value; }
         }
 
         #endregion "绑定滚动条属性"
@@ -129,9 +129,9 @@ namespace Exam.Controls
             {
                 // -16 is GWL_STYLE; the scrollbar bit is cleared only when it is set, so the style
                 // is not rewritten on every message.
-                int classlong = GetWindowLong(this.Handle, -16);
-                if ((classlong & 0x200000) == 0x200000)
-                    SetWindowLong(this.Handle, -16, classlong & ~0x200000);
+                int style = GetWindowLong(this.Handle, -16);
+                if ((style & 0x200000) == 0x200000)
+                    SetWindowLong(this.Handle, -16, style & ~0x200000);
             }
             // The base handler must still run so the normal non-client size is calculated with the
             // updated style.
