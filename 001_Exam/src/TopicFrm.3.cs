@@ -9,7 +9,6 @@ using System.Linq;
 
 using Exam.Controls;
 using Exam.App_Code;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using Exam.Controls.TransForm;
@@ -20,7 +19,6 @@ namespace Exam
     {
         #region /***在信纸上显示条目  */
         //在信纸上显示条目
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowLinkLableImage(int i, string ImagePath, Control c)
         {
             // Adds a "查看" link for one attached picture. A hidden PictureBox is stored in the
@@ -58,12 +56,11 @@ namespace Exam
         /// file and opens a single viewer. If a viewer is already open, it is brought forward
         /// instead.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void llab_Click(object sender, EventArgs e)
         {
 
 
-            List<Image> im = new List<Image>();
+            List<Image> images = new List<Image>();
 
             // Scans the panel backwards, so images are gathered in reverse of the order they were
             // added.
@@ -74,19 +71,19 @@ namespace Exam
                 if (ct is LinkLabel)
                 {
                     LinkLabel lbl = (LinkLabel)ct;
-                    im.Add(((PictureBox)lbl.Tag).Image);
+                    images.Add(((PictureBox)lbl.Tag).Image);
                 }
             }
             if (tmimg == null || tmimg.IsDisposed)
             {
 
 
-                Image aa = HorizontalMergeImages(im);
+                Image merged = HorizontalMergeImages(images);
 
-               string filestr= Application.StartupPath+ aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(11872);
-                aa.Save(filestr);
-                aa.Dispose();
-                tmimg = new TransMain(new List<string> { filestr });
+               string mergedPath= Application.StartupPath+ aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(11872);
+                merged.Save(mergedPath);
+                merged.Dispose();
+                tmimg = new TransMain(new List<string> { mergedPath });
                 tmimg.Show();
 
 
@@ -106,11 +103,8 @@ namespace Exam
         /// letter label. There must be at least one image, since the widest one is read through
         /// SingleOrDefault.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Drawing.Image HorizontalMergeImages(List<System.Drawing.Image> li)
         {
-            System.Drawing.Image imgRet = null;
-
             int iWid = 0;
 
             int iHei = 0;
@@ -129,7 +123,7 @@ namespace Exam
 
 
             // Width is the widest image plus the 20-pixel label column.
-            iWid = li.OrderByDescending(c => c.Width).Skip(0).Take(1).SingleOrDefault().Width + 20;
+            iWid = li.OrderByDescending(img => img.Width).Skip(0).Take(1).SingleOrDefault().Width + 20;
 
 
             System.Drawing.Bitmap srcBitmap = new System.Drawing.Bitmap(iWid, iHei);
@@ -157,8 +151,6 @@ namespace Exam
 
 
 
-            imgRet = srcBitmap;
-
             graph.Dispose();
 
 
@@ -166,10 +158,9 @@ namespace Exam
 
 
 
-            return imgRet;
+            return srcBitmap;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void llab_MouseLeave(object sender, EventArgs e)
         {
             LinkLabel llab = (LinkLabel)sender;
@@ -182,7 +173,6 @@ namespace Exam
         /// Shows the picture at full size just below and right of the cursor (not under it, where it would take the
         /// mouse from the link), in the coordinates of the panel that holds it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void llab_MouseEnter(object sender, EventArgs e)
         {
             LinkLabel llab = (LinkLabel)sender;
@@ -200,7 +190,6 @@ namespace Exam
         /// the end of the panel, is stored and reported as correct ("1"), and the screen moves on.
         /// Only one box is read because of the break.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnAnswer_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
@@ -237,7 +226,6 @@ namespace Exam
         /// Same path as the answer button: the text is recorded as correct and the next question
         /// opens. The explanation panel is not expanded here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnAnalysis_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
@@ -277,7 +265,6 @@ namespace Exam
         /// Maximum is nMax - nPage + 1, so the thumb's top cannot pass the last full page. For
         /// example, nMax 99 with nPage 20 gives 80.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetScrollSubject(RichTextBoxEx txt, GMVScrollBar ScrollBar)
         {
             //设置滚动条参数
@@ -302,7 +289,6 @@ namespace Exam
         /// Pushes the custom bar's value into the native scroll info, then sends WM_VSCROLL so the
         /// text box actually redraws at that position.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ScrollSubject(RichTextBoxEx txt, GMVScrollBar ScrollBar)
         {
             IntPtr lParam = new IntPtr(0);
@@ -323,15 +309,14 @@ namespace Exam
 
         /// <summary>
         /// Grades a multiple-choice question. Each check box Tag is {option text, "true"/"false"}.
-        /// isRightCount counts mistakes, so zero means fully correct and maps to "1".
+        /// wrongCount counts mistakes, so zero means fully correct and maps to "1".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnValidateUncertain_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
             {
                 ((GMButton)sender).Enabled = false;
-                int isRightCount = 0;
+                int wrongCount = 0;
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
 
                 DataTable dataSubjectAnswer = (DataTable)ht["SubjectDataTable"];
@@ -353,7 +338,6 @@ namespace Exam
                     {
                         GMCheckBox chk = (GMCheckBox)ct;
                         string[] strTag = (string[])chk.Tag;
-                        string trueValue = strTag[1];
                         // Rows are only recorded while the card has no answer state yet.
                         if (chk.Checked == true && string.IsNullOrEmpty(ht["AnswerState"].ToString()))
                         {
@@ -362,11 +346,11 @@ namespace Exam
                             dr["RightAnswer"] = "true";
                             dataSubjectAnswer.Rows.Add(dr);
 
-                            Answers ansans = new Answers();
-                            ansans.AnswerSubject = strTag[0];
+                            Answers answer = new Answers();
+                            answer.AnswerSubject = strTag[0];
 
-                            ansans.RightAnswer = "true";
-                            ansList.Add(ansans);
+                            answer.RightAnswer = "true";
+                            ansList.Add(answer);
                         }
                         else if (chk.Checked == false && string.IsNullOrEmpty(ht["AnswerState"].ToString()))
                         {
@@ -375,11 +359,11 @@ namespace Exam
                             dr["RightAnswer"] = "false";
                             dataSubjectAnswer.Rows.Add(dr);
 
-                            Answers ansans = new Answers();
-                            ansans.AnswerSubject = strTag[0];
+                            Answers answer = new Answers();
+                            answer.AnswerSubject = strTag[0];
 
-                            ansans.RightAnswer = "false";
-                            ansList.Add(ansans);
+                            answer.RightAnswer = "false";
+                            ansList.Add(answer);
                         }
                     }
                 }
@@ -392,7 +376,6 @@ namespace Exam
                     if (ct is GMCheckBox)
                     {
                         GMCheckBox chk = (GMCheckBox)ct;
-                        string txt = chk.Text;
                         string[] strTags = (string[])chk.Tag;
                         string trueValue = strTags[1];
 
@@ -408,7 +391,7 @@ namespace Exam
                         {
                             chk.Checked = true;
                             myGreenTheme.TextColor = Color.FromArgb(247, 71, 135);
-                            isRightCount++;
+                            wrongCount++;
                         }
 
                         // A wrong option the learner ticked is set to Indeterminate and coloured
@@ -417,25 +400,25 @@ namespace Exam
                         {
                             chk.CheckState = CheckState.Indeterminate;
                             myGreenTheme.TextColor = Color.FromArgb(247, 71, 135);
-                            isRightCount++;
+                            wrongCount++;
                         }
 
 
                         chk.SetNewTheme(myGreenTheme);
                     }
                 }
-                ht["AnswerState"] = isRightCount == 0 ? "1" : "0";
+                ht["AnswerState"] = wrongCount == 0 ? "1" : "0";
                 Hashtable htsend = new Hashtable();
                 htsend.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                 htsend.Add("SubjectAnswer", ansList);
-                htsend.Add("AnswerTrue", isRightCount == 0 ? "1" : "0");
+                htsend.Add("AnswerTrue", wrongCount == 0 ? "1" : "0");
                 SendProgess(htsend, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                 // When the answer is right and auto-next is on, the screen advances. When it is
                 // wrong and auto-explain is on, the explanation panel opens and its scroll bar is
                 // reset.
-                if (isRightCount == 0 && cbAutoNext.Checked)
+                if (wrongCount == 0 && cbAutoNext.Checked)
                     NextTopic();
-                else if (isRightCount != 0 && cbAutoResolve.Checked)
+                else if (wrongCount != 0 && cbAutoResolve.Checked)
                 {
                     this.splitContainerStandardEx1.SpliterPanelState = SpliterPanelState.Expanded;
                     SetScrollSubject(rtxtResolve, ResolveScrollBar);
@@ -444,10 +427,9 @@ namespace Exam
         }
 
         /// <summary>
-        /// Grades fill-in blanks against the string array in the button Tag. trueCount counts wrong
+        /// Grades fill-in blanks against the string array in the button Tag. wrongCount counts wrong
         /// blanks, so zero means correct and maps to "1".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnFill_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
@@ -470,7 +452,7 @@ namespace Exam
                 {
                     strAnsList = new List<string[]>();
                 }
-                int trueCount = 0;
+                int wrongCount = 0;
                 for (int i = scrollablePanel1.Controls.Count - 1; i >= 0; i--)
                 {
                     Control ct = scrollablePanel1.Controls[i];
@@ -488,15 +470,13 @@ namespace Exam
                         if (solution[pos - 1].Equals(qqt.Text))
                         {
                             qqt.ForeColor = Color.FromArgb(69, 154, 56);
-                            string[] strArr = { pos.ToString(), qqt.Text, "正确" };
-                            strAnsList.Add(strArr);
+                            strAnsList.Add(new[] { pos.ToString(), qqt.Text, "正确" });
                         }
                         else
                         {
                             qqt.ForeColor = Color.FromArgb(247, 71, 135);
-                            string[] strArr = { pos.ToString(), qqt.Text, "错误" };
-                            strAnsList.Add(strArr);
-                            trueCount++;
+                            strAnsList.Add(new[] { pos.ToString(), qqt.Text, "错误" });
+                            wrongCount++;
                         }
                     }
                 }
@@ -504,20 +484,20 @@ namespace Exam
 
                 hs.Add("SubjectID", ((DataRow)ht["RecordInfo"])["Guid"].ToString());
                 hs.Add("SubjectAnswer", strAnsList);
-                hs.Add("AnswerTrue", (trueCount == 0) ? "1" : "0");
+                hs.Add("AnswerTrue", (wrongCount == 0) ? "1" : "0");
                 SendProgess(hs, ((DataRow)ht["RecordInfo"])["Guid"].ToString(), ClsType);
                 // The item Tag is updated after sending progress, so the card keeps the same
                 // result that was reported.
-                ht["AnswerState"] = trueCount == 0 ? "1" : "0";
+                ht["AnswerState"] = wrongCount == 0 ? "1" : "0";
                 ht["SubjectAnswer"] = strAnsList;
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
 
 
 
 
-                if (trueCount == 0 && cbAutoNext.Checked)
+                if (wrongCount == 0 && cbAutoNext.Checked)
                     NextTopic();
-                else if (trueCount != 0 && cbAutoResolve.Checked)
+                else if (wrongCount != 0 && cbAutoResolve.Checked)
                 {
                     this.splitContainerStandardEx1.SpliterPanelState = SpliterPanelState.Expanded;
                     SetScrollSubject(rtxtResolve, ResolveScrollBar);
@@ -530,7 +510,6 @@ namespace Exam
         /// Puts the placeholder back when a blank is left empty. The grader relies on Tag keeping
         /// the placeholder text.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtFill_Leave(object sender, EventArgs e)
         {
             QQTextBoxEx qqt = (QQTextBoxEx)sender;
@@ -541,7 +520,6 @@ namespace Exam
         /// <summary>
         /// Clears the placeholder on entry, so the learner types into an empty box.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtFill_Enter(object sender, EventArgs e)
         {
             QQTextBoxEx qqt = (QQTextBoxEx)sender;
