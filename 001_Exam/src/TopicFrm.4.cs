@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using Exam.App_Code;
@@ -17,7 +16,6 @@ namespace Exam
         /// <summary>
         /// 判断
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void rbJudge_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
@@ -49,21 +47,19 @@ namespace Exam
                         if (item.Checked == true)
                         {
                             //记录用户答题细节
-                            string[] Option = { item.Text, "正确", item.Text };
-                            NewAnswers.Add(Option);
+                            NewAnswers.Add(new[] { item.Text, "正确", item.Text });
                         }
                         else if (item.Checked == false)
                         {
                             //记录用户答题细节
-                            string[] Option = { item.Text, "错误", item.Text };
-                            NewAnswers.Add(Option);
+                            NewAnswers.Add(new[] { item.Text, "错误", item.Text });
                         }
                     }
                 }
                 #endregion
 
                 #region 判断是否做对了题目
-                GMRadioButton kAR = (GMRadioButton)sender;
+                GMRadioButton clicked = (GMRadioButton)sender;
                 var ThemeBase = new GMRadioButtonThemeBase
                 {
                     TextFont = new Font("微软雅黑", 12F, FontStyle.Regular)
@@ -73,17 +69,17 @@ namespace Exam
 
                 // The judge answer is right when "对" is picked and the key (the tag) is "True", or
                 // "错" is picked and the key is "False", the same reading ChangeData uses.
-                if (kAR.Text.Equals("对") && kAR.Checked == true && kAR.Tag.Equals("True"))
+                if (clicked.Text.Equals("对") && clicked.Checked == true && clicked.Tag.Equals("True"))
                 {
                     nResulf++;
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
-                    kAR.SetNewTheme(ThemeBase);
+                    clicked.SetNewTheme(ThemeBase);
                 }
-                if (kAR.Text.Equals("错") && kAR.Checked == true && kAR.Tag.Equals("False"))
+                if (clicked.Text.Equals("错") && clicked.Checked == true && clicked.Tag.Equals("False"))
                 {
                     nResulf++;
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
-                    kAR.SetNewTheme(ThemeBase);
+                    clicked.SetNewTheme(ThemeBase);
                 }
 
                 //答错了才调出解析
@@ -108,7 +104,7 @@ namespace Exam
                 //----------------------
 
                 ThemeBase.TextColor = Color.FromArgb(247, 71, 135);//修改所选答案颜色为 红色
-                kAR.SetNewTheme(ThemeBase);
+                clicked.SetNewTheme(ThemeBase);
 
                 var NewThemeBase = new GMRadioButtonThemeBase
                 {
@@ -145,7 +141,6 @@ namespace Exam
         /// <summary>
         /// 单选
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void rbValidate_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
@@ -195,29 +190,29 @@ namespace Exam
                         }
                     }
                 }
-                GMRadioButton kAR = (GMRadioButton)sender;
+                GMRadioButton clicked = (GMRadioButton)sender;
                 var ThemeBase = new GMRadioButtonThemeBase
                 {
                     TextFont = new Font("微软雅黑", 12F, FontStyle.Regular)
                 };
 
-                string[] Options1 = (string[])kAR.Tag;
-                string RightAnswer1 = Options1[1];//右边答案是真正的正确答案
+                string[] pickedOptions = (string[])clicked.Tag;
+                string pickedRightAnswer = pickedOptions[1];//右边答案是真正的正确答案
                 // Right only when the clicked option is checked and its tag marks it correct; the
                 // same expression is sent with the progress below.
-                ht["AnswerState"] = kAR.Checked == true && RightAnswer1.Equals("true") ? "1" : "0";
+                ht["AnswerState"] = clicked.Checked == true && pickedRightAnswer.Equals("true") ? "1" : "0";
                 ht["SubjectDataTable"] = rdt;//然后把选项记录到控件数据rdt中
                 LVTitleCard.Items[TopicCardIndex].Tag = ht;
                 //------提交答题进度------
                 Hashtable param = new Hashtable();
                 param.Add("ID", ((DataRow)ht["RecordInfo"])["ID"].ToString());
                 param.Add("Answers", answers);
-                param.Add("result", kAR.Checked == true && RightAnswer1.Equals("true") ? "1" : "0");
+                param.Add("result", clicked.Checked == true && pickedRightAnswer.Equals("true") ? "1" : "0");
                 SendProgess(param, ((DataRow)ht["RecordInfo"])["ID"].ToString(), ClsType);
                 //----------------------
 
                 //答案做错遭解析
-                if (kAR.Checked == true && RightAnswer1.Equals("false") && cbAutoResolve.Checked)
+                if (clicked.Checked == true && pickedRightAnswer.Equals("false") && cbAutoResolve.Checked)
                 {
                     splitContainerStandardEx1.SpliterPanelState = SpliterPanelState.Expanded;
                     SetScrollSubject(rtxtResolve, ResolveScrollBar);
@@ -225,15 +220,15 @@ namespace Exam
 
                 // A correct pick is painted green; a wrong one red, and all correct options are
                 // painted green by the loop below.
-                if (kAR.Checked == true && RightAnswer1.Equals("true"))
+                if (clicked.Checked == true && pickedRightAnswer.Equals("true"))
                 {
                     ThemeBase.TextColor = Color.FromArgb(69, 154, 56);//修改正确答案颜色为 绿色
-                    kAR.SetNewTheme(ThemeBase);
+                    clicked.SetNewTheme(ThemeBase);
                 }
                 else
                 {
                     ThemeBase.TextColor = Color.FromArgb(247, 71, 135);//修改所选答案颜色为 红色
-                    kAR.SetNewTheme(ThemeBase);
+                    clicked.SetNewTheme(ThemeBase);
 
                     var NewThemeBase = new GMRadioButtonThemeBase
                     {
@@ -246,7 +241,6 @@ namespace Exam
                         if (c is GMRadioButton)
                         {
                             var item = (GMRadioButton)c;
-                            string Text = item.Text;
                             string[] Options = (string[])item.Tag;
                             string RightAnswer = Options[1];
 
@@ -261,7 +255,7 @@ namespace Exam
 
                 // Same condition as the green branch above, so auto-advance happens only after a
                 // correct pick.
-                if (kAR.Checked == true && RightAnswer1.Equals("true") && cbAutoNext.Checked)
+                if (clicked.Checked == true && pickedRightAnswer.Equals("true") && cbAutoNext.Checked)
                     NextTopic();
                 #endregion
             }
@@ -270,16 +264,15 @@ namespace Exam
         /// <summary>
         /// 多选
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnValidate_Click(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedItems.Count > 0)
             {
                 //----确认是否已做-----
-                GMButton kAR = (GMButton)sender;
+                GMButton checkButton = (GMButton)sender;
                 // The button stays disabled after a valid check, which blocks grading the same
                 // question twice; it is re-enabled only when fewer than two options were ticked.
-                kAR.Enabled = false;//“判断”按钮不可用
+                checkButton.Enabled = false;//“判断”按钮不可用
                 int nCheckedCount = 0;
                 Hashtable ht = (Hashtable)LVTitleCard.Items[TopicCardIndex].Tag;
                 DataTable rdt = (DataTable)ht["SubjectDataTable"];
@@ -301,7 +294,7 @@ namespace Exam
                 // nothing is graded or sent.
                 if (nCheckedCount < 2)
                 {
-                    kAR.Enabled = true;//“判断”按钮恢复可用
+                    checkButton.Enabled = true;//“判断”按钮恢复可用
                     new MessageFrm("提示", "至少选择【2】个选项，请重新作答", "确定", null, null, false).ShowDialog(this);
                 }
                 //-------------------
@@ -419,7 +412,6 @@ namespace Exam
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LVTitleCard_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (LVTitleCard.SelectedIndices.Count > 0)
@@ -431,7 +423,6 @@ namespace Exam
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void TopicFrm_Load(object sender, EventArgs e)
         {
             UpdateStyles();
@@ -449,7 +440,6 @@ namespace Exam
         /// <summary>
         /// 禁止选中
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tvComment_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             // Comment nodes cannot be selected; clicks are handled in NodeMouseClick instead.
@@ -459,7 +449,6 @@ namespace Exam
         /// <summary>
         /// 加载更多评论
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tvComment_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             if (e.Node.Text.Equals("查看更多评论"))
@@ -479,7 +468,6 @@ namespace Exam
         /// <summary>
         /// 评论滚动条焦点
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tvComment_MouseWheel(object sender, MouseEventArgs e)
         {
             // Focus moves to the comment scrollbar so the wheel scrolls that bar rather than the
@@ -490,7 +478,6 @@ namespace Exam
         /// <summary>
         /// 中间的卡片鼠标滚动
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LVTitleCard_MouseWheel(object sender, MouseEventArgs e)
         {
             try
@@ -532,7 +519,6 @@ namespace Exam
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void scrollbar_Scroll(object sender, EventArgs e)
         {
             LVTitleCard.EnsureVisible(scrollbar.Value);
@@ -541,7 +527,6 @@ namespace Exam
         /// <summary>
         /// 边框
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void panelExOption_Paint(object sender, PaintEventArgs e)
         {
             Pen LJPen = new Pen(Color.FromArgb(193, 213, 232));
@@ -557,7 +542,6 @@ namespace Exam
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tvTitleCard_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
             Pen LJPen = new Pen(Color.FromArgb(193, 213, 232));
