@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Timers;
@@ -28,7 +27,6 @@ namespace Exam
 		/// colour set by an earlier one. Green and red follow the answer state, and the string case
 		/// also has an orange state.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LVTitleCard_DrawItem(object sender, DrawListViewItemEventArgs e)
 		{
 			Rectangle rectangle = e.Bounds;
@@ -48,10 +46,10 @@ namespace Exam
 			{
 				using (SolidBrush fill = new SolidBrush(Color.FromArgb(215, 232, 252))) e.Graphics.FillRectangle(fill, rectangle);
 			}
-			Hashtable hashtable = (Hashtable)e.Item.Tag;
-			if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] is List<string[]>)
+			Hashtable ht = (Hashtable)e.Item.Tag;
+			if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] is List<string[]>)
 			{
-				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
+				if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
@@ -62,15 +60,14 @@ namespace Exam
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 			}
-			string text;
-			if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] is string && !(text = (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] as string)).Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9678)))
+			if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] is string && !(ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9662)] as string).Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9678)))
 			{
-				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(4906)))
+				if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(4906)))
 				{
 					color = Color.FromArgb(255, 153, 0);
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
-				else if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
+				else if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
@@ -81,10 +78,9 @@ namespace Exam
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
 				}
 			}
-			DataTable dataTable;
-			if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9628)] is DataTable && (dataTable = (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9628)] as DataTable)).Rows.Count > 0)
+			if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9628)] is DataTable && (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9628)] as DataTable).Rows.Count > 0)
 			{
-				if (hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
+				if (ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)].ToString().Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5106)))
 				{
 					color = Color.FromArgb(69, 164, 0);
 					using (SolidBrush fill = new SolidBrush(Color.FromArgb(230, 255, 231))) e.Graphics.FillRectangle(fill, rectangle);
@@ -110,14 +106,13 @@ namespace Exam
 					Alignment = StringAlignment.Center
 				};
 				// The text sits 10 px below the top of the cell and is centred horizontally.
-				e.Graphics.DrawString(e.Item.Text, font, brush, new RectangleF((float)rectangle.Left, (float)(rectangle.Top + 10), (float)rectangle.Width, (float)rectangle.Height), format);
+				e.Graphics.DrawString(e.Item.Text, font, brush, new RectangleF(rectangle.Left, rectangle.Top + 10, rectangle.Width, rectangle.Height), format);
 				font.Dispose();
 				brush.Dispose();
 				format.Dispose();
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnLast_Click(object sender, EventArgs e)
 		{
 			if (this.LVTitleCard.Items.Count > 0 && this.TopicCardIndex > 0)
@@ -128,7 +123,6 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void NextTopic()
 		{
 			// Collapses the explanation panel and resets the button text before moving on, so the
@@ -142,28 +136,24 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BtnNext_Click(object sender, EventArgs e)
 		{
 			this.NextTopic();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void TopicFrm_Resize(object sender, EventArgs e)
 		{
 			this.SetScrollSubject(this.txtLabSubject, this.ScrollBarSubject);
 			this.SetScrollSubject(this.rtxtResolve, this.ResolveScrollBar);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BtnFavorite_Click(object sender, EventArgs e)
 		{
 			if (this.LVTitleCard.SelectedItems.Count > 0)
 			{
 				DataRow dataRow = (DataRow)((Hashtable)this.LVTitleCard.SelectedItems[0].Tag)[KYJngMCOCJNSf8T7gH.Ushn1vyok(9520)];
-				DataTable userInfo = OAuthUserInfo.UserInfo;
 				// The current user's ID is read from the first row of the user table.
-				string value = userInfo.Rows[0][KYJngMCOCJNSf8T7gH.Ushn1vyok(5432)].ToString();
+				string userId = OAuthUserInfo.UserInfo.Rows[0][KYJngMCOCJNSf8T7gH.Ushn1vyok(5432)].ToString();
 				Dictionary<string, string> parameters = new Dictionary<string, string>
 				{
 					{
@@ -188,7 +178,7 @@ namespace Exam
 					},
 					{
 						KYJngMCOCJNSf8T7gH.Ushn1vyok(7620),
-						value
+						userId
 					}
 				};
 				string apiResult = OAuthFunc.GetApiResult(KYJngMCOCJNSf8T7gH.Ushn1vyok(11970), KYJngMCOCJNSf8T7gH.Ushn1vyok(5356), parameters);
@@ -202,7 +192,6 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BtnPostError_Click(object sender, EventArgs e)
 		{
 			if (this.LVTitleCard.SelectedItems.Count > 0)
@@ -211,7 +200,6 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void rtxtResolve_LinkClicked(object sender, LinkClickedEventArgs e)
 		{
 			string[] webImgs = PublicFunction.GetWebImgs(this.rtxtResolve.Text);
@@ -235,10 +223,9 @@ namespace Exam
 		/// answers and progress and starts the timer. Only the main-window mode with a paper ID
 		/// does the paging; every other case just restores the form state and title.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddTopicItem(int TotolRecord, string PaperID)
 		{
-			Hashtable hashtable = new Hashtable
+			Hashtable formState = new Hashtable
 			{
 				{
 					KYJngMCOCJNSf8T7gH.Ushn1vyok(7962),
@@ -261,7 +248,7 @@ namespace Exam
 					this.splitContainerStandardEx1
 				}
 			};
-			PublicFunction.ControlsForm(hashtable);
+			PublicFunction.ControlsForm(formState);
 			Application.DoEvents();
 			if (PaperID != null && this.OST == OpenShowType.MainWindow)
 			{
@@ -277,8 +264,7 @@ namespace Exam
 				{
 					// Pauses briefly between page requests.
 					Thread.Sleep(50);
-					string listAll = OAuthFunc.GetApiResult(string.Concat(new object[]
-					{
+					string listAll = OAuthFunc.GetApiResult(string.Concat(
 						KYJngMCOCJNSf8T7gH.Ushn1vyok(5924),
 						PaperID,
 						KYJngMCOCJNSf8T7gH.Ushn1vyok(5960),
@@ -286,13 +272,12 @@ namespace Exam
 						KYJngMCOCJNSf8T7gH.Ushn1vyok(5960),
 						pageSize,
 						KYJngMCOCJNSf8T7gH.Ushn1vyok(5960),
-						Convert.ToInt32(this.ClsType)
-					}), KYJngMCOCJNSf8T7gH.Ushn1vyok(5440), null);
+						Convert.ToInt32(this.ClsType)), KYJngMCOCJNSf8T7gH.Ushn1vyok(5440), null);
 					JObject jobject = JsonConvert.DeserializeObject<JObject>(listAll);
 					DataTable dataTable = JsonConvert.DeserializeObject<DataTable>(jobject[KYJngMCOCJNSf8T7gH.Ushn1vyok(10028)].ToString());
 					for (int j = 0; j < dataTable.Rows.Count; j++)
 					{
-						Hashtable hashtable2 = new Hashtable
+						Hashtable cardTag = new Hashtable
 						{
 							{
 								KYJngMCOCJNSf8T7gH.Ushn1vyok(9520),
@@ -315,9 +300,9 @@ namespace Exam
 						{
 							Name = dataTable.Rows[j][KYJngMCOCJNSf8T7gH.Ushn1vyok(5432)].ToString(),
 							Text = (++itemIndex).ToString(),
-							Tag = hashtable2
+							Tag = cardTag
 						};
-						Hashtable hashtable3 = new Hashtable
+						Hashtable addItemArgs = new Hashtable
 						{
 							{
 								KYJngMCOCJNSf8T7gH.Ushn1vyok(9480),
@@ -332,21 +317,21 @@ namespace Exam
 								this.scrollbar
 							}
 						};
-						PublicFunction.ControlsThreadAddItem(hashtable3);
+						PublicFunction.ControlsThreadAddItem(addItemArgs);
 					}
 				}
 				// Answers and progress are applied only after every page is added, so they can
 				// reach cards on later pages too.
-				hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = KYJngMCOCJNSf8T7gH.Ushn1vyok(12124);
-				PublicFunction.ControlsForm(hashtable);
+				formState[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = KYJngMCOCJNSf8T7gH.Ushn1vyok(12124);
+				PublicFunction.ControlsForm(formState);
 				PublicFunction.GetAnwser(this.LVTitleCard, PaperID);
 				if (this.ProgressID != null)
 				{
 					PublicFunction.SetProgress(this.LVTitleCard, this.ProgressID);
 				}
-				hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9432)] = true;
-				hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = this.StrTitle;
-				PublicFunction.ControlsForm(hashtable);
+				formState[KYJngMCOCJNSf8T7gH.Ushn1vyok(9432)] = true;
+				formState[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = this.StrTitle;
+				PublicFunction.ControlsForm(formState);
 				// The timer starts only once the full list is loaded, so load time is not counted
 				// in the elapsed time.
 				this.startTime = DateTime.Now;
@@ -355,98 +340,92 @@ namespace Exam
 				Thread.Sleep(10);
 				return;
 			}
-			hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9432)] = true;
-			hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = this.StrTitle;
-			PublicFunction.ControlsForm(hashtable);
+			formState[KYJngMCOCJNSf8T7gH.Ushn1vyok(9432)] = true;
+			formState[KYJngMCOCJNSf8T7gH.Ushn1vyok(9466)] = this.StrTitle;
+			PublicFunction.ControlsForm(formState);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SendProgess(Hashtable htAnswer, string topicID, ClassType ClassType)
 		{
 			// The exam-over flag is read before the thread starts, so the posted progress and the
 			// summary decision use the same value.
-			string flag = PublicFunction.CheckExamOver(this.LVTitleCard).ToString();
+			string examOver = PublicFunction.CheckExamOver(this.LVTitleCard).ToString();
 			// Progress is posted on a separate thread whether or not the exam is finished. The
 			// summary below is shown only when the flag matches.
-			new Thread(new ThreadStart(() => this.PostProgress(htAnswer, topicID, ClassType, flag))).Start();
-			if (!flag.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5300)))
+			new Thread(new ThreadStart(() => this.PostProgress(htAnswer, topicID, ClassType, examOver))).Start();
+			if (!examOver.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(5300)))
 			{
 				return;
 			}
 			int count = this.LVTitleCard.Items.Count;
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			decimal d = 0m;
-			decimal d2 = 0m;
-			decimal d3 = 0m;
-			decimal d4 = 0m;
-			// The score and count of the excluded cards (num3, d4) that were answered correctly.
-			decimal d5 = 0m;
-			int num7 = 0;
+			int correctCount = 0;
+			int wrongCount = 0;
+			int excludedCount = 0;
+			decimal correctScore = 0m;
+			decimal wrongScore = 0m;
+			decimal totalScore = 0m;
+			decimal excludedScore = 0m;
+			// The score and count of the excluded cards that were answered correctly.
+			decimal excludedCorrectScore = 0m;
+			int excludedCorrectCount = 0;
 			for (int i = 0; i < count; i++)
 			{
-				Hashtable hashtable = (Hashtable)this.LVTitleCard.Items[i].Tag;
-				DataRow dataRow = (DataRow)hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9520)];
-				d3 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
-				string a = dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(9546)].ToString();
-				bool excluded = a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9584)) || a.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9590));
+				Hashtable ht = (Hashtable)this.LVTitleCard.Items[i].Tag;
+				DataRow dataRow = (DataRow)ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9520)];
+				totalScore += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+				string cardType = dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(9546)].ToString();
+				bool excluded = cardType.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9584)) || cardType.Equals(KYJngMCOCJNSf8T7gH.Ushn1vyok(9590));
 				if (excluded)
 				{
-					d4 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
-					num3++;
+					excludedScore += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+					excludedCount++;
 				}
 				// States 1 and 2 count as correct for the score totals. Every other state counts
 				// toward the second total.
-				int num4 = Convert.ToInt32(hashtable[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)]);
-				if (num4 == 1 || num4 == 2)
+				int answerState = Convert.ToInt32(ht[KYJngMCOCJNSf8T7gH.Ushn1vyok(9686)]);
+				if (answerState == 1 || answerState == 2)
 				{
-					d += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
-					num++;
+					correctScore += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+					correctCount++;
 					if (excluded)
 					{
-						d5 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
-						num7++;
+						excludedCorrectScore += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+						excludedCorrectCount++;
 					}
 				}
 				else
 				{
-					d2 += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
-					num2++;
+					wrongScore += Convert.ToDecimal(dataRow[KYJngMCOCJNSf8T7gH.Ushn1vyok(12160)]);
+					wrongCount++;
 				}
 			}
 			// Percentages are taken over all cards. For example, 30 correct out of 40 gives 30 /
 			// 40 * 100 = 75.0.
-			double num5 = (double)num / (double)count * 100.0;
-			double num6 = (double)num2 / (double)count * 100.0;
+			double correctPercent = (double)correctCount / count * 100.0;
+			double wrongPercent = (double)wrongCount / count * 100.0;
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append(KYJngMCOCJNSf8T7gH.Ushn1vyok(12184));
-			stringBuilder.AppendFormat(KYJngMCOCJNSf8T7gH.Ushn1vyok(12196), new object[]
-			{
+			stringBuilder.AppendFormat(KYJngMCOCJNSf8T7gH.Ushn1vyok(12196),
 				count,
-				d3,
-				d,
-				d2,
-				num,
-				num2,
-				num5,
-				num6
-			});
-			// The second block leaves out the cards whose type matched the check above (num3),
+				totalScore,
+				correctScore,
+				wrongScore,
+				correctCount,
+				wrongCount,
+				correctPercent,
+				wrongPercent);
+			// The second block leaves out the cards whose type matched the check above (excludedCount),
 			// both from the scores and from the count used for the percentages: the correct ones
-			// (d5, num7) from the correct totals, the others from the wrong ones.
-			stringBuilder.AppendFormat(KYJngMCOCJNSf8T7gH.Ushn1vyok(12348), new object[]
-			{
-				d3 - d4,
-				d - d5,
-				d2 - (d4 - d5),
-				(double)(num - num7) / (double)(count - num3) * 100.0,
-				(double)(num2 - (num3 - num7)) / (double)(count - num3) * 100.0
-			});
+			// (excludedCorrectScore, excludedCorrectCount) from the correct totals, the others from the wrong ones.
+			stringBuilder.AppendFormat(KYJngMCOCJNSf8T7gH.Ushn1vyok(12348),
+				totalScore - excludedScore,
+				correctScore - excludedCorrectScore,
+				wrongScore - (excludedScore - excludedCorrectScore),
+				(double)(correctCount - excludedCorrectCount) / (count - excludedCount) * 100.0,
+				(double)(wrongCount - (excludedCount - excludedCorrectCount)) / (count - excludedCount) * 100.0);
 			new MessageFrm(KYJngMCOCJNSf8T7gH.Ushn1vyok(4866), stringBuilder.ToString(), KYJngMCOCJNSf8T7gH.Ushn1vyok(5106), KYJngMCOCJNSf8T7gH.Ushn1vyok(4912), KYJngMCOCJNSf8T7gH.Ushn1vyok(4920), false).ShowDialog(this);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void TopicFrm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Stops the background thread if it is still running, so it cannot keep touching this
@@ -460,7 +439,6 @@ namespace Exam
 			GC.Collect();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnAddNode_Click(object sender, EventArgs e)
 		{
 			if (this.LVTitleCard.SelectedItems.Count > 0)
@@ -469,7 +447,6 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnAddComment_Click(object sender, EventArgs e)
 		{
 			if (this.LVTitleCard.SelectedItems.Count > 0)
@@ -478,12 +455,10 @@ namespace Exam
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void qqButton1_Click(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ResizeControl()
 		{
 			this.scrollablePanel1.Refresh();
@@ -493,10 +468,10 @@ namespace Exam
 			this.scrollablePanel1.AutoScrollHPos = 0;
 			this.ScrollBarSubject.Value = 0;
 			this.hScrollBarSubject.Value = 0;
-			int lineFromCharIndex = this.txtLabSubject.GetLineFromCharIndex(this.txtLabSubject.Text.Length) + 1;
+			int lineCount = this.txtLabSubject.GetLineFromCharIndex(this.txtLabSubject.Text.Length) + 1;
 			// The height allows one extra line and 40 px per line, plus image height. For example,
 			// 3 lines and imgHei 0 give (3 + 1) * 40 = 160.
-			this.txtLabSubject.Height = (lineFromCharIndex + 1) * 40 + this.imgHei;
+			this.txtLabSubject.Height = (lineCount + 1) * 40 + this.imgHei;
 			this.SortControl();
 			// The scroll ranges are read after SortControl, so they reflect the new layout.
 			this.ScrollBarSubject.Maximum = this.scrollablePanel1.AutoScrollVerticalMaximum;
@@ -507,13 +482,11 @@ namespace Exam
 			this.hScrollBarSubject.LargeChange = 1;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void scrollablePanel1_Resize(object sender, EventArgs e)
 		{
 			this.ResizeControl();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
