@@ -230,7 +230,7 @@ namespace Exam.App_Code
         public static string charStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
         private static readonly Regex imgTag = new Regex(@"<img\b[^>]*?\bsrc\s*=\s*[""']?([^""'\s>]+)[^>]*>", RegexOptions.IgnoreCase);
-        // 解析框中的图片链接 (TopicFrm.2.cs 生成："此处有图,点击查看 http" + 路径 + "]")
+        // 解析框中的图片链接 (TopicFrm.ShowQuestion.cs 生成："此处有图,点击查看 http" + 路径 + "]")
         private static readonly Regex imgLink = new Regex(@"点击查看 http(/[^\]\s]+)\]");
 
         /// <summary>
