@@ -20,7 +20,7 @@ namespace Exam
         private GMButton btnAdd;
         private Paway.Windows.Forms.QQTextBoxEx txtNodes;
         private System.Windows.Forms.Label labMessage;
-        private ListViewItem itemTag;
+        private ListViewItem listItem;
         private string PaperID = string.Empty;
         private ClassType ct;
         /// <summary>
@@ -117,7 +117,7 @@ namespace Exam
         {
             InitializeComponent();
             //文件树的节点
-            itemTag = lvi;
+            listItem = lvi;
             //判断是单选还是多选后保存的选项
             ct = clsT;
             PaperID = paperID;
@@ -181,7 +181,7 @@ namespace Exam
                     
                     Dictionary<string, string> dicParm = new Dictionary<string, string>() {
                     { "certnumber",""},
-                    { "subjectclassid", itemTag.Name },
+                    { "subjectclassid", listItem.Name },
                     { "oldresolve", "" }, 
                     { "paperid",PaperID},
                     { "certNumber",certNumber},
@@ -248,7 +248,7 @@ namespace Exam
         private void AddNode_Load(object sender, EventArgs e)
         {
             Dictionary<string, string> dicParm = new Dictionary<string, string>() {
-                    { "subjectclassid",itemTag.Name},
+                    { "subjectclassid",listItem.Name},
                     { "certNumber",OAuthUserInfo.UserInfo.Rows[0]["certnumber"].ToString()},
                  };
             string reply = OAuthFunc.GetApiResult(OAuthConfig.GETProblem, OAuthConfig.APP_METHOD_POST, dicParm);

@@ -24,7 +24,7 @@ namespace Exam
         private GMRadioButton rbtnOther;
         private GMButton BtnPostError;
         private Label labMessage;//显示提交成功提示
-        ListViewItem itemTag;
+        ListViewItem listItem;
         string info;
         private QQTextBoxEx txtErrorContent;
         protected override void Dispose(bool disposing)
@@ -162,7 +162,7 @@ namespace Exam
         public PostError()
         {
             this.components = null;
-            this.itemTag = null;
+            this.listItem = null;
             this.info="想让我们陪你一起战斗么?(^_^)";
         }
 
@@ -172,8 +172,8 @@ namespace Exam
         public PostError(ListViewItem item)
         {
             InitializeComponent();
-            this.itemTag = null;
-            itemTag = item;
+            this.listItem = null;
+            listItem = item;
             this.components = null;
             this.info = "想让我们陪你一起战斗么?(^_^)";
             this.Size = new Size(390, 300);
@@ -286,7 +286,7 @@ namespace Exam
                 }
                 // The item's Tag must be a Hashtable whose "RecordInfo" entry is the question's
                 // DataRow, with "userId" and "ID" columns; that user is the one being reported.
-                DataRow myDr = (DataRow)((Hashtable)itemTag.Tag)["RecordInfo"];
+                DataRow myDr = (DataRow)((Hashtable)listItem.Tag)["RecordInfo"];
                 DataTable dtLoginUserInfo = OAuthUserInfo.UserInfo;
                 string loginUserID = dtLoginUserInfo.Rows[0]["userId"].ToString();
 

@@ -78,7 +78,7 @@ namespace Exam
             {
 
 
-                Image merged = HorizontalMergeImages(images);
+                Image merged = VerticalMergeImages(images);
 
                string mergedPath= Application.StartupPath+ aw.KYJngMCOCJNSf8T7gH.Ushn1vyok(11872);
                 merged.Save(mergedPath);
@@ -103,7 +103,7 @@ namespace Exam
         /// letter label. There must be at least one image, since the widest one is read through
         /// SingleOrDefault.
         /// </summary>
-        public System.Drawing.Image HorizontalMergeImages(List<System.Drawing.Image> li)
+        public System.Drawing.Image VerticalMergeImages(List<System.Drawing.Image> li)
         {
             int iWid = 0;
 
